@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+
+namespace EDI.ASCX12
+{
+    public class EDIReader
+    {
+        string ediFileStr;
+        IList<string> InterchangeEnvelop;
+        IList<IList<string>> FunctionalGroup;
+        IList<string> TransationalSet;
+
+        public EDIReader(string ediFileString)
+        { 
+            ediFileStr = ediFileString;
+        }
+
+        /// <summary>
+        /// Performs no reading and always returns true.
+        /// </summary>
+        public bool ReadToEnd()
+        {
+            return true;
+        }
+
+        public string EDIFileStr
+        {
+            get { return ediFileStr; }
+            set { ediFileStr = value; }
+        }
+    }
+}

@@ -1,0 +1,229 @@
+using System;
+using System.Data;
+using System.Collections;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.SqlClient;
+using RalroVo.Utility;
+using System.Collections.Generic;
+using Rallato.OBROTIX.DBUtility;
+using Rallato.OBROTIX.Model;
+
+namespace Rallato.OBROTIX.BLL
+{
+    public class OrderLine
+    {
+        /// <summary>
+        /// 行项目类(model)
+        /// </summary>
+        public ORDER_LINEInfo orderline;
+
+        /// <summary>
+        /// 获得项目中的每一个订单
+        /// </summary>
+        /// <param name="OrderID">所属的订单单号</param>
+        /// <param name="OrderLineID">该项目的LINE_ID</param>
+        public void GetAnOrderLine(int OrderID, int OrderLineID)
+        {
+            String SQLQuery;
+            SQLQuery = "SELECT * FROM ORDER_LINE WHERE ORDER_ID=" + OrderID + " AND ORDER_LINE_ID=" + OrderLineID;
+
+            SqlDataReader mydr = SqlHelper.ExecuteReader(Security.ConnectString, CommandType.Text, SQLQuery);
+
+            if (mydr.Read())
+            {
+                orderline = new ORDER_LINEInfo();
+
+                orderline.COLOR = mydr["Color"].ToString();
+                if (!string.IsNullOrEmpty(mydr["COMPLETE_DATE"].ToString().Trim()))
+                    orderline.COMPLETE_DATE = DateTime.Parse(mydr["COMPLETE_DATE"].ToString());
+                orderline.COOL_LOC = mydr["COOL_LOC"].ToString();
+
+                if (mydr["DISCOUNT"] != null)
+                    orderline.DISCOUNT = double.Parse(mydr["DISCOUNT"].ToString());
+                if (mydr["EDIGE_TRIM"] != null)
+                    orderline.EDIGE_TRIM = mydr["EDIGE_TRIM"].ToString();
+
+                if (mydr["ORDER_ID"] != null)
+                    orderline.ORDER_ID = int.Parse(mydr["ORDER_ID"].ToString());
+                if (mydr["ORDER_LINE_ID"] != null)
+                    orderline.ORDER_LINE_ID = int.Parse(mydr["ORDER_LINE_ID"].ToString());
+                if (mydr["QTY_BALANCE"] != null)
+                    orderline.QTY_BALANCE = int.Parse(mydr["QTY_BALANCE"].ToString());
+                if (mydr["QUANTITY"] != null)
+                    orderline.QUANTITY = int.Parse(mydr["QUANTITY"].ToString());
+                if (mydr["SIZE63"] != null)
+                    orderline.SIZE63 = int.Parse(mydr["SIZE63"].ToString());
+                if (mydr["SIZE64"] != null)
+                    orderline.SIZE64 = int.Parse(mydr["SIZE64"].ToString());
+                if (mydr["SIZE65"] != null)
+                    orderline.SIZE65 = int.Parse(mydr["SIZE65"].ToString());
+                if (mydr["SIZE66"] != null)
+                    orderline.SIZE66 = int.Parse(mydr["SIZE66"].ToString());
+                if (mydr["SIZE67"] != null)
+                    orderline.SIZE67 = int.Parse(mydr["SIZE67"].ToString());
+                if (mydr["SIZE70"] != null)
+                    orderline.SIZE70 = int.Parse(mydr["SIZE70"].ToString());
+                if (mydr["SIZE71"] != null)
+                    orderline.SIZE71 = int.Parse(mydr["SIZE71"].ToString());
+                if (mydr["SIZE72"] != null)
+                    orderline.SIZE72 = int.Parse(mydr["SIZE72"].ToString());
+                if (mydr["SIZE73"] != null)
+                    orderline.SIZE73 = int.Parse(mydr["SIZE73"].ToString());
+                if (mydr["SIZE74"] != null)
+                    orderline.SIZE74 = int.Parse(mydr["SIZE74"].ToString());
+                if (mydr["SIZE75"] != null)
+                    orderline.SIZE75 = int.Parse(mydr["SIZE75"].ToString());
+                if (mydr["SIZE76"] != null)
+                    orderline.SIZE76 = int.Parse(mydr["SIZE76"].ToString());
+                if (mydr["SIZES"] != null)
+                    orderline.SIZES = int.Parse(mydr["SIZES"].ToString());
+                if (mydr["SIZEM"] != null)
+                    orderline.SIZEM = int.Parse(mydr["SIZEM"].ToString());
+                if (mydr["SIZEL"] != null)
+                    orderline.SIZEL = int.Parse(mydr["SIZEL"].ToString());
+                if (mydr["SIZEXL"] != null)
+                    orderline.SIZEXL = int.Parse(mydr["SIZEXL"].ToString());
+
+                orderline.SKU = mydr["SKU"].ToString();
+
+                if (mydr["SOLD_PRICE"] != null)
+                    orderline.SOLD_PRICE = double.Parse(mydr["SOLD_PRICE"].ToString());
+                if (mydr["SUBTOTAL"] != null)
+                    orderline.SUBTOTAL = double.Parse(mydr["SUBTOTAL"].ToString());
+                if (mydr["UNIT_PRICE"] != null)
+                    orderline.UNIT_PRICE = double.Parse(mydr["UNIT_PRICE"].ToString());
+
+                orderline.UNIT = mydr["UNIT"].ToString();
+
+            }
+            else
+            {
+                orderline = null;
+            }
+            mydr.Close();
+        }
+
+        /// <summary>
+        /// 得到所有OrderLines
+        /// </summary>
+        /// <param name="OrderID"></param>
+        /// <returns></returns>
+        public DataSet GetOrderLines(int OrderID)
+        {
+            String SQLQuery;
+            SQLQuery = "SELECT * FROM ORDER_LINE WHERE ORDER_ID=" + OrderID;
+
+            return SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.Text, SQLQuery);
+        }
+
+        /// <summary>
+        /// 检查每一个行项目是否现在可以购买
+        /// </summary>
+        /// <param name="sku"></param>
+        /// <param name="orderLineID"></param>
+        /// <returns></returns>
+        public IList<OrderLineWarn> IsCanBuy(String sku, Int32 orderLineID)
+        {
+            bool isCanBuy = true;
+            IList<OrderLineWarn> iw = new List<OrderLineWarn>();
+
+            Product p = new Product();
+            p.GetAProduct(sku);             //获得在行项目表中的对应产品
+            if (p.product != null)
+                isCanBuy = true;
+            else
+            {
+                isCanBuy = false;
+                iw.Add(new OrderLineWarn(orderLineID, "The Product does not exist!"));
+            }
+            
+            if (isCanBuy)   //检查该产品是否过期无效
+            {
+                if (SecurityHelper.IsInTimeSpan(DateTime.Today, p.product.START_DATE, p.product.END_DATE))
+                {
+                    isCanBuy = true;
+                }
+                else
+                {
+                    isCanBuy = false;
+                    iw.Add(new OrderLineWarn(orderLineID, "The Product is over time"));
+                }
+            }
+
+            if (isCanBuy)   //检查该产品是否可销售
+            {
+                if (p.product.SELLABLE == "Y")
+                    isCanBuy = true;
+                else
+                {
+                    isCanBuy = false;
+                    iw.Add(new OrderLineWarn(orderLineID, "The Product is not sellable!"));
+                }
+            }
+
+            return iw;
+        }
+
+        /// <summary>
+        /// 设置行项目中的总数量，并赋给当前项目
+        /// </summary>
+        public void SetLineQuatity()
+        {
+            orderline.QUANTITY += orderline.SIZE63;
+            orderline.QUANTITY += orderline.SIZE64;
+            orderline.QUANTITY += orderline.SIZE65;
+            orderline.QUANTITY += orderline.SIZE66;
+            orderline.QUANTITY += orderline.SIZE67;
+            orderline.QUANTITY += orderline.SIZE70;
+            orderline.QUANTITY += orderline.SIZE71;
+            orderline.QUANTITY += orderline.SIZE72;
+            orderline.QUANTITY += orderline.SIZE73;
+            orderline.QUANTITY += orderline.SIZE74;
+            orderline.QUANTITY += orderline.SIZE75;
+            orderline.QUANTITY += orderline.SIZE76;
+            orderline.QUANTITY += orderline.SIZES;
+            orderline.QUANTITY += orderline.SIZEM;
+            orderline.QUANTITY += orderline.SIZEL;
+            orderline.QUANTITY += orderline.SIZEXL;
+        }
+
+        /// <summary>
+        /// 根据新未发货数量设置剩余数量
+        /// </summary>
+        /// <param name="newBanlanceNo"></param>
+        public void SetQTY_BALANCE(int newBanlanceNo)
+        {
+            orderline.QTY_BALANCE -= newBanlanceNo;
+            if (orderline.QTY_BALANCE == 0)     //如果此时已经发货为0,则完成日期设置为当前日期
+                orderline.COMPLETE_DATE =DateTime.Today;
+        }
+
+        /// <summary>
+        /// 删除某项订单行项目
+        /// </summary>
+        /// <param name="orderID"></param>
+        /// <param name="orderLineID"></param>
+        /// <returns></returns>
+        public bool DelOrderLine(int orderID, int orderLineID)
+        {
+            try
+            {
+                SqlParameter[] param = new SqlParameter[2];
+                param[0] = new SqlParameter("@ORDER_ID", orderID);
+                param[1] = new SqlParameter("@ORDER_LINE_ID", orderLineID);
+                SqlHelper.ExecuteNonQuery(Security.ConnectString, CommandType.StoredProcedure, "[up_ORDER_LINE_Del]", param);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+    }
+}

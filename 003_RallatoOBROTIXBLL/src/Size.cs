@@ -1,0 +1,143 @@
+using System.Data;
+using System.Data.SqlClient;
+using Rallato.OBROTIX.Model;
+using Rallato.OBROTIX.Utility;
+using Rallato.OBROTIX.DBUtility;
+
+namespace Rallato.OBROTIX.BLL
+{
+    public class Size
+    {
+        /// <summary>
+        /// Returns the UPC stored for this SKU and size; null arguments are sent as empty strings.
+        /// </summary>
+        public string GetUPCCode(string sku, string SIZE)
+        {
+            string sql = "select UPC_CODE from PRODUCT_WITH_SIZE where SKU=@SKU and SIZE =@SIZE";
+            SqlParameter[] pars = new SqlParameter[]{
+					new SqlParameter("@SKU", sku ?? string.Empty),
+					new SqlParameter("@SIZE", SIZE ?? string.Empty)
+			};
+            object obj = SqlHelper.ExecuteScalar(Security.ConnectString, CommandType.Text, sql, pars);
+            return obj.ToString();
+        }
+
+        #region Size
+        /// <summary>
+        /// Maps a display size to its stored column code. Null, empty or unknown input falls back
+        /// to SIZE63, the same code as "6 3/8", so callers cannot tell them apart. The last digit
+        /// counts steps within the inch, not the fraction: "7 1/2" gives SIZE74.
+        /// </summary>
+        public static string DeSize(string sizeCode)
+        {
+            string size = "SIZE63";
+            if (!string.IsNullOrEmpty(sizeCode))
+            {
+                switch (sizeCode)
+                {
+                    case "6 3/8":
+                        size = "SIZE63";
+                        break;
+                    case "6 1/2":
+                        size = "SIZE64";
+                        break;
+                    case "6 5/8":
+                        size = "SIZE65";
+                        break;
+                    case "6 3/4":
+                        size = "SIZE66";
+                        break;
+                    case "6 7/8":
+                        size = "SIZE67";
+                        break;
+                    case "7":
+                        size = "SIZE70";
+                        break;
+                    case "7 1/8":
+                        size = "SIZE71";
+                        break;
+                    case "7 1/4":
+                        size = "SIZE72";
+                        break;
+                    case "7 3/8":
+                        size = "SIZE73";
+                        break;
+                    case "7 1/2":
+                        size = "SIZE74";
+                        break;
+                    case "7 5/8":
+                        size = "SIZE75";
+                        break;
+                    case "7 3/4":
+                        size = "SIZE76";
+                        break;
+                    case "S":
+                        size = "SIZES";
+                        break;
+                    case "M":
+                        size = "SIZEM";
+                        break;
+                    case "L":
+                        size = "SIZEL";
+                        break;
+                    case "XL":
+                        size = "SIZEXL";
+                        break;
+                    // This input uses an underscore form, unlike the other hat sizes.
+                    case "6_2":
+                        size = "SIZE62";
+                        break;
+                }
+
+            }
+
+            return size;
+        }
+
+        /// <summary>
+        /// Maps a list index to a display size; 15 and any out-of-range index both give "6 1/4".
+        /// The index is not the code digit: 2 gives "6 3/4", which DeSize turns into SIZE66.
+        /// </summary>
+        public static string EnSize(int sizeCode)
+        {
+            string size = "6 1/4";
+            switch (sizeCode)
+            {
+                case 0:
+                    size = "6 3/8"; break;
+                case 1:
+                    size = "6 1/2"; break;
+                case 2:
+                    size = "6 3/4"; break;
+                case 3:
+                    size = "6 7/8"; break;
+                case 4:
+                    size = "7"; break;
+                case 5:
+                    size = "7 1/8"; break;
+                case 6:
+                    size = "7 1/4"; break;
+                case 7:
+                    size = "7 3/8"; break;
+                case 8:
+                    size = "7 1/2"; break;
+                case 9:
+                    size = "7 5/8"; break;
+                case 10:
+                    size = "7 3/4"; break;
+                case 11:
+                    size = "S"; break;
+                case 12:
+                    size = "M"; break;
+                case 13:
+                    size = "L"; break;
+                case 14:
+                    size = "XL"; break;
+                case 15:
+                    size = "6 1/4"; break;
+            }
+            return size;
+        }
+        #endregion
+    }
+}
