@@ -1,7 +1,6 @@
 using System.Data.SqlClient;
 using Rallato.OBROTIX.Model;
 using Rallato.OBROTIX.BLL;
-using New_EDI;
 using EDI.ASCX12;
 using Rallato.OBROTIX.DBUtility;
 using Rallato.OBROTIX.Utility;

@@ -185,8 +185,8 @@ namespace Rallato.OBROTIX.BLL
                 if (docPara.InterchangeEnvelop.LineList[i].Line.FieldList[0].Trim()
                     == InterchangeEnvelopType.ISA)
                 {
-                    ediID = docPara.InterchangeEnvelop.LineList[i].Line.FieldList[Convert.ToInt32(ISA.ISA06.ToString("d"))].Trim();
-                    shipDate = docPara.InterchangeEnvelop.LineList[i].Line.FieldList[Convert.ToInt32(ISA.ISA09.ToString("d"))].Trim();
+                    ediID = docPara.InterchangeEnvelop.LineList[i].Line.FieldList[Convert.ToInt32(ISA.SENDER.ToString("d"))].Trim();
+                    shipDate = docPara.InterchangeEnvelop.LineList[i].Line.FieldList[Convert.ToInt32(ISA.ORDERDATE.ToString("d"))].Trim();
                     break;
                 }
             }
@@ -214,7 +214,7 @@ namespace Rallato.OBROTIX.BLL
                 if (docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[0].Trim()
                     == TransationalSetHeaderType.BEG)
                 {
-                    custPO = docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[Convert.ToInt32(BEG.BEG03.ToString("d"))].Trim();
+                    custPO = docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[Convert.ToInt32(BEG.BEGPO.ToString("d"))].Trim();
 
                     break;
                 }
@@ -234,16 +234,16 @@ namespace Rallato.OBROTIX.BLL
                 if (docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[0].Trim()
                     == TransationalSetHeaderType.DTM)
                 {
-                    string dateQul = docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[Convert.ToInt32(DTM.DTM01.ToString("d"))].Trim();
+                    string dateQul = docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[Convert.ToInt32(DTM.DTMCODE.ToString("d"))].Trim();
                     switch (dateQul)
                     {
                         // DTM01 qualifier "001" carries the cancel date and "037" the ship date;
                         // any other qualifier leaves both dates at the default.
                         case "001":
-                            cancelDate = docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[Convert.ToInt32(DTM.DTM02.ToString("d"))].Trim();
+                            cancelDate = docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[Convert.ToInt32(DTM.DTMDATE.ToString("d"))].Trim();
                             break;
                         case "037":
-                            shipDate = docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[Convert.ToInt32(DTM.DTM02.ToString("d"))].Trim();
+                            shipDate = docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[Convert.ToInt32(DTM.DTMDATE.ToString("d"))].Trim();
                             break;
                     }
 
@@ -335,13 +335,13 @@ namespace Rallato.OBROTIX.BLL
                     string str = item.LineList[j].Line.FieldList[0].Trim();
                     if (str == TransationalSetItemType.PO1.ToString())
                     {
-                        upc = item.LineList[j].Line.FieldList[Convert.ToInt32(PO1.PO107.ToString("d"))].Trim();
+                        upc = item.LineList[j].Line.FieldList[Convert.ToInt32(PO1.PO1UPCCODE.ToString("d"))].Trim();
                         // The first 6 UPC digits are matched to the vendor code, so a UPC shorter
                         // than 6 characters throws here.
                         string ven = upc.Substring(0, 6);
                         if (ven == EDIUtility.OBROTIXVendorCode)
                         {
-                            sku = item.LineList[j].Line.FieldList[Convert.ToInt32(PO1.PO111.ToString("d"))].Trim();
+                            sku = item.LineList[j].Line.FieldList[Convert.ToInt32(PO1.PO1SKU.ToString("d"))].Trim();
                             if (checkSKU(sku))
                             {
                                 EDIUtility eu = new EDIUtility();
@@ -378,8 +378,8 @@ namespace Rallato.OBROTIX.BLL
                         // SDQ data comes in (store, quantity) pairs from SDQ03/SDQ04 onward. For
                         // example, fields 3,4 and 5,6 give two stores, and the loop stops once the
                         // quantity index reaches the field count.
-                        int i0 = Convert.ToInt32(SDQ.SDQ03.ToString("d"));
-                        int i1 = Convert.ToInt32(SDQ.SDQ04.ToString("d"));
+                        int i0 = Convert.ToInt32(SDQ.SDQSUBID.ToString("d"));
+                        int i1 = Convert.ToInt32(SDQ.SDQQTY.ToString("d"));
                         int max = item.LineList[j].Line.FieldList.Count;
                         while (i1 < max)
                         {

@@ -212,8 +212,8 @@ namespace Rallato.OBROTIX.BLL
                             item.QUANTITY = num7;
                             string str = workOrderLinesByWorkOrderID.Rows[k]["SKU"].ToString().Trim();
                             item.SKU = str;
-                            string s = Rallato.OBROTIX.Utility.Size.EnSize(n).ToString();
-                            string uPCCode = new Rallato.OBROTIX.Utility.Size().GetUPCCode(str, s);
+                            string s = Rallato.OBROTIX.BLL.Size.EnSize(n).ToString();
+                            string uPCCode = new Rallato.OBROTIX.BLL.Size().GetUPCCode(str, s);
                             item.UPC_CODE = uPCCode;
                             item.UNIT = "EACH";
                             item.WORK_ORDER_ID = int.Parse(workOrderLinesByWorkOrderID.Rows[k]["WORK_ORDER_ID"].ToString().Trim());

@@ -9,7 +9,7 @@ using System.Web.UI;
 using Rallato.OBROTIX.Model;
 using Rallato.OBROTIX.DBUtility;
 
-using WelmeroStudio.Utility;
+using RalroVo.Utility;
 
 #endregion
 

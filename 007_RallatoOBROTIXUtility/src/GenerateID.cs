@@ -1,0 +1,29 @@
+namespace Rallato.OBROTIX.Utility
+{
+    /// <summary>
+    /// New keys for orders, invoices, receivables and memo transactions, as strings that
+    /// Convert.ToInt32 takes.
+    /// </summary>
+    public static class GenerateID
+    {
+        public static string GenOrderID()
+        {
+            return RandomHelper.GetRandomInt();
+        }
+
+        public static string GenInvoiceID()
+        {
+            return RandomHelper.GetRandomInt();
+        }
+
+        public static string GenARID()
+        {
+            return RandomHelper.GetRandomInt();
+        }
+
+        public static string GenDCTransID()
+        {
+            return RandomHelper.GetRandomInt();
+        }
+    }
+}
