@@ -37,14 +37,33 @@ start_db() {
   fi
 }
 
+# The UPS / FedEx gateway replacement (stubs/Carriers) on OBROTIX_CARRIERS_PORT (8081), log in .run/carriers.log.
+start_carriers() {
+  dotnet build "$root/stubs/Carriers" -c Release -nologo -v q >"$run/carriers.log"
+  dotnet "$root/stubs/Carriers/bin/Release/net10.0/Carriers.dll" >>"$run/carriers.log" 2>&1 &
+  echo $! >"$run/carriers.pid"
+  for _ in $(seq 40); do (: </dev/tcp/127.0.0.1/"${OBROTIX_CARRIERS_PORT:-8081}") 2>/dev/null && break; sleep 0.25; done
+}
+
+# The SQL Server replacement (stubs/SqlServer) on TDS_PORT in front of MariaDB, log in .run/tds.log.
+start_tds() {
+  dotnet build "$root/stubs/SqlServer" -c Release -nologo -v q >"$run/tds.log"
+  OBROTIX_TDS_PORT=$TDS_PORT OBROTIX_DB_PORT=$DB_PORT dotnet "$root/stubs/SqlServer/bin/Release/net10.0/SqlServer.dll" >>"$run/tds.log" 2>&1 &
+  echo $! >"$run/tds.pid"
+  for _ in $(seq 40); do (: </dev/tcp/127.0.0.1/"$TDS_PORT") 2>/dev/null && break; sleep 0.25; done
+}
+
 stop_pid() { [ -f "$1" ] && kill "$(cat "$1")" 2>/dev/null; rm -f "$1"; }
 
 case "${1:-}" in
   start)
     start_db
+    start_carriers
+    start_tds
     ;;
   stop)
     stop_pid "$run/tds.pid" || true
+    stop_pid "$run/carriers.pid" || true
     sql -e 'shutdown' 2>/dev/null || stop_pid "$run/mariadb.pid" || true
     ;;
   *) echo "usage: $0 start|stop" >&2; exit 2 ;;

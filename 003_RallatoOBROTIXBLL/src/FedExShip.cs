@@ -455,7 +455,7 @@ namespace Rallato.OBROTIX.BLL
 		public override string SendShipping(byte[] requestData) 
 		{
 			// The gateway address is set on every send, just before the base class posts the data.
-			url="https://gatewaybeta.fedex.com:443/GatewayDC";
+			url=System.Configuration.ConfigurationManager.AppSettings["FedExGatewayUrl"] ?? "https://gatewaybeta.fedex.com:443/GatewayDC";
 			return base.SendShipping(requestData);
 		}
 

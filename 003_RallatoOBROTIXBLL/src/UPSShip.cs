@@ -16,8 +16,8 @@ namespace Rallato.OBROTIX.BLL
         /// The confirm and accept requests go to two different URLs. SendShipping uses the confirm
         /// URL, and PrintLable switches to the accept URL.
         /// </summary>
-        private const string CONFIRMURL = "https://wwwcie.ups.com:443/ups.app/xml/ShipConfirm";
-        private const string ACCESSURL = "https://wwwcie.ups.com/ups.app/xml/ShipAccept";
+        private readonly string CONFIRMURL = System.Configuration.ConfigurationManager.AppSettings["UPSShipConfirmUrl"] ?? "https://wwwcie.ups.com:443/ups.app/xml/ShipConfirm";
+        private readonly string ACCESSURL = System.Configuration.ConfigurationManager.AppSettings["UPSShipAcceptUrl"] ?? "https://wwwcie.ups.com/ups.app/xml/ShipAccept";
         
         public UPSShip()
             : base()
@@ -421,11 +421,8 @@ namespace Rallato.OBROTIX.BLL
             nodeOnCallAir.AppendChild(nodeDetail);
 
             XmlElement nodeDate = requestDoc.CreateElement("PickupDate");
-            // Month and day are not zero-padded. 5 Mar 2024 gives "202435", not "20240305", and
-            // some dates come out ambiguous. ShipDateTime must be set first, or its default value
-            // is sent.
-            nodeDate.InnerText = this.ShipDateTime.Year.ToString() + this.ShipDateTime.Month.ToString()
-                + this.ShipDateTime.Day.ToString();
+            // ShipDateTime must be set first, or its default value is sent.
+            nodeDate.InnerText = this.ShipDateTime.ToString("yyyyMMdd");
             nodeDetail.AppendChild(nodeDate);
 
             XmlElement nodeTimeRedayFrom = requestDoc.CreateElement("EarliestTimeReady");
