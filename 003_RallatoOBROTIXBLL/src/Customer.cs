@@ -325,7 +325,10 @@ namespace Rallato.OBROTIX.BLL
         public ADDRESSInfo GetAddress(string companyID, string subID, string type)
         {
             Customer b = new Customer();
-            DataRow dr = b.GetAddressByCust(companyID, subID, type).Tables[0].Rows[0];
+            DataTable t = b.GetAddressByCust(companyID, subID, type).Tables[0];
+            if (t.Rows.Count == 0)
+                return null;
+            DataRow dr = t.Rows[0];
             ADDRESSInfo tt = new ADDRESSInfo();
             tt.TYPE = dr["TYPE"].ToString().Trim();
             tt.ADDRESS_1 = dr["ADDRESS_1"].ToString();
@@ -445,7 +448,10 @@ namespace Rallato.OBROTIX.BLL
         public PHONEInfo GetPhone(string companyID, string subID, string Type)
         {
             Customer b = new Customer();
-            DataRow dr = b.GetPhoneByCust(companyID, subID, Type).Tables[0].Rows[0];
+            DataTable t = b.GetPhoneByCust(companyID, subID, Type).Tables[0];
+            if (t.Rows.Count == 0)
+                return null;
+            DataRow dr = t.Rows[0];
             PHONEInfo tt = new PHONEInfo();
 
 
