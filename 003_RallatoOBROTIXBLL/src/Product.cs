@@ -298,9 +298,7 @@ namespace Rallato.OBROTIX.BLL
                 objConn.Open();
                 objTran = objConn.BeginTransaction();
 
-                //delete them from table PRODUCT
                 SqlParameter[] param = { new SqlParameter("@SKU", sku) };
-                SqlHelper.ExecuteNonQuery(objTran, CommandType.StoredProcedure, "[up_PRODUCT_Del_BY_SKU]", param);
 
                 //check if it is Sizeable
                 SqlDataReader objResult = SqlHelper.ExecuteReader(objTran, CommandType.StoredProcedure, "[up_PRODUCT_Select_BY_SKU]", param);
@@ -312,6 +310,9 @@ namespace Rallato.OBROTIX.BLL
                     isSizeable = objResult["SIZEABLE"].ToString();
                 }
                 objResult.Close();
+
+                //delete them from table PRODUCT
+                SqlHelper.ExecuteNonQuery(objTran, CommandType.StoredProcedure, "[up_PRODUCT_Del_BY_SKU]", param);
 
                 //delete it from table PRODUCT_WITH_SIZE if the product is sizeable
                 if (isSizeable == "Y")
@@ -468,17 +469,17 @@ namespace Rallato.OBROTIX.BLL
             string checksum;
             // The barcode digits are appended after the fixed root digits before the digit sums
             // are taken.
-            string sTempA = sRootNbr + string.Format("{0:0000#}", iBarcode.ToString().Trim());
+            string sTempA = sRootNbr + string.Format("{0:0000#}", iBarcode);
 
             int sumA = 0;
             int sumB = 0;
 
-            // Digits at even positions are summed and tripled. Then the even-position digits from
-            // index 2 onward are added again.
+            // Digits at even positions are summed and tripled. Then the odd-position digits are
+            // added.
             for (int i = 0; i < sTempA.Length; i += 2)
                 sumA += int.Parse(sTempA.Substring(i, 1));
             sumA *= 3;
-            for (int i = 2; i < sTempA.Length; i += 2)
+            for (int i = 1; i < sTempA.Length; i += 2)
                 sumA += int.Parse(sTempA.Substring(i, 1));
 
             // The check digit is ten minus the last digit of the sum, and a result of 10 becomes

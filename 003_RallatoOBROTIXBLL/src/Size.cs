@@ -95,8 +95,8 @@ namespace Rallato.OBROTIX.BLL
         }
 
         /// <summary>
-        /// Maps a list index to a display size; 15 and any out-of-range index both give "6 1/4".
-        /// The index is not the code digit: 2 gives "6 3/4", which DeSize turns into SIZE66.
+        /// Maps a size-column index (SIZE63 ... SIZE76, S, M, L, XL, as Product lists them) to a
+        /// display size; any out-of-range index gives "6 1/4".
         /// </summary>
         public static string EnSize(int sizeCode)
         {
@@ -108,33 +108,33 @@ namespace Rallato.OBROTIX.BLL
                 case 1:
                     size = "6 1/2"; break;
                 case 2:
-                    size = "6 3/4"; break;
+                    size = "6 5/8"; break;
                 case 3:
-                    size = "6 7/8"; break;
+                    size = "6 3/4"; break;
                 case 4:
-                    size = "7"; break;
+                    size = "6 7/8"; break;
                 case 5:
-                    size = "7 1/8"; break;
+                    size = "7"; break;
                 case 6:
-                    size = "7 1/4"; break;
+                    size = "7 1/8"; break;
                 case 7:
-                    size = "7 3/8"; break;
+                    size = "7 1/4"; break;
                 case 8:
-                    size = "7 1/2"; break;
+                    size = "7 3/8"; break;
                 case 9:
-                    size = "7 5/8"; break;
+                    size = "7 1/2"; break;
                 case 10:
-                    size = "7 3/4"; break;
+                    size = "7 5/8"; break;
                 case 11:
-                    size = "S"; break;
+                    size = "7 3/4"; break;
                 case 12:
-                    size = "M"; break;
+                    size = "S"; break;
                 case 13:
-                    size = "L"; break;
+                    size = "M"; break;
                 case 14:
-                    size = "XL"; break;
+                    size = "L"; break;
                 case 15:
-                    size = "6 1/4"; break;
+                    size = "XL"; break;
             }
             return size;
         }

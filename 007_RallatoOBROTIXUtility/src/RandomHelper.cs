@@ -10,10 +10,13 @@ namespace Rallato.OBROTIX.Utility
     {
         private static readonly Random random = new Random();
 
-        /// <summary>A random number of nine digits, so it always fits an int.</summary>
+        /// <summary>
+        /// A random number of three digits: with "00" after it, the five-digit item part of a
+        /// root UPC code.
+        /// </summary>
         public static string GetRandomInt()
         {
-            return GetRandomInt(9);
+            return GetRandomInt(3);
         }
 
         /// <summary>A random number of the given count of digits, the first never 0.</summary>
