@@ -244,7 +244,7 @@ namespace Rallato.OBROTIX.BLL
         {
             // Every value put into the script is escaped with JavaScriptStringEncode so it cannot
             // close the quoted string.
-            HttpContext.Current.Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode(url) + "','" + HttpUtility.JavaScriptStringEncode(name) + "','widht=300,height=420,resizable=1,scrollbars=1')</script>");
+            HttpContext.Current.Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode(url) + "','" + HttpUtility.JavaScriptStringEncode(name) + "','width=300,height=420,resizable=1,scrollbars=1')</script>");
         }
 
         /// <summary>
@@ -254,7 +254,7 @@ namespace Rallato.OBROTIX.BLL
         /// <param name="name"></param>
         public static void PopUp(string url, string name, string width, string height)
         {
-            HttpContext.Current.Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode(url) + "','" + HttpUtility.JavaScriptStringEncode(name) + "','widht=" + HttpUtility.JavaScriptStringEncode(width) + ",height=" + HttpUtility.JavaScriptStringEncode(height) + ",resizable=1,scrollbars=1')</script>");
+            HttpContext.Current.Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode(url) + "','" + HttpUtility.JavaScriptStringEncode(name) + "','width=" + HttpUtility.JavaScriptStringEncode(width) + ",height=" + HttpUtility.JavaScriptStringEncode(height) + ",resizable=1,scrollbars=1')</script>");
         }
 
         /// <summary>
@@ -271,8 +271,7 @@ namespace Rallato.OBROTIX.BLL
         /// <param name="message"></param>
         public static void ConfirmMessage(string message)
         {
-            // The confirm result goes back only to inline script; server code never receives it.
-            HttpContext.Current.Response.Write("<script language='javascript'>return confirm('" + HttpUtility.JavaScriptStringEncode(message) + "')</script>");
+            HttpContext.Current.Response.Write("<script language='javascript'>confirm('" + HttpUtility.JavaScriptStringEncode(message) + "')</script>");
         }
 
         /// <summary>

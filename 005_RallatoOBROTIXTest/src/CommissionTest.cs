@@ -43,7 +43,7 @@ namespace Rallato.OBROTIX.Test
         public void SalesCoverage()
         {
             CoveredCompany cc = new CoveredCompany();
-            string id = "C" + RandomHelper.GetRandomInt();
+            string id = "C" + RandomHelper.GetRandomInt(9);
             Assert.IsTrue(cc.Add(Cover(id, "PRIMARY", "P1")));
             Assert.IsTrue(cc.Add(Cover(id, "SECOND", "P2")));
             Assert.IsTrue(CoveredCompany.HasSet(id, 1, "PRIMARY"));
@@ -64,7 +64,7 @@ namespace Rallato.OBROTIX.Test
         public void Commissions()
         {
             Commission cm = new Commission();
-            string id = "C" + RandomHelper.GetRandomInt();
+            string id = "C" + RandomHelper.GetRandomInt(9);
             Assert.IsTrue(cm.Add(Rate(id, "PRIMARY", 5)));
             Assert.IsTrue(cm.Add(Rate(id, "SECOND", 2.5)));
             Assert.IsFalse(cm.Add(Rate(id, "SECOND", 2.5)));
@@ -82,7 +82,7 @@ namespace Rallato.OBROTIX.Test
         public void CommissionReports()
         {
             BUSINESS_GROUPInfo g = new BUSINESS_GROUPInfo();
-            g.GROUP_ID = "G" + RandomHelper.GetRandomInt();
+            g.GROUP_ID = "G" + RandomHelper.GetRandomInt(9);
             g.NAME = "Group " + g.GROUP_ID;
             g.COMMENT = "";
             new Customer().AddGroup(g);
@@ -102,7 +102,7 @@ namespace Rallato.OBROTIX.Test
         {
             SpecialCommission sc = new SpecialCommission();
             SPECIAL_PRODUCT_COMMISSIONInfo s = new SPECIAL_PRODUCT_COMMISSIONInfo();
-            s.SKU = "S" + RandomHelper.GetRandomInt();
+            s.SKU = "S" + RandomHelper.GetRandomInt(9);
             s.COMPANY_ID = "C1";
             s.SUB_ID = 1;
             s.COMMISSION_TYPE = "PRIMARY";

@@ -17,7 +17,7 @@ namespace Rallato.OBROTIX.Test
         internal static COMPANYInfo Company(string group)
         {
             COMPANYInfo co = new COMPANYInfo();
-            co.COMPANY_ID = "C" + RandomHelper.GetRandomInt();
+            co.COMPANY_ID = "C" + RandomHelper.GetRandomInt(9);
             co.SUB_ID = 1;
             co.NAME = "Name " + co.COMPANY_ID;
             co.GROUP_ID = group;
@@ -103,7 +103,7 @@ namespace Rallato.OBROTIX.Test
         public void BusinessGroups()
         {
             BUSINESS_GROUPInfo g = new BUSINESS_GROUPInfo();
-            g.GROUP_ID = "G" + RandomHelper.GetRandomInt();
+            g.GROUP_ID = "G" + RandomHelper.GetRandomInt(9);
             g.NAME = "Group " + g.GROUP_ID;
             g.COMMENT = "";
             Assert.AreEqual(1, c.AddGroup(g));
@@ -148,7 +148,7 @@ namespace Rallato.OBROTIX.Test
         public void Emails()
         {
             EMAILInfo e = new EMAILInfo();
-            e.OWNER_ID = "C" + RandomHelper.GetRandomInt();
+            e.OWNER_ID = "C" + RandomHelper.GetRandomInt(9);
             e.SUB_ID = 1;
             e.TYPE = "HOME";
             e.ADDRESS = "a@example.com";
@@ -166,7 +166,7 @@ namespace Rallato.OBROTIX.Test
         public void CreditCards()
         {
             CREDIT_CARDInfo k = new CREDIT_CARDInfo();
-            k.COMPANY_ID = "C" + RandomHelper.GetRandomInt();
+            k.COMPANY_ID = "C" + RandomHelper.GetRandomInt(9);
             k.SUB_ID = 1;
             k.CARD_TYPE = "VISA";
             k.CARD_NUMBER = "4" + RandomHelper.GetRandomInt(15);
@@ -191,7 +191,7 @@ namespace Rallato.OBROTIX.Test
         public void CreditRatingAndReport()
         {
             CREDIT_RATINGInfo r = new CREDIT_RATINGInfo();
-            r.COMPANY_ID = "C" + RandomHelper.GetRandomInt();
+            r.COMPANY_ID = "C" + RandomHelper.GetRandomInt(9);
             r.SUB_ID = 1;
             r.TERM = "NET30";
             r.CREDIT_AMOUNT = 1500.5;

@@ -14,7 +14,7 @@ namespace Rallato.OBROTIX.Test
         public static Product NewProduct(double price)
         {
             Product p = new Product();
-            string id = RandomHelper.GetRandomInt();
+            string id = RandomHelper.GetRandomInt(9);
             p.product = new PRODUCTInfo();
             p.product.SKU = "T" + id;
             p.product.UPC_CODE = p.AssignRootUPC();

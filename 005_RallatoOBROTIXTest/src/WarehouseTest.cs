@@ -13,7 +13,7 @@ namespace Rallato.OBROTIX.Test
         {
             Warehouse w = new Warehouse();
             WAREHOUSEInfo wi = new WAREHOUSEInfo();
-            wi.WAREHOUSE = "W" + RandomHelper.GetRandomInt();
+            wi.WAREHOUSE = "W" + RandomHelper.GetRandomInt(9);
             wi.PERSON_IN_CHARGE = "Ann";
             Assert.AreEqual(1, w.Add(wi));
             wi.PERSON_IN_CHARGE = "Bob " + wi.WAREHOUSE;
@@ -31,7 +31,7 @@ namespace Rallato.OBROTIX.Test
         {
             Carrier c = new Carrier();
             PREFER_CARRIERInfo p = new PREFER_CARRIERInfo();
-            p.OWNER_ID = "C" + RandomHelper.GetRandomInt();
+            p.OWNER_ID = "C" + RandomHelper.GetRandomInt(9);
             p.SUB_ID = 1;
             p.CARRIER = "UPS";
             p.PREFERRED = "N";

@@ -361,8 +361,7 @@ namespace DALLETEC.component
             ht.Add("float+","^([+]?)\\d*\\.\\d+$");
             ht.Add("float-","^-\\d*\\.\\d+$");
             ht.Add("email","^\\w+((-\\w+)|(\\.\\w+))*\\@[A-Za-z0-9]+((\\.|-)[A-Za-z0-9]+)*\\.[A-Za-z0-9]+$");
-            // Has no closing "$", so any text that starts with a valid six-digit colour passes.
-            ht.Add("color","^#[a-fA-F0-9]{6}");
+            ht.Add("color","^#[a-fA-F0-9]{6}$");
             ht.Add("url","^http[s]?:\\/\\/([\\w-]+\\.)+[\\w-]+([\\w-./?%&=]*)?$");
 
             ht.Add("chinese","^[\\u4E00-\\u9FA5\\uF900-\\uFA2D]+$");
@@ -372,7 +371,7 @@ namespace DALLETEC.component
             // Optional leading 0, then 13 and nine more digits, e.g. 13812345678.
             ht.Add("mobile","^0{0,1}13[0-9]{9}$");
 
-            ht.Add("ip4","^(([0-1]\\d{0,2})|(2[0-5]{0,2}))\\.(([0-1]\\d{0,2})|(2[0-5]{0,2}))\\.(([0-1]\\d{0,2})|(2[0-5]{0,2}))\\.(([0-1]\\d{0,2})|(2[0-5]{0,2}))$");
+            ht.Add("ip4","^((25[0-5]|2[0-4]\\d|[01]?\\d?\\d)\\.){3}(25[0-5]|2[0-4]\\d|[01]?\\d?\\d)$");
             
             // Not anchored: any value that holds one non-space character passes.
             ht.Add("notempty","[^ ]+");            
