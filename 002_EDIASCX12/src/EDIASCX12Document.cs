@@ -137,9 +137,11 @@ namespace EDI.ASCX12
                 case "SDQ":
                     {
                         AddLineToTransationalSetItem(list);
-                        // The same group is added again for each further SDQ after one PO1, so it
-                        // can appear more than once in Items.
-                        TransationalSet.Globle.Items.Add(EDIItemCollection.Globle);
+                        // A PO1 with several SDQ segments is one item group, added once.
+                        if (!TransationalSet.Globle.Items.Contains(EDIItemCollection.Globle))
+                        {
+                            TransationalSet.Globle.Items.Add(EDIItemCollection.Globle);
+                        }
                         break;
                     }
                 case "CTT":

@@ -138,12 +138,9 @@ namespace Rallato.OBROTIX.BLL
 					                                              
 				                                              };
 					SqlHelper.ExecuteNonQuery(tran,CommandType.StoredProcedure, "[up_DC_TRANS_Add]", parms1);
-					// The new AR balance is ORIGINAL_AMOUNT minus ThisTimePaid, not the current
-					// balance minus it, e.g. original 500 and paid 200 give 300 even if 100 was
-					// already paid earlier.
 					SqlParameter[] parms4 = new SqlParameter[]{
 																  new SqlParameter("@AR_ID",ar.AR_ID),
-																  new SqlParameter("@BALANCE",ar.ORIGINAL_AMOUNT-ar.ThisTimePaid)
+																  new SqlParameter("@BALANCE",ar.BALANCE-ar.ThisTimePaid)
 															  };
 					SqlHelper.ExecuteNonQuery(tran,CommandType.StoredProcedure, "[up_AR_MASTER_Update_Balance]", parms4);
 				}

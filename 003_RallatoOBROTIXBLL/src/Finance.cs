@@ -362,12 +362,12 @@ namespace Rallato.OBROTIX.BLL
             }
             if (!string.IsNullOrEmpty(StartDueDate.Trim()))
             {
-                strWhere = strWhere + " and p.AR_DATE>='" + SqlText(StartDueDate) + s;
+                strWhere = strWhere + " and p.DUE_DATE>='" + SqlText(StartDueDate) + s;
             }
 
             if (!string.IsNullOrEmpty(EndDueDate.Trim()))
             {
-                strWhere = strWhere + " and p.AR_DATE <='" + SqlText(EndDueDate) + s;
+                strWhere = strWhere + " and p.DUE_DATE <='" + SqlText(EndDueDate) + s;
             }
 
             string strSql = strSel + strWhere;

@@ -23,6 +23,7 @@ namespace Rallato.OBROTIX.BLL
         private int orderID = 0;
         private int hlCounter=0;
         private int hlLevelCounter=0;
+        private int hlPack = 0;
         private int cntlCounter = 0;
         //LIN segment number
         private int linCounter = 0;
@@ -106,7 +107,7 @@ namespace Rallato.OBROTIX.BLL
             GenST();
             GenBSN();
             GenHLS();
-            GenTD1S(argInvoiceID);
+            GenTD1S(invoiceID);
             GenTD5S();
             GenREFS();
             GenDTMS();
@@ -119,9 +120,8 @@ namespace Rallato.OBROTIX.BLL
             linCounter = 1;
             //Initial counter for SN1 segment
             sn1Counter = 1;
-            // WORK_ORDER keys the PO as CUSTOMER_PO. Plain text replacement also rewrites any
-            // other "PO" in the clause, such as a PO value itself containing those letters.
-            whereSql = whereSql.Replace("PO", "CUSTOMER_PO");
+            // WORK_ORDER keys the PO as CUSTOMER_PO.
+            whereSql = whereSql.Replace("where PO=", "where CUSTOMER_PO=");
             mySql = "select WORK_ORDER_ID from WORK_ORDER " + whereSql + " order by WORK_ORDER_ID";
             DataSet dsWorkOrder = SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.Text, mySql);
 
@@ -168,9 +168,7 @@ namespace Rallato.OBROTIX.BLL
             result.Append("ISA*00*          *00*          *08*5550100001     *12");
             result.Append("*5550100002     " + separator);
             result.Append(RalroVo.Utility.SecurityHelper.GetShortDateTime(DateTime.Now) + separator);
-            // Hour and minute are not zero-padded, so 9:05 renders as "95", and the time can vary
-            // in length.
-            result.Append(DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + "*U*00200*         *0*P*>");
+            result.Append(DateTime.Now.ToString("HHmm") + "*U*00200*         *0*P*>");
                        
             // cntlCounter counts every segment from ISA on, and GenCTT writes it into SE.
             cntlCounter++;
@@ -194,7 +192,7 @@ namespace Rallato.OBROTIX.BLL
         public void GenBSN()
         {
             result.Append("BSN*00*" + po + "-" + invoiceID.ToString() + separator + RalroVo.Utility.SecurityHelper.GetDateTime(DateTime.Now)
-                + separator + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + "*0001");
+                + separator + DateTime.Now.ToString("HHmm") + "*0001");
             cntlCounter++;
             AppendEndTag();
         }
@@ -203,8 +201,8 @@ namespace Rallato.OBROTIX.BLL
         {
             result.Append("HL*1**S");
             hlCounter++;
-            // hlLevelCounter reaches 2 after GenHLO, and every pack and item level cites that
-            // value as its parent, not the carton above it.
+            // hlLevelCounter reaches 2 after GenHLO, and every pack level cites that value as
+            // its parent; an item level cites the carton above it.
             hlLevelCounter++;
             cntlCounter++;
             AppendEndTag();
@@ -215,8 +213,6 @@ namespace Rallato.OBROTIX.BLL
         /// </summary>
         public void GenTD1S(int argInvoiceID)
         {
-            // The carton count comes from the invoice argument passed in, even when the notice was
-            // selected by order ID or PO.
             boxCounter = GetNumBoxes(argInvoiceID);
             result.Append("TD1*CTN99*" + boxCounter.ToString() + "*******0*01");
             cntlCounter++;
@@ -295,6 +291,7 @@ namespace Rallato.OBROTIX.BLL
         {
             // Uses the current hlCounter, then advances it, so HL numbers stay unique across
             // cartons and items.
+            hlPack = hlCounter;
             result.Append("HL" + separator+hlCounter.ToString()+separator+hlLevelCounter.ToString()+separator+"P");
             cntlCounter++;
             hlCounter++;
@@ -314,7 +311,7 @@ namespace Rallato.OBROTIX.BLL
 
         private void GenHLI()
         {
-            result.Append("HL" + separator + hlCounter.ToString() + separator + hlLevelCounter.ToString() + separator + "I");
+            result.Append("HL" + separator + hlCounter.ToString() + separator + hlPack.ToString() + separator + "I");
             cntlCounter++;
             hlCounter++;
             AppendEndTag();

@@ -108,9 +108,7 @@ namespace Rallato.OBROTIX.BLL
                     order.PRIMARY_COMMISSION = Convert.ToDouble(sdr["PERCENTAGE"].ToString().Trim());
                 }
             }
-            // This lookup also calls GetPrimary, so SECOND_COMMISSION ends up with the primary
-            // percentage.
-            using (SqlDataReader sdr = commission.GetPrimary(order.COMPANY_ID, order.SUB_ID))
+            using (SqlDataReader sdr = commission.GetSecond(order.COMPANY_ID, order.SUB_ID))
             {
                 order.SECOND_COMMISSION = 0f;
                 if (sdr.Read())
@@ -246,27 +244,26 @@ namespace Rallato.OBROTIX.BLL
                             shipDate = docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[Convert.ToInt32(DTM.DTMDATE.ToString("d"))].Trim();
                             break;
                     }
-
-                    //always
-                    if (string.IsNullOrEmpty(cancelDate))
-                    {
-                        orderPara.CANCEL_DATE = Convert.ToDateTime(SecurityHelper.DefaultDate);
-                    }
-                    else
-                    {
-                        orderPara.CANCEL_DATE = SecurityHelper.ConvertToDateTimeFormNoSeparator(cancelDate);
-                    }
-
-                    if (string.IsNullOrEmpty(shipDate))
-                    {
-                        orderPara.SHIP_DATE = Convert.ToDateTime(SecurityHelper.DefaultDate);
-                    }
-                    else
-                    {
-                        orderPara.SHIP_DATE = SecurityHelper.ConvertToDateTimeFormNoSeparator(shipDate);
-                    }
-                    break;
                 }
+            }
+
+            //always
+            if (string.IsNullOrEmpty(cancelDate))
+            {
+                orderPara.CANCEL_DATE = Convert.ToDateTime(SecurityHelper.DefaultDate);
+            }
+            else
+            {
+                orderPara.CANCEL_DATE = SecurityHelper.ConvertToDateTimeFormNoSeparator(cancelDate);
+            }
+
+            if (string.IsNullOrEmpty(shipDate))
+            {
+                orderPara.SHIP_DATE = Convert.ToDateTime(SecurityHelper.DefaultDate);
+            }
+            else
+            {
+                orderPara.SHIP_DATE = SecurityHelper.ConvertToDateTimeFormNoSeparator(shipDate);
             }
         }
 

@@ -789,7 +789,7 @@ namespace Rallato.OBROTIX.BLL
         public bool UpdateInvoice(INVOICEInfo inv)
         {
             SqlParameter[] parameters ={
-								          new SqlParameter("@INVOICE_ID",inv.INVOICE_ID),
+								          new SqlParameter("@F_INVOICE_ID",inv.INVOICE_ID),
                                           new SqlParameter("@COMPANY_ID",inv.COMPANY_ID),
 								          new SqlParameter("@SUB_ID",inv.SUB_ID),
 								          new SqlParameter("@ORDER_ID",inv.ORDER_ID),
@@ -817,6 +817,7 @@ namespace Rallato.OBROTIX.BLL
 								          new SqlParameter("@COMPLETE",inv.COMPLETE),
 								          new SqlParameter("@DROPSHIP",inv.DROPSHIP),
 								          new SqlParameter("@BOXES",inv.BOXES),                                         
+								          new SqlParameter("@COMPLETE_DATE",inv.COMPLETE_DATE),
 								          new SqlParameter("@UPDATE_DATE",DateTime.Now),
 								          new SqlParameter("@NOTE1",inv.NOTE1),
 								          new SqlParameter("@NOTE2",inv.NOTE2)};

@@ -455,7 +455,9 @@ namespace Rallato.OBROTIX.BLL
         {
             string sSql=GenSql( customerID,  SubID,  OrderIDFrom,  OrderIDEnd,
              OrderFrom,  OrderEnd,  personID, isCompleted);
-            return SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.Text, sSql);
+            if (PO.Trim() != "")
+                sSql = sSql + " AND CUSTOMER_PO=@PO";
+            return SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.Text, sSql, new SqlParameter("@PO", PO.Trim()));
         }
         public DataSet GetOrdersForPrintWT(string customerID, string SubID, 
             string OrderIDFrom, string OrderIDEnd)
@@ -1134,13 +1136,13 @@ namespace Rallato.OBROTIX.BLL
         }
         public string GenSqlGetSaleShipByState(string state)
         {
-            string sql = "select ORDER_ID,p.COMPANY_ID,p.SUB_ID,ORDER_TYPE,ORDER_METHOD,CUSTOMER_PO,CONVERT(VARCHAR(30),ORDER_DATE,101) AS ORDER_DATE,CONVERT(VARCHAR(30),SHIP_DATE,101) AS SHIP_DATE,CONVERT(VARCHAR(30),CANCEL_DATE,101) AS CANCEL_DATE,CONVERT(VARCHAR(30),CASH_DATE,101) AS CASH_DATE,PRIMARY_SALES,SECOND_SALES,QUANTITY,AMOUNT,FREIGHT,CARRIER,DISCOUNT,TERM,PAID_AMOUNT,PRIORITY,PACKING,STOCK,PRIMARY_COMMISSION,SECOND_COMMISSION,DROPSHIP,EXPO_ID,STATUS,CONVERT(VARCHAR(30),COMPLETE_DATE,101) AS COMPLETE_DATE,INSTRUCTION from ORDERS p ";
+            string sql = "select ORDER_ID,p.COMPANY_ID,p.SUB_ID,ORDER_TYPE,ORDER_METHOD,CUSTOMER_PO,CONVERT(VARCHAR(30),ORDER_DATE,101) AS ORDER_DATE,CONVERT(VARCHAR(30),SHIP_DATE,101) AS SHIP_DATE,CONVERT(VARCHAR(30),CANCEL_DATE,101) AS CANCEL_DATE,CONVERT(VARCHAR(30),CASH_DATE,101) AS CASH_DATE,PRIMARY_SALES,SECOND_SALES,QUANTITY,AMOUNT,FREIGHT,p.CARRIER,DISCOUNT,TERM,PAID_AMOUNT,PRIORITY,PACKING,STOCK,PRIMARY_COMMISSION,SECOND_COMMISSION,DROPSHIP,EXPO_ID,STATUS,CONVERT(VARCHAR(30),COMPLETE_DATE,101) AS COMPLETE_DATE,INSTRUCTION from ORDERS p ";
 
             string partWhere = " where 1=1 ";
             string quote = "'";
 
             sql = sql + ", COMPANY c,ADDRESS a";
-            partWhere += " and p.COMPANY_ID=c.COMPANY_ID and p.SUB_ID=c.SUB_ID and c.COMPANY_ID=a.OWNER_ID and c.SUB_ID=a.SUB_ID";
+            partWhere += " and p.COMPANY_ID=c.COMPANY_ID and p.SUB_ID=c.SUB_ID and c.COMPANY_ID=a.OWNER_ID and c.SUB_ID=a.SUB_ID and a.TYPE='SHIP'";
 
             partWhere += " and p.STATUS='COMPLETE" + quote;
             if (!string.IsNullOrEmpty(state))
@@ -1163,7 +1165,6 @@ namespace Rallato.OBROTIX.BLL
             sql += " from (";
             sql += " select COMPANY_ID,SUB_ID,sum(AMOUNT)as AMOUNT,sum(FREIGHT) as FREIGHT, sum(DISCOUNT) as DISCOUNT,sum(PAID_AMOUNT) as PAID_AMOUNT,sum(QUANTITY) as QUANTITY from orders  group by company_id,sub_id";
             sql += " )  m";
-            sql += " left join orders o on m.company_id=o.company_id and m.sub_id=o.sub_id";
 
             return sql;
         }

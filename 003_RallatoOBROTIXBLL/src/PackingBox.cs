@@ -79,7 +79,7 @@ namespace Rallato.OBROTIX.BLL
                     item.WORK_ORDER_ID = Convert.ToInt32(reader["WORK_ORDER_ID"].ToString().Trim());
                     item.BOX_ID = reader["BOX_ID"].ToString().Trim();
                     item.BOX_LINE_ID = Convert.ToInt32(reader["BOX_LINE_ID"].ToString().Trim());
-                    item.DISCOUNT = Convert.ToInt32(reader["DISCOUNT"].ToString().Trim());
+                    item.DISCOUNT = Convert.ToDouble(reader["DISCOUNT"].ToString().Trim());
                     item.QUANTITY = Convert.ToInt32(reader["QUANTITY"].ToString().Trim());
                     item.SKU = reader["SKU"].ToString().Trim();
                     item.SOLD_PRICE = Convert.ToDouble(reader["SOLD_PRICE"].ToString().Trim());
@@ -203,6 +203,7 @@ namespace Rallato.OBROTIX.BLL
                         // and a size quantity of 6, 4 go in and the target drops to 0.
                         int num7 = Math.Min(num3, numArray[j]);
                         numArray[j] -= num7;
+                        workOrderLinesByWorkOrderID.Rows[k][n + 3] = num3 - num7;
                         if (num7 != 0)
                         {
                             SHIP_BOX_LINEInfo item = new SHIP_BOX_LINEInfo();
@@ -268,9 +269,8 @@ namespace Rallato.OBROTIX.BLL
                 SqlHelper.ExecuteNonQuery(tran, CommandType.Text, cmdText, new SqlParameter("@WORK_ORDER_ID", WorkOrderID), new SqlParameter("@BOX_ID", boxID ?? ""));
                 foreach (SHIP_BOX_LINEInfo info in lines)
                 {
-                    // Parameter names here have no @ prefix, and UPC_CODE is not passed, unlike in
-                    // Add.
-                    parameterValues = new SqlParameter[] { new SqlParameter("WORK_ORDER_ID", info.WORK_ORDER_ID), new SqlParameter("BOX_ID", info.BOX_ID), new SqlParameter("BOX_LINE_ID", info.BOX_LINE_ID), new SqlParameter("SKU", info.SKU), new SqlParameter("SOLD_PRICE", info.SOLD_PRICE), new SqlParameter("DISCOUNT", info.DISCOUNT), new SqlParameter("QUANTITY", info.QUANTITY), new SqlParameter("UNIT", info.UNIT) };
+                    // Parameter names here have no @ prefix.
+                    parameterValues = new SqlParameter[] { new SqlParameter("WORK_ORDER_ID", info.WORK_ORDER_ID), new SqlParameter("BOX_ID", info.BOX_ID), new SqlParameter("BOX_LINE_ID", info.BOX_LINE_ID), new SqlParameter("SKU", info.SKU), new SqlParameter("SOLD_PRICE", info.SOLD_PRICE), new SqlParameter("DISCOUNT", info.DISCOUNT), new SqlParameter("QUANTITY", info.QUANTITY), new SqlParameter("UNIT", info.UNIT), new SqlParameter("UPC_CODE", info.UPC_CODE) };
                     SqlHelper.ExecuteNonQuery(tran, CommandType.StoredProcedure, "[up_SHIP_BOX_LINE_Add]", parameterValues);
                 }
                 tran.Commit();

@@ -626,9 +626,7 @@ namespace Rallato.OBROTIX.BLL
             }
             else
             {
-                // This uses the Order held in field o, which only GetWorkOrderByOrder(int, int)
-                // assigns. This method also clears o at the end.
-                Rallato.OBROTIX.Model.DROP_SHIP_ADDRESSInfo adInfo = o.GetAnDropShipByOrder(oInfo.ORDER_ID);
+                Rallato.OBROTIX.Model.DROP_SHIP_ADDRESSInfo adInfo = new Order().GetAnDropShipByOrder(oInfo.ORDER_ID);
                 w.ADDRESS_1 = adInfo.ADDRESS_1;
                 w.ADDRESS_2 = adInfo.ADDRESS_2;
                 w.CITY = adInfo.CITY;
@@ -813,7 +811,7 @@ namespace Rallato.OBROTIX.BLL
         }
         #endregion
         #region generate work order by order
-        private IList<Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo> GetWorkOrderLineByOrderLine(Rallato.OBROTIX.Model.ORDER_LINEInfo olInfo, int newWorkOrderID)
+        internal IList<Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo> GetWorkOrderLineByOrderLine(Rallato.OBROTIX.Model.ORDER_LINEInfo olInfo, int newWorkOrderID)
         {
             IList<Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo> wlInfos = new WorkLinesColl();
             Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo wlInfo;         
@@ -1524,9 +1522,8 @@ namespace Rallato.OBROTIX.BLL
         //根据工单号计算数量
         public int CalculateWorkOrderQuantity(int WorkOrderID)
         {
-            // Returns 0 when the ticket has no lines, because SUM yields NULL and Convert.ToInt32
-            // turns DBNull into 0.
-            string strSql = "SELECT SUM(QUANTITY) FROM WORK_ORDER_LINE WHERE WORK_ORDER_ID=" + WorkOrderID;
+            // Returns 0 when the ticket has no lines.
+            string strSql = "SELECT ISNULL(SUM(QUANTITY),0) FROM WORK_ORDER_LINE WHERE WORK_ORDER_ID=" + WorkOrderID;
             return System.Convert.ToInt32(SqlHelper.ExecuteScalar(Security.ConnectString, CommandType.Text, strSql));
         }
         
