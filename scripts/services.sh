@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts or stops what OBROTIX runs on: MariaDB with a data folder of its own (.run/mariadb),
-# the schema of 009_RallatoOBROTIXDatabase, the first login, and the SQL Server replacement
-# (stubs/SqlServer) in front of it.
+# the schema of 009_RallatoOBROTIXDatabase, the first login, the SQL Server replacement
+# (stubs/SqlServer) in front of it, and the carriers' replacement (stubs/Carriers).
 #   scripts/services.sh start | stop
 # Settings (environment): OBROTIX_DB_PORT (MariaDB, 3307), OBROTIX_TDS_PORT (SQL Server
 # replacement, 1433), OBROTIX_ADMIN / OBROTIX_ADMIN_PASSWORD (the first login).
@@ -37,20 +37,14 @@ start_db() {
   fi
 }
 
-# The UPS / FedEx gateway replacement (stubs/Carriers) on OBROTIX_CARRIERS_PORT (8081), log in .run/carriers.log.
-start_carriers() {
-  dotnet build "$root/stubs/Carriers" -c Release -nologo -v q >"$run/carriers.log"
-  dotnet "$root/stubs/Carriers/bin/Release/net10.0/Carriers.dll" >>"$run/carriers.log" 2>&1 &
-  echo $! >"$run/carriers.pid"
-  for _ in $(seq 40); do (: </dev/tcp/127.0.0.1/"${OBROTIX_CARRIERS_PORT:-8081}") 2>/dev/null && break; sleep 0.25; done
-}
-
-# The SQL Server replacement (stubs/SqlServer) on TDS_PORT in front of MariaDB, log in .run/tds.log.
-start_tds() {
-  dotnet build "$root/stubs/SqlServer" -c Release -nologo -v q >"$run/tds.log"
-  OBROTIX_TDS_PORT=$TDS_PORT OBROTIX_DB_PORT=$DB_PORT dotnet "$root/stubs/SqlServer/bin/Release/net10.0/SqlServer.dll" >>"$run/tds.log" 2>&1 &
-  echo $! >"$run/tds.pid"
-  for _ in $(seq 40); do (: </dev/tcp/127.0.0.1/"$TDS_PORT") 2>/dev/null && break; sleep 0.25; done
+# A stand-in of stubs/ ($1), built once and run in the background until its port ($2) answers;
+# log and pid in .run/$1.log and .run/$1.pid. The Carriers one (UPS / FedEx gateways) reads
+# OBROTIX_CARRIERS_PORT (8081); the SqlServer one listens on TDS_PORT in front of MariaDB.
+start_stub() {
+  dotnet build "$root/stubs/$1" -c Release -nologo -v q >"$run/$1.log"
+  dotnet "$root/stubs/$1/bin/Release/net10.0/$1.dll" >>"$run/$1.log" 2>&1 &
+  echo $! >"$run/$1.pid"
+  for _ in $(seq 40); do (: </dev/tcp/127.0.0.1/"$2") 2>/dev/null && break; sleep 0.25; done
 }
 
 stop_pid() { [ -f "$1" ] && kill "$(cat "$1")" 2>/dev/null; rm -f "$1"; }
@@ -58,12 +52,12 @@ stop_pid() { [ -f "$1" ] && kill "$(cat "$1")" 2>/dev/null; rm -f "$1"; }
 case "${1:-}" in
   start)
     start_db
-    start_carriers
-    start_tds
+    start_stub Carriers "${OBROTIX_CARRIERS_PORT:-8081}"
+    OBROTIX_TDS_PORT=$TDS_PORT OBROTIX_DB_PORT=$DB_PORT start_stub SqlServer "$TDS_PORT"
     ;;
   stop)
-    stop_pid "$run/tds.pid" || true
-    stop_pid "$run/carriers.pid" || true
+    stop_pid "$run/SqlServer.pid" || true
+    stop_pid "$run/Carriers.pid" || true
     sql -e 'shutdown' 2>/dev/null || stop_pid "$run/mariadb.pid" || true
     ;;
   *) echo "usage: $0 start|stop" >&2; exit 2 ;;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Rallato.OBROTIX.BLL;
 using Rallato.OBROTIX.Model;
-using Rallato.OBROTIX.Utility;
 using NUnit.Framework;
 
 namespace Rallato.OBROTIX.Test
@@ -10,11 +9,6 @@ namespace Rallato.OBROTIX.Test
     [TestFixture]
     public class PriceTest
     {
-        private static string Key()
-        {
-            return RandomHelper.GetRandomInt(9);
-        }
-
         /// <summary>Adds a promotional price of the SKU that ends endDays from now.</summary>
         private static void AddPromotionPrice(Price p, string sku, string promotion, double price, int endDays)
         {
@@ -67,7 +61,7 @@ namespace Rallato.OBROTIX.Test
         public void Promotions()
         {
             Promotion p = new Promotion();
-            string name = "PR" + Key();
+            string name = "PR" + OrderTest.Key();
             p.promotion = new PROMOTIONInfo();
             p.promotion.PROMOTION = name;
             p.promotion.APPROVED_BY = "boss";
@@ -91,7 +85,7 @@ namespace Rallato.OBROTIX.Test
         public void PromotionalPrices()
         {
             Price p = new Price();
-            string sku = "S" + Key(), promotion = "PR" + Key();
+            string sku = "S" + OrderTest.Key(), promotion = "PR" + OrderTest.Key();
             AddPromotionPrice(p, sku, "OLD" + promotion, 10, -1);
             AddPromotionPrice(p, sku, promotion, 20, 1);
             p.promotionPrice.PRICE = 18;
@@ -108,7 +102,7 @@ namespace Rallato.OBROTIX.Test
         public void CustomerPrices()
         {
             Price p = new Price();
-            string company = "C" + Key(), sku = "S" + Key();
+            string company = "C" + OrderTest.Key(), sku = "S" + OrderTest.Key();
             AddCustomerPrice(p, company, sku, 24);
             p.custPrice.SPECIAL_PRICE = 23;
             Assert.AreEqual(1, p.UpdateCustomerPrice(company, "2", sku));
@@ -126,7 +120,7 @@ namespace Rallato.OBROTIX.Test
         public void ExtraPrices()
         {
             Price p = new Price();
-            string id = "X" + Key();
+            string id = "X" + OrderTest.Key();
             AddExtraPrice(p, id);
             p.extraPrice.PRICE = 4;
             Assert.AreEqual(1, p.UpdateExtraPrice(id));
@@ -144,8 +138,8 @@ namespace Rallato.OBROTIX.Test
         public void LinePriceIsTheLowestPriceWithExtras()
         {
             Price p = new Price();
-            string sku = ProductTest.AddProduct(25).product.SKU, company = "C" + Key();
-            AddPromotionPrice(p, sku, "PR" + Key(), 22, 1);
+            string sku = ProductTest.AddProduct(25).product.SKU, company = "C" + OrderTest.Key();
+            AddPromotionPrice(p, sku, "PR" + OrderTest.Key(), 22, 1);
             AddCustomerPrice(p, company, sku, 24);
             double edgeTrim = Extra("EDGETRIM");
             ORDER_LINEInfo line = new ORDER_LINEInfo();
@@ -196,7 +190,7 @@ namespace Rallato.OBROTIX.Test
             i.DISCOUNT = 10;
             i.FREIGHT = 5;
             i.TAX = 2;
-            string work = Key();
+            string work = OrderTest.Key();
             foreach (string id in new string[] { "A", "B" })
             {
                 SHIP_BOXInfo box = new SHIP_BOXInfo();
