@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Linq;
 using Rallato.OBROTIX.DBUtility;
 using Rallato.OBROTIX.Model;
 using RalroVo.Utility;
@@ -507,9 +508,9 @@ namespace Rallato.OBROTIX.BLL
             IList<WORK_ORDER_LINEInfo> impwList = tmplist;
             PackingBox pb = new PackingBox();
             int totalBox = 0;
-            foreach (WORK_ORDER_LINEInfo ii in impwList)
+            foreach (int workOrderID in impwList.Select(ii => ii.WORK_ORDER_ID).Distinct())
             {
-                totalBox += pb.SumShipBox(ii.WORK_ORDER_ID.ToString());
+                totalBox += pb.SumShipBox(workOrderID.ToString());
             }
             return totalBox;
         }
@@ -597,6 +598,7 @@ namespace Rallato.OBROTIX.BLL
                 ORDER_LINEInfo ol = wk.GetOrderLineByWorkOrderLine(impwList[i]);
                 il.SOLD_PRICE = ol.SOLD_PRICE;
                 il.UNIT = ol.UNIT;
+                il.SUB_TOTAL = p.CalculateSubTotal(ol.SOLD_PRICE, p.CalculateExtraPrice(ol), il.QUANTITY, ol.DISCOUNT);
                 expwList.Add(il);
 
             }
@@ -623,10 +625,12 @@ namespace Rallato.OBROTIX.BLL
                                          };
                     DBUtility.SqlHelper.ExecuteNonQuery(trans, CommandType.StoredProcedure, "[up_ORDER_LINE_UpdAndComplete]", parameters);
                 }
+                string invoiceID = Rallato.OBROTIX.Utility.GenerateID.GenInvoiceID();
                 foreach (string wo in workOrderList)
                 {
                     SqlParameter[] parameters ={                                              
                                          new SqlParameter("@WORK_ORDER_ID",wo),
+                                         new SqlParameter("@INVOICE_ID",invoiceID),
                                          new SqlParameter("@STATUS","SHIPPED"),                                      
                                          };
                     DBUtility.SqlHelper.ExecuteNonQuery(trans, CommandType.StoredProcedure, "[up_WORK_ORDER_UpdStatusByWorkOrderID]", parameters);
@@ -671,7 +675,6 @@ namespace Rallato.OBROTIX.BLL
                     }
 
                 }
-                string invoiceID = Rallato.OBROTIX.Utility.GenerateID.GenInvoiceID();
                 for (int i = 0; i < invLineList.Count; i++)
                 {
                     SqlParameter[] parameters ={

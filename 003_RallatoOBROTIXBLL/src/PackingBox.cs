@@ -84,6 +84,7 @@ namespace Rallato.OBROTIX.BLL
                     item.SKU = reader["SKU"].ToString().Trim();
                     item.SOLD_PRICE = Convert.ToDouble(reader["SOLD_PRICE"].ToString().Trim());
                     item.UNIT = reader["UNIT"].ToString().Trim();
+                    item.UPC_CODE = reader["UPC_CODE"].ToString().Trim();
                     list.Add(item);
                 }
             }

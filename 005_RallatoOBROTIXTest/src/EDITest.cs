@@ -104,9 +104,7 @@ namespace Rallato.OBROTIX.Test
             INVOICEInfo h = inv.GetInvoiceByOrder(o.ORDER_ID);
             h.INVOICE_DATE = DateTime.Today;
             Assert.IsTrue(inv.AddInvoice(h, inv.ConvertToInvoiceLineList(wl), new List<string> { t.WORK_ORDER_ID.ToString() }, wl, o.ORDER_ID.ToString()));
-            // AddInvoice leaves the ticket's INVOICE_ID unset; the ticket is edited to carry it.
             t.INVOICE_ID = Convert.ToInt32(inv.GetInvoiceByOrderID(o.ORDER_ID).Tables[0].Rows[0]["INVOICE_ID"]);
-            Assert.IsTrue(wt.EditWorkTicket(t, t.WORK_ORDER_ID, t.Lines));
 
             // Written in a zone where it is 5 in the morning, so an hour missing its 0 would show.
             string tz = Environment.GetEnvironmentVariable("TZ"), byInvoice, byPO;

@@ -72,6 +72,8 @@ namespace Rallato.OBROTIX.Test
             e.GetAnExpo(id);
             Assert.IsNull(e.expo);
             Assert.AreEqual(1, e.AddExpoInOrder(id));
+            e.GetAnExpo(id);
+            Assert.AreEqual(id, e.expo.EXPO_ID);
             Assert.AreEqual(1, e.DelExpo(id));
         }
     }

@@ -73,9 +73,11 @@ namespace Rallato.OBROTIX.Test
             Assert.IsTrue(iv.AddInvoice(inv, lines, new List<string> { t.WORK_ORDER_ID.ToString() }, wl, t.ORDER_ID.ToString()));
             DataRow row = iv.GetInvoiceByOrderID(t.ORDER_ID).Tables[0].Rows[0];
             Assert.AreEqual("Y", row["COMPLETE"]);
-            Assert.AreEqual(5, iv.GetInvoiceLineListByInvoiceID((int)row["INVOICE_ID"])[0].QUANTITY);
+            lines = iv.GetInvoiceLineListByInvoiceID((int)row["INVOICE_ID"]);
+            Assert.AreEqual("3 39 58.5", lines[1].QUANTITY + " " + lines[0].SUB_TOTAL + " " + lines[1].SUB_TOTAL);
             Assert.AreEqual("COMPLETE", new Order().GetAnOrder(t.ORDER_ID).STATUS);
-            Assert.AreEqual("SHIPPED", new WorkTickets().GetWorkOrderByOrderID(t.ORDER_ID).Tables[0].Rows[0]["STATUS"]);
+            DataRow ticket = new WorkTickets().GetWorkOrderByOrderID(t.ORDER_ID).Tables[0].Rows[0];
+            Assert.AreEqual("SHIPPED " + row["INVOICE_ID"], ticket["STATUS"] + " " + ticket["INVOICE_ID"]);
             Assert.AreEqual(0, iv.GetFreight(t.ORDER_ID));
             Assert.AreEqual(0, iv.GetDropShipFee(t.ORDER_ID));
         }

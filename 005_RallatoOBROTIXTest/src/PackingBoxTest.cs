@@ -12,16 +12,16 @@ namespace Rallato.OBROTIX.Test
     {
         private PackingBox pb = new PackingBox();
 
-        /// <summary>A saved work ticket of a new order of one line of a new product: s63 hats of
+        /// <summary>A saved work ticket of a new order of two lines of a new product: s63 hats of
         /// size 6 3/8 and s64 of 6 1/2, sold at 20 less 2.5%. upc is the product's root UPC.</summary>
         internal static WORK_ORDERInfo Ticket(int s63, int s64, out string upc)
         {
             Product p = ProductTest.AddProduct(20);
             upc = p.product.UPC_CODE.Substring(0, 3);
-            ORDER_LINEInfo l = OrderTest.Line(1, p.product.SKU, s63, s64);
-            l.SOLD_PRICE = 20;
-            l.DISCOUNT = 2.5;
-            ORDERSInfo r = OrderTest.NewOrder(OrderTest.NewCustomer("NY"), "N", l);
+            ORDER_LINEInfo l = OrderTest.Line(1, p.product.SKU, s63, 0), l2 = OrderTest.Line(2, p.product.SKU, 0, s64);
+            l.SOLD_PRICE = l2.SOLD_PRICE = 20;
+            l.DISCOUNT = l2.DISCOUNT = 2.5;
+            ORDERSInfo r = OrderTest.NewOrder(OrderTest.NewCustomer("NY"), "N", l, l2);
             WorkTickets wt = new WorkTickets();
             WORK_ORDERInfo t = wt.GenerateWorkOrder2(new Order().GetOrderLinesByOrderID(r.ORDER_ID), r, wt.GetWorkOrderByOrder(r))[0];
             Assert.IsTrue(wt.AddWorkTicket(t, t.Lines, true), TestSetup.Output.ToString());
@@ -60,6 +60,7 @@ namespace Rallato.OBROTIX.Test
             string wo = t.WORK_ORDER_ID.ToString(), track = "1Z" + wo;
             SHIP_BOXInfo a = pb.GenShipBox(t)[0];
             Assert.IsTrue(pb.Add(a, a.Lines, 0));
+            a.Lines = pb.GetShipBoxLineList("A", wo);
             a.Lines.RemoveAt(0);
             a.WAREHOUSE = "W2";
             Assert.IsTrue(pb.UpdateShipBox(a, wo, "A", a.Lines));
