@@ -1,6 +1,8 @@
 -- Stored procedures of users, their permissions and logins, people, contacts, salespeople and
 -- contact history. A user's login is a MariaDB user 'USER_ID'@'%'; the login procedures run as
--- their definer, who loads the schema, so they may create, grant and drop users.
+-- their definer, who loads the schema, so they may create, grant and drop users. They check the
+-- caller's right (and a taken name) first, since CREATE USER, GRANT and the like commit the
+-- caller's open transaction.
 DELIMITER //
 
 CREATE OR REPLACE PROCEDURE up_USERS_Lies_GetFunctionsByUserID(IN p_userID VARCHAR(100))
@@ -20,9 +22,25 @@ BEGIN
   INSERT INTO USER_LINE VALUES (p_USER_ID, p_FUNCTION_ID, p_START_DATE, p_END_DATE, p_COMMENT);
 END //
 
+-- As SQL Server's ALTER ANY LOGIN: the caller (USER(), not the definer) needs CREATE USER.
+CREATE OR REPLACE PROCEDURE up_OBROTIX_CheckLoginRight()
+BEGIN
+  IF NOT EXISTS (SELECT 1 FROM mysql.user WHERE User = SUBSTRING_INDEX(USER(), '@', 1)
+      AND Create_user_priv = 'Y') THEN
+    SIGNAL SQLSTATE '42000' SET MYSQL_ERRNO = 1227,
+      MESSAGE_TEXT = 'Access denied; you need the CREATE USER privilege for this operation';
+  END IF;
+END //
+
 CREATE OR REPLACE PROCEDURE up_OBROTIX_CreatDBLogin(IN p_USER_ID VARCHAR(100),
   IN p_Password VARCHAR(255))
 BEGIN
+  DECLARE v_failed VARCHAR(300) DEFAULT CONCAT('Operation CREATE USER failed for ',
+    QUOTE(p_USER_ID), '@''%''');
+  CALL up_OBROTIX_CheckLoginRight();
+  IF EXISTS (SELECT 1 FROM mysql.user WHERE User = p_USER_ID) THEN
+    SIGNAL SQLSTATE 'HY000' SET MYSQL_ERRNO = 1396, MESSAGE_TEXT = v_failed;
+  END IF;
   EXECUTE IMMEDIATE CONCAT('CREATE USER ', QUOTE(p_USER_ID), '@''%'' IDENTIFIED BY ',
     QUOTE(p_Password));
 END //
@@ -30,6 +48,7 @@ END //
 -- The rights every user of the application needs; GrantDBRole gives the same.
 CREATE OR REPLACE PROCEDURE up_OBROTIX_GrantDBLogin(IN p_USER_ID VARCHAR(100))
 BEGIN
+  CALL up_OBROTIX_CheckLoginRight();
   EXECUTE IMMEDIATE CONCAT('GRANT SELECT, INSERT, UPDATE, DELETE, EXECUTE ON OBROTIX.* TO ',
     QUOTE(p_USER_ID), '@''%''');
 END //
@@ -41,20 +60,26 @@ END //
 
 CREATE OR REPLACE PROCEDURE up_OBROTIX_RevokeDBLogin(IN p_USER_ID VARCHAR(100))
 BEGIN
+  CALL up_OBROTIX_CheckLoginRight();
   EXECUTE IMMEDIATE CONCAT('REVOKE ALL PRIVILEGES, GRANT OPTION FROM ', QUOTE(p_USER_ID), '@''%''');
 END //
 
 -- Its open connections are closed too: pooled ones would keep a dropped user signed in.
 CREATE OR REPLACE PROCEDURE up_OBROTIX_DropDBLogin(IN p_USER_ID VARCHAR(100))
 BEGIN
+  CALL up_OBROTIX_CheckLoginRight();
   FOR c IN (SELECT ID FROM information_schema.PROCESSLIST WHERE USER = p_USER_ID) DO
     KILL c.ID;
   END FOR;
   EXECUTE IMMEDIATE CONCAT('DROP USER ', QUOTE(p_USER_ID), '@''%''');
 END //
 
+-- A user may change their own password; another's needs the right to manage logins.
 CREATE OR REPLACE PROCEDURE up_USERS_UpdPwd(IN p_userID VARCHAR(100), IN p_new VARCHAR(255))
 BEGIN
+  IF p_userID <> SUBSTRING_INDEX(USER(), '@', 1) THEN
+    CALL up_OBROTIX_CheckLoginRight();
+  END IF;
   EXECUTE IMMEDIATE CONCAT('ALTER USER ', QUOTE(p_userID), '@''%'' IDENTIFIED BY ', QUOTE(p_new));
   UPDATE USERS SET UPDATE_DATE = NOW() WHERE USER_ID = p_userID;
 END //

@@ -12,7 +12,7 @@ namespace Rallato.OBROTIX.Test
     [TestFixture]
     public class PersonTest
     {
-        private static PERSONInfo NewPerson()
+        public static PERSONInfo NewPerson()
         {
             PERSONInfo p = new PERSONInfo();
             p.PERSON_ID = "p" + RandomHelper.GetRandomInt(9);

@@ -100,5 +100,34 @@ namespace Rallato.OBROTIX.Test
             TestSetup.SignIn();
             u.DelUser(n.USER_ID);
         }
+
+        /// <summary>
+        /// As on SQL Server: a login name that is taken writes nothing; a plain user changes only
+        /// their own password and adds or drops no login; the old password no longer signs in.
+        /// </summary>
+        [Test]
+        public void LoginsAsOnSqlServer()
+        {
+            USERSInfo n = NewUser(), other = NewUser(), taken = NewUser();
+            taken.USER_ID = ConfigurationManager.AppSettings["user"];
+            PERSONInfo p = PersonTest.NewPerson();
+            Assert.IsFalse(new Person().AddPerson(p, taken, "x", null, null));
+            Assert.IsFalse(Person.IsPersonExist(p.PERSON_ID));
+            Assert.IsTrue(u.AddUser(n, "old"));
+            Assert.IsTrue(u.AddUser(other, "pw"));
+            SignInAs(n.USER_ID, "old");
+            Assert.IsFalse(u.UpdPassword(other.USER_ID, "mine", true));
+            Assert.IsFalse(u.AddUser(NewUser(), "pw"));
+            Assert.IsFalse(u.DelUser(other.USER_ID));
+            Assert.IsTrue(Users.IsUserExist(other.USER_ID));
+            Assert.IsTrue(u.UpdPassword(n.USER_ID, "new"));
+            SqlConnection.ClearAllPools(); // as a new process
+            StringAssert.Contains("Login failed", Assert.Throws<SqlException>(() => SignInAs(n.USER_ID, "old")).Message);
+            SignInAs(n.USER_ID, "new");
+            SignInAs(other.USER_ID, "pw");
+            TestSetup.SignIn();
+            u.DelUser(n.USER_ID);
+            u.DelUser(other.USER_ID);
+        }
     }
 }

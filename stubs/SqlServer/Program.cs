@@ -127,7 +127,7 @@ class Session(TcpClient client)
             my = new MySqlConnection(new MySqlConnectionStringBuilder
             {
                 Server = Db.Host, Port = Db.Port, UserID = user, Password = Encoding.Unicode.GetString(pw),
-                Database = db, SslMode = MySqlSslMode.None, ConvertZeroDateTime = true,
+                Database = db, SslMode = MySqlSslMode.None, ConvertZeroDateTime = true, Pooling = false, // each login checks the password as it is now
             }.ConnectionString);
             my.Open();
         }
