@@ -108,6 +108,7 @@ namespace Rallato.OBROTIX.BLL
                 else
                     product.UPDATE_DATE = DateTime.Parse(SecurityHelper.DefaultDate);
                 product.USER_ID = objResult["USER_ID"].ToString();
+                product.IMAGE = objResult["IMAGE"] as byte[];
                 product.TAG_LINE_1 = objResult["TAG_LINE_1"].ToString();
                 product.TAG_LINE_2 = objResult["TAG_LINE_2"].ToString();
                 product.DESCRIPTION = objResult["DESCRIPTION"].ToString();
@@ -200,7 +201,7 @@ namespace Rallato.OBROTIX.BLL
                                             new SqlParameter("@PRICE", product.PRICE),
                                             new SqlParameter("@COST", product.COST),
                                             new SqlParameter("@UPC_CODE", product.UPC_CODE.Substring(0, 3) + string.Format("{0:0#}", i)),
-                                            new SqlParameter("@CHECKSUM", product.CHECKSUM),
+                                            new SqlParameter("@CHECKSUM", GenCheckSum(Int64.Parse(product.UPC_CODE.Substring(0, 3) + string.Format("{0:0#}", i)))),
                                             new SqlParameter("@UPDATE_DATE", product.UPDATE_DATE)
                                          };
                         SqlHelper.ExecuteNonQuery(objTran, CommandType.StoredProcedure, "[up_PRODUCT_WITH_SIZE_Add]", param_size);

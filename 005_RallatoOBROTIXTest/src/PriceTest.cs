@@ -76,9 +76,15 @@ namespace Rallato.OBROTIX.Test
             Assert.AreEqual("boss", p.promotion.APPROVED_BY);
             Assert.AreEqual(1, p.GetPromotions("06/15/2024", name).Tables[0].Rows.Count);
             Assert.AreEqual(0, p.GetPromotions("06/15/2025", name).Tables[0].Rows.Count);
-            Assert.AreEqual(1, p.DelAPromotion(name));
+            Price price = new Price();
+            string sku = ProductTest.AddProduct(30).product.SKU;
+            AddPromotionPrice(price, sku, name, 27.9, 1);
+            Assert.AreEqual(27.9, price.MinPrice("C", 2, sku));
+            Assert.AreEqual(2, p.DelAPromotion(name)); // the promotion and its price
             p.GetAPromotion(name);
             Assert.IsNull(p.promotion);
+            Assert.AreEqual(-1, price.GetPromotionalPrice(sku));
+            Assert.AreEqual(30, price.MinPrice("C", 2, sku));
         }
 
         [Test]

@@ -50,7 +50,7 @@ namespace Rallato.OBROTIX.Test
             Assert.AreEqual(16, p.GetProductSize(sku).Tables[0].Rows.Count);
             p.GetASize(sku, "XL");
             Assert.AreEqual(upc.Substring(0, 3) + "15", p.size.UPC_CODE);
-            Assert.AreEqual(p.product.CHECKSUM, p.size.CHECKSUM);
+            Assert.AreEqual(p.GenCheckSum(Int64.Parse(p.size.UPC_CODE)), p.size.CHECKSUM);
             p.size.SIZE_NAME = "Extra large";
             Assert.AreEqual(1, p.UpdateASize(sku, "XL"));
             p.GetAProduct(sku);
@@ -71,12 +71,17 @@ namespace Rallato.OBROTIX.Test
         }
 
         [Test]
-        public void UpdateProductChangesItsMaterial()
+        public void UpdateProductChangesItsMaterialAndKeepsItsImage()
         {
-            Product p = AddProduct(25);
+            Product p = NewProduct(25);
+            p.product.IMAGE = new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 };
+            Assert.IsTrue(p.AddProduct());
+            p.GetAProduct(p.product.SKU);
             p.product.BODY = "STRAW";
             Assert.AreEqual(1, p.UpdateProduct(p.product.SKU));
             Assert.AreEqual("STRAW", new Product().GetProductMaterial(p.product.SKU));
+            p.GetAProduct(p.product.SKU);
+            Assert.AreEqual(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 }, p.product.IMAGE);
         }
 
         [Test]
