@@ -14,18 +14,21 @@ namespace Rallato.OBROTIX.Test
     [TestFixture]
     public class EDITest
     {
-        /// <summary>A UPC of this vendor for sku in size; the product sells at 10.</summary>
-        private static string Upc(string sku, string size)
+        /// <summary>The UPC-A of sku in size (vendor, item code, check digit); the product, made
+        /// with AddProduct unless made already, sells at 10.</summary>
+        private static string Upc(string sku, string size, string edgeTrim)
         {
-            string upc = EDIUtility.OBROTIXVendorCode + RandomHelper.GetRandomInt(6);
-            OrderTest.Sql("insert ignore into PRODUCT(SKU,PRICE,BODY) values('" + sku + "',10,'WOOL')");
-            OrderTest.Sql("insert into PRODUCT_WITH_SIZE(SKU,SIZE,UPC_CODE,COST,PRICE,UPDATE_DATE) values('" + sku + "','" + size + "','" + upc + "',5,10,now())");
-            return upc;
+            Product p = ProductTest.NewProduct(10);
+            p.product.SKU = sku;
+            p.product.EDGE_TRIM = edgeTrim;
+            p.AddProduct();
+            string code = new Size().GetUPCCode(sku, size);
+            return EDIUtility.OBROTIXVendorCode + code + p.GenCheckSum(Int64.Parse(code));
         }
 
-        private static string Item(string sku, string size, string sdq)
+        private static string Item(string sku, string size, string sdq, string edgeTrim = "N")
         {
-            return "PO1*1*1*EA*10**UP*" + Upc(sku, size) + "*IT*1*VA*" + sku + "\n" + sdq + "\n";
+            return "PO1*1*1*EA*10**UP*" + Upc(sku, size, edgeTrim) + "*IT*1*VA*" + sku + "\n" + sdq + "\n";
         }
 
         /// <summary>Puts an 850 from a new partner (customer sub 1 with sales people P1, P2 and
@@ -51,18 +54,19 @@ namespace Rallato.OBROTIX.Test
         public void ImportMakesAnOrderPerStore()
         {
             string a = "E" + RandomHelper.GetRandomInt(9), b = a + "B";
+            double edgeTrim = PriceTest.Extra("EDGETRIM");
             List<ORDERSInfo> r = Import("PO" + a, "DTM*037*20080201\nDTM*001*20080301\nMSG*RUSH\n" +
-                Item(a, "7 1/4", "SDQ*EA*92*0001*6*0002*3") + Item(b, "S", "SDQ*EA*92*0001*4"));
+                Item(a, "7 1/4", "SDQ*EA*92*0001*6*0002*3") + Item(b, "S", "SDQ*EA*92*0001*4", "Y"));
             Assert.AreEqual(2, r.Count);
             ORDERSInfo o = r[0];
-            Assert.AreEqual("1 PO" + a + " RUSH EDI P1 P2 5 2 10 100", o.SUB_ID + " " + o.CUSTOMER_PO + " " + o.INSTRUCTION + " " + o.ORDER_METHOD + " " +
+            Assert.AreEqual("1 PO" + a + " RUSH EDI P1 P2 5 2 10 " + (100 + 4 * edgeTrim), o.SUB_ID + " " + o.CUSTOMER_PO + " " + o.INSTRUCTION + " " + o.ORDER_METHOD + " " +
                 o.PRIMARY_SALES + " " + o.SECOND_SALES + " " + o.PRIMARY_COMMISSION + " " + o.SECOND_COMMISSION + " " + o.QUANTITY + " " + o.AMOUNT);
             Assert.AreEqual(new DateTime(2008, 1, 15), o.ORDER_DATE);
             Assert.AreEqual(new DateTime(2008, 2, 1), o.SHIP_DATE);
             Assert.AreEqual(new DateTime(2008, 3, 1), o.CANCEL_DATE);
             IList<ORDER_LINEInfo> l = new Order().GetOrderLinesByOrderID(o.ORDER_ID);
-            Assert.AreEqual(a + " 1 6 10 60 " + b + " 2 4 40", l[0].SKU + " " + l[0].ORDER_LINE_ID + " " + l[0].SIZE72 + " " + l[0].SOLD_PRICE + " " + l[0].SUBTOTAL + " " +
-                l[1].SKU + " " + l[1].ORDER_LINE_ID + " " + l[1].SIZES + " " + l[1].SUBTOTAL);
+            Assert.AreEqual(a + " 1 6 10 60 " + b + " 2 4 Y " + 4 * (10 + edgeTrim), l[0].SKU + " " + l[0].ORDER_LINE_ID + " " + l[0].SIZE72 + " " + l[0].SOLD_PRICE + " " + l[0].SUBTOTAL + " " +
+                l[1].SKU + " " + l[1].ORDER_LINE_ID + " " + l[1].SIZES + " " + l[1].EDIGE_TRIM + " " + l[1].SUBTOTAL);
             o = r[1];
             Assert.AreEqual("2 0 0 0 CASH FEDEX 3", o.SUB_ID + " " + o.PRIMARY_SALES + " " + o.SECOND_SALES + " " + o.SECOND_COMMISSION + " " + o.TERM + " " + o.CARRIER + " " + o.QUANTITY);
             Assert.AreEqual(3, new Order().GetOrderLinesByOrderID(o.ORDER_ID)[0].SIZE72);

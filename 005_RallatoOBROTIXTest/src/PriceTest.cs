@@ -46,7 +46,7 @@ namespace Rallato.OBROTIX.Test
         }
 
         /// <summary>The price of a shared extra (DROPSHIP, EDGETRIM ...), added if missing.</summary>
-        private static double Extra(string id)
+        public static double Extra(string id)
         {
             Price p = new Price();
             p.GetAnExtraPrice(id);
