@@ -333,7 +333,11 @@ namespace Rallato.OBROTIX.BLL
             tt.TYPE = dr["TYPE"].ToString().Trim();
             tt.ADDRESS_1 = dr["ADDRESS_1"].ToString();
             tt.COMMERCIAL = dr["COMMERCIAL"].ToString().Trim();
-            tt.ADDRESS_1 = dr["ADDRESS_1"].ToString();
+            if (!Convert.IsDBNull(dr["UPDATE_DATE"]))
+                tt.UPDATE_DATE = DateTime.Parse(dr["UPDATE_DATE"].ToString().Trim());
+            else
+                tt.UPDATE_DATE = DateTime.Parse(SecurityHelper.DefaultDate);
+            tt.USER_ID = dr["USER_ID"].ToString();
             tt.ADDRESS_2 = dr["ADDRESS_2"].ToString();
             tt.CITY = dr["CITY"].ToString();
             tt.STATE = dr["STATE"].ToString();

@@ -1073,7 +1073,9 @@ namespace Rallato.OBROTIX.BLL
         }
         private bool IsNotSetCommission(string comID, int subID)
         {
-            return false;
+            Commission com = new Commission();
+            DataSet ds = com.GetByCompany(comID, subID);
+            return !(ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0);
         }
 
         #region Report

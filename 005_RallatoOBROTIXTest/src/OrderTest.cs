@@ -126,8 +126,15 @@ namespace Rallato.OBROTIX.Test
             Assert.AreEqual(2, o.ValidateCustomer(co, 1));
             Assert.IsTrue(o.ShowOrderWarn(2, ref msg));
             Assert.AreEqual("the company is on  SHIP_BLOCK !<br/>", msg);
+            Sql("delete from COMMISSION where COMPANY_ID='" + co + "'");
+            Assert.AreEqual(7, o.ValidateCustomer(co, 1));
             Sql("delete from COVERED_COMPANY where COMPANY_ID='" + co + "'");
             Assert.AreEqual(6, o.ValidateCustomer(co, 1));
+            Customer c = new Customer();
+            ADDRESSInfo a = c.GetAddress(co, "1", "SHIP");
+            a.ZIP = "10001";
+            Assert.AreEqual(1, c.UpdateAddress(a, co, "1", "SHIP"));
+            Assert.AreEqual("10001", c.GetAddress(co, "1", "SHIP").ZIP);
             Sql("delete from ADDRESS where OWNER_ID='" + co + "'");
             Assert.AreEqual(5, o.ValidateCustomer(co, 1));
             Assert.IsFalse(o.ShowOrderWarn(5, ref msg));
