@@ -298,7 +298,7 @@ namespace Rallato.OBROTIX.BLL
 		{
 			// Memo IDs come from a random number, so uniqueness rests on the database rejecting a
 			// repeated key.
-			return RandomHelper.GetRandomInt();
+			return RandomHelper.GetRandomInt(9);
 
 		}
 
@@ -335,7 +335,7 @@ namespace Rallato.OBROTIX.BLL
 		}
 		private string GetDCTransID()
 		{
-			return RandomHelper.GetRandomInt();
+			return GenerateID.GenDCTransID();
 		}
 
 		/// <summary>

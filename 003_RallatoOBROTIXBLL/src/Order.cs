@@ -371,6 +371,7 @@ namespace Rallato.OBROTIX.BLL
                 #region delete orderline
                 string sqlStrDelete="DELETE FROM ORDER_LINE WHERE ORDER_ID="+OrderID.ToString();
                 SqlHelper.ExecuteNonQuery(trans, CommandType.Text, sqlStrDelete);
+                SqlHelper.ExecuteNonQuery(trans, CommandType.Text, "DELETE FROM ORDER_WOLINE WHERE ORDER_ID=@ORDER_ID", new SqlParameter("@ORDER_ID", OrderID));
 
                 #endregion
                 #region
@@ -421,6 +422,12 @@ namespace Rallato.OBROTIX.BLL
                     }
                     SqlHelper.ExecuteNonQuery(trans, CommandType.StoredProcedure, @"[up_ORDER_LINE_Add]", param);
 
+                    //Add Work_Order_Line as Add does: the line's IDs, SKU and sizes, SIZE62 0, QTY_BALANCE
+                    SqlParameter[] param2 = new SqlParameter[21];
+                    Array.Copy(param, param2, 19);
+                    param2[19] = new SqlParameter("@SIZE62", "0");
+                    param2[20] = param[28];
+                    SqlHelper.ExecuteNonQuery(trans, CommandType.StoredProcedure, @"[up_ORDER_WOLINE_Add]", param2);
                 }
                 #endregion
               
@@ -948,7 +955,7 @@ namespace Rallato.OBROTIX.BLL
 
         public string  GenerateOrderID()
         {
-            return RandomHelper.GetRandomInt();
+            return GenerateID.GenOrderID();
         }
         /// <summary>
         /// return the dropship relation with the orderID

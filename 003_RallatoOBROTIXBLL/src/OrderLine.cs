@@ -174,7 +174,7 @@ namespace Rallato.OBROTIX.BLL
         /// </summary>
         public void SetLineQuatity()
         {
-            orderline.QUANTITY += orderline.SIZE63;
+            orderline.QUANTITY = orderline.SIZE63;
             orderline.QUANTITY += orderline.SIZE64;
             orderline.QUANTITY += orderline.SIZE65;
             orderline.QUANTITY += orderline.SIZE66;

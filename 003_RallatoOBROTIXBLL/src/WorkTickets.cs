@@ -455,6 +455,7 @@ namespace Rallato.OBROTIX.BLL
                 wt.SHIP_DATE = System.Convert.ToDateTime(SecurityHelper.DefaultDate);
             }
             wt.STATE = dr["STATE"].ToString().Trim();
+            wt.STATUS = dr["STATUS"].ToString().Trim();
             if (!string.IsNullOrEmpty(dr["UPDATE_DATE"].ToString().Trim()))
             {
                 wt.UPDATE_DATE = System.Convert.ToDateTime(dr["UPDATE_DATE"].ToString().Trim());
@@ -517,6 +518,7 @@ namespace Rallato.OBROTIX.BLL
                     wt.SHIP_DATE = System.Convert.ToDateTime(SecurityHelper.DefaultDate);
                 }
                 wt.STATE = dr["STATE"].ToString().Trim();
+                wt.STATUS = dr["STATUS"].ToString().Trim();
                 if (!string.IsNullOrEmpty(dr["UPDATE_DATE"].ToString().Trim()))
                 {
                     wt.UPDATE_DATE = System.Convert.ToDateTime(dr["UPDATE_DATE"].ToString().Trim());
@@ -774,7 +776,7 @@ namespace Rallato.OBROTIX.BLL
             {
                 wlInfo=new Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo();
                 SetWorkOrderLineByOrderLine(wlInfo, olInfo, 1, olInfo.QUANTITY);
-                wlInfos.Add(wlInfo);
+                if (olInfo.QUANTITY > 0)wlInfos.Add(wlInfo);
             }
             else
             {

@@ -244,6 +244,8 @@ namespace Rallato.OBROTIX.Test
             OrderLine ol = new OrderLine();
             ol.GetAnOrderLine(r.ORDER_ID, 1);
             Assert.AreEqual(3, ol.orderline.QUANTITY);
+            ol.SetLineQuatity();
+            Assert.AreEqual(3, ol.orderline.QUANTITY);
             ol.SetQTY_BALANCE(2);
             Assert.AreEqual(SecurityHelper.DefaultDate, ol.orderline.COMPLETE_DATE.ToShortDateString());
             ol.SetQTY_BALANCE(1);

@@ -62,6 +62,30 @@ namespace Rallato.OBROTIX.Test
         }
 
         [Test]
+        public void EditedOrderSplitsByV4AndPrintedTicketKeepsStatus()
+        {
+            string wool = OrderTest.NewProduct("WOOL"), straw = OrderTest.NewProduct("STRAW");
+            ORDERSInfo r = OrderTest.NewOrder(OrderTest.NewCustomer("NY"), "N", OrderTest.Line(1, wool, 1, 0));
+            IList<ORDER_LINEInfo> lines = new List<ORDER_LINEInfo> { OrderTest.Line(1, wool, 3, 0), OrderTest.Line(3, straw, 0, 4) };
+            foreach (ORDER_LINEInfo l in lines)
+                l.ORDER_ID = r.ORDER_ID;
+            Assert.IsTrue(new Order().EditOrderAndLines(r, r.ORDER_ID, lines));
+            WORK_ORDERInfo model = wt.GetWorkOrderByOrder(r);
+            IList<WORK_ORDERInfo> ts = wt.GenerateWorkOrder2V4(new Order().GetOrderLinesByOrderID(r.ORDER_ID), r, model);
+            Assert.AreEqual(3, ts[0].Lines[0].QUANTITY);
+            Assert.AreEqual(4, ts[1].Lines[0].SIZE64);
+            Assert.IsTrue(wt.AddWorkTicketV4(ts[0], ts[0].Lines));
+            int id = ts[0].WORK_ORDER_ID;
+            wt.UpdateWorkOrderPrintStatus(id);
+            Assert.IsTrue(wt.EditWorkTicket(wt.GetAnWorkOrder(id), id, wt.GetWorkOrderLineList(id)));
+            Assert.AreEqual("PRINTED", wt.GetWorkOrderLitstByOrderID(r.ORDER_ID)[0].STATUS);
+            Assert.AreEqual("PRINTED", wt.GetAnWorkOrder(wt.GetWorkOrderByOrderID(r.ORDER_ID).Tables[0].Rows[0]).STATUS);
+            ts = wt.GenerateWorkOrder2V4(new Order().GetOrderLinesByOrderID(r.ORDER_ID), r, model);
+            Assert.AreEqual(1, ts.Count);
+            Assert.AreEqual(4, ts[0].Lines[0].QUANTITY);
+        }
+
+        [Test]
         public void SavedTicketLoadsAndSearches()
         {
             ORDERSInfo r = OrderTest.NewOrder(OrderTest.NewCustomer("NY"), "N",
