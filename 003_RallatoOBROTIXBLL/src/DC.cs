@@ -140,9 +140,10 @@ namespace Rallato.OBROTIX.BLL
 					SqlHelper.ExecuteNonQuery(tran,CommandType.StoredProcedure, "[up_DC_TRANS_Add]", parms1);
 					SqlParameter[] parms4 = new SqlParameter[]{
 																  new SqlParameter("@AR_ID",ar.AR_ID),
-																  new SqlParameter("@BALANCE",ar.BALANCE-ar.ThisTimePaid)
+																  new SqlParameter("@BALANCE",ar.ThisTimePaid)
 															  };
-					SqlHelper.ExecuteNonQuery(tran,CommandType.StoredProcedure, "[up_AR_MASTER_Update_Balance]", parms4);
+					// Takes this payment off the stored balance, which may have changed since ar was read.
+					SqlHelper.ExecuteNonQuery(tran,CommandType.StoredProcedure, "[up_AR_MASTER_UpdBalance]", parms4);
 				}
 				SqlParameter[] parms3 = new SqlParameter[]{ 
 															  new SqlParameter("@INVOICE_ID",dcInfo.INVOICE_ID),
@@ -524,20 +525,22 @@ namespace Rallato.OBROTIX.BLL
 			
 			// Memos are applied in list order, each in its own transaction, so an earlier memo may
 			// use up the AR balance before later ones are reached.
+			bool posted = true;
 			foreach (DC_MEMOInfo dc in dcs) {
-				DCPostAr(dc,ar);
+				if (!DCPostAr(dc,ar))
+					posted = false;
 				
 			}
 			
-			// Always returns true, even when a memo's posting rolled back.
-			return true;
+			// False when any memo's posting rolled back.
+			return posted;
 		}
 		
 		/// <summary>
 		/// Settles the smaller of the two balances, e.g. memo 300 and AR 200 settle 200, leaving
 		/// memo 100 and AR 0.
 		/// </summary>
-		private void DCPostAr(DC_MEMOInfo dc,AR_MASTERInfo ar)
+		private bool DCPostAr(DC_MEMOInfo dc,AR_MASTERInfo ar)
 		{
 			double theBalance=0;
 			if(dc.BALANCE>=ar.BALANCE) {
@@ -587,16 +590,17 @@ namespace Rallato.OBROTIX.BLL
 					SqlHelper.ExecuteNonQuery(tran,CommandType.StoredProcedure, "[up_DC_TRANS_Add]", parms3);
 				}
 				tran.Commit();
+				return true;
 			}
 			catch (Exception E)
 			{
-				// Failures roll back silently and are not reported to DCPostAR.
+				// Failures roll back and are reported to DCPostAR as false.
 				string ee=E.Message;
 				if (tran != null)
 				{
 					tran.Rollback();
 				}
-				
+				return false;
 			}
 			finally
 			{

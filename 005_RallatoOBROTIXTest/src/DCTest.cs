@@ -67,11 +67,11 @@ namespace Rallato.OBROTIX.Test
         [Test]
         public void MemosSettleReceivables()
         {
-            // Two payments of 100 and 150 leave 250 of 500.
-            AR_MASTERInfo ar = Receivable();
+            // Two payments of 100 and 150 leave 250 of 500, also when both are posted from the
+            // receivable as loaded once, before the first.
+            AR_MASTERInfo ar = f.GetAnAR(Receivable().AR_ID);
             foreach (double paid in new double[] { 100, 150 })
             {
-                ar = f.GetAnAR(ar.AR_ID);
                 ar.ThisTimePaid = paid;
                 Assert.IsTrue(dc.Add(Memo(paid), new List<AR_MASTERInfo> { ar }));
             }
@@ -84,6 +84,20 @@ namespace Rallato.OBROTIX.Test
             Assert.IsTrue(dc.DCPostAR(new List<DC_MEMOInfo> { dc.GetADC_Memo(m.DC_ID.ToString()) }, f.GetAnAR(ar.AR_ID)));
             Assert.AreEqual(0, f.GetAnAR(ar.AR_ID).BALANCE);
             Assert.AreEqual(50, dc.GetADC_Memo(m.DC_ID.ToString()).BALANCE);
+
+            // A posting that fails, here because the session has ended, is reported as false.
+            IList<DC_MEMOInfo> memos = new List<DC_MEMOInfo> { dc.GetADC_Memo(m.DC_ID.ToString()) };
+            AR_MASTERInfo other = f.GetAnAR(Receivable().AR_ID);
+            TestSetup.NewRequest();
+            try
+            {
+                Assert.IsFalse(dc.DCPostAR(memos, other));
+            }
+            finally
+            {
+                TestSetup.SignIn();
+            }
+            Assert.AreEqual(500, f.GetAnAR(other.AR_ID).BALANCE);
         }
     }
 }
