@@ -561,16 +561,12 @@ namespace Rallato.OBROTIX.BLL
 														  };
 				
 				SqlHelper.ExecuteNonQuery(tran,CommandType.StoredProcedure, "[up_DC_MEMO_UpdBalance]", parms1);
-				// The in-memory balances change before commit, so after a rollback they no longer
-				// match the database.
-				dc.BALANCE -=theBalance;
 				SqlParameter[] parms2 = new SqlParameter[]{
 															  new SqlParameter("@AR_ID",ar.AR_ID),
 															  new SqlParameter("@BALANCE",theBalance)
 														  };
 				
 				SqlHelper.ExecuteNonQuery(tran,CommandType.StoredProcedure, "[up_AR_MASTER_UpdBalance]", parms2);
-				ar.BALANCE-=theBalance;
 				// No transaction row is written when nothing was settled, such as when either
 				// balance is already 0.
 				if(theBalance>0)
@@ -590,6 +586,9 @@ namespace Rallato.OBROTIX.BLL
 					SqlHelper.ExecuteNonQuery(tran,CommandType.StoredProcedure, "[up_DC_TRANS_Add]", parms3);
 				}
 				tran.Commit();
+				// The in-memory balances change only once committed, so they keep matching the database.
+				dc.BALANCE -=theBalance;
+				ar.BALANCE-=theBalance;
 				return true;
 			}
 			catch (Exception E)

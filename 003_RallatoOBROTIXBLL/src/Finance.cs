@@ -93,48 +93,49 @@ namespace Rallato.OBROTIX.BLL
 		{
 			AR_MASTERInfo arInfo=null;
 			string strGetArSql="SELECT * FROM AR_MASTER WHERE AR_ID="+ARID;
-			SqlDataReader rdr = SqlHelper.ExecuteReader(Security.ConnectString,CommandType.Text,strGetArSql);
-			if(rdr.Read())
+			using (SqlDataReader rdr = SqlHelper.ExecuteReader(Security.ConnectString,CommandType.Text,strGetArSql))
 			{
-                arInfo = new AR_MASTERInfo();
-				arInfo.AR_ID=int.Parse(rdr["AR_ID"].ToString().Trim());
-
-				arInfo.INVOICE_ID=int.Parse(rdr["INVOICE_ID"].ToString().Trim());
-				arInfo.ACCOUNTING_PERIOD=int.Parse(rdr["ACCOUNTING_PERIOD"].ToString().Trim());
-				arInfo.COMPANY_ID=rdr["COMPANY_ID"].ToString().Trim();
-				arInfo.SUB_ID=int.Parse(rdr["SUB_ID"].ToString().Trim());
-				if(! string.IsNullOrEmpty(rdr["AR_DATE"].ToString().Trim()))
+				if(rdr.Read())
 				{
-				    arInfo.AR_DATE=DateTime.Parse(rdr["AR_DATE"].ToString().Trim());
-				}
-				else
-				{
-				    arInfo.AR_DATE=DateTime.Parse(SecurityHelper.DefaultDate);
-				}
-				if(! string.IsNullOrEmpty (rdr["LAST_ACTIVE_DATE"].ToString().Trim()))
-				arInfo.LAST_ACTIVE_DATE=DateTime.Parse(rdr["LAST_ACTIVE_DATE"].ToString().Trim());
-				else
-				arInfo.LAST_ACTIVE_DATE=DateTime.Parse(SecurityHelper.DefaultDate);
-				if(!string.IsNullOrEmpty(rdr["CLOSE_DATE"].ToString().Trim()))
-				arInfo.CLOSE_DATE=DateTime.Parse(rdr["CLOSE_DATE"].ToString().Trim());
-				else
-				arInfo.CLOSE_DATE=DateTime.Parse(SecurityHelper.DefaultDate);
-				if(!string.IsNullOrEmpty(rdr["DUE_DATE"].ToString().Trim()))
-				arInfo.DUE_DATE=DateTime.Parse(rdr["DUE_DATE"].ToString().Trim());
-				else
-				arInfo.DUE_DATE=DateTime.Parse(SecurityHelper.DefaultDate);
-				arInfo.ORIGINAL_AMOUNT=double.Parse(rdr["ORIGINAL_AMOUNT"].ToString().Trim());
-				arInfo.BALANCE=double.Parse(rdr["BALANCE"].ToString().Trim());
-				arInfo.AR_TYPE=rdr["AR_TYPE"].ToString().Trim();
+                    arInfo = new AR_MASTERInfo();
+					arInfo.AR_ID=int.Parse(rdr["AR_ID"].ToString().Trim());
 
-				if(!string.IsNullOrEmpty(rdr["UPDATE_DATE"].ToString().Trim()))
-				{
-					arInfo.UPDATE_DATE=DateTime.Parse(rdr["UPDATE_DATE"].ToString().Trim());
-				}
+					arInfo.INVOICE_ID=int.Parse(rdr["INVOICE_ID"].ToString().Trim());
+					arInfo.ACCOUNTING_PERIOD=int.Parse(rdr["ACCOUNTING_PERIOD"].ToString().Trim());
+					arInfo.COMPANY_ID=rdr["COMPANY_ID"].ToString().Trim();
+					arInfo.SUB_ID=int.Parse(rdr["SUB_ID"].ToString().Trim());
+					if(! string.IsNullOrEmpty(rdr["AR_DATE"].ToString().Trim()))
+					{
+					    arInfo.AR_DATE=DateTime.Parse(rdr["AR_DATE"].ToString().Trim());
+					}
+					else
+					{
+					    arInfo.AR_DATE=DateTime.Parse(SecurityHelper.DefaultDate);
+					}
+					if(! string.IsNullOrEmpty (rdr["LAST_ACTIVE_DATE"].ToString().Trim()))
+					arInfo.LAST_ACTIVE_DATE=DateTime.Parse(rdr["LAST_ACTIVE_DATE"].ToString().Trim());
+					else
+					arInfo.LAST_ACTIVE_DATE=DateTime.Parse(SecurityHelper.DefaultDate);
+					if(!string.IsNullOrEmpty(rdr["CLOSE_DATE"].ToString().Trim()))
+					arInfo.CLOSE_DATE=DateTime.Parse(rdr["CLOSE_DATE"].ToString().Trim());
+					else
+					arInfo.CLOSE_DATE=DateTime.Parse(SecurityHelper.DefaultDate);
+					if(!string.IsNullOrEmpty(rdr["DUE_DATE"].ToString().Trim()))
+					arInfo.DUE_DATE=DateTime.Parse(rdr["DUE_DATE"].ToString().Trim());
+					else
+					arInfo.DUE_DATE=DateTime.Parse(SecurityHelper.DefaultDate);
+					arInfo.ORIGINAL_AMOUNT=double.Parse(rdr["ORIGINAL_AMOUNT"].ToString().Trim());
+					arInfo.BALANCE=double.Parse(rdr["BALANCE"].ToString().Trim());
+					arInfo.AR_TYPE=rdr["AR_TYPE"].ToString().Trim();
 
-				arInfo.COMMENT=rdr["COMMENT"].ToString().Trim();
+					if(!string.IsNullOrEmpty(rdr["UPDATE_DATE"].ToString().Trim()))
+					{
+						arInfo.UPDATE_DATE=DateTime.Parse(rdr["UPDATE_DATE"].ToString().Trim());
+					}
+
+					arInfo.COMMENT=rdr["COMMENT"].ToString().Trim();
+				}
 			}
-			rdr.Close();
 
 
 			return arInfo;
