@@ -24,41 +24,40 @@ namespace Rallato.OBROTIX.BLL
 			string strSql = "SELECT * FROM DC_MEMO WHERE DC_ID=@DC_ID";
 			SqlParameter[] parms = new SqlParameter[]{
 														 new SqlParameter("@DC_ID",DC_ID)};
-			SqlDataReader dr= SqlHelper.ExecuteReader(Security.ConnectString,CommandType.Text, strSql, parms);
-			if (dr.Read())
+			using (SqlDataReader dr= SqlHelper.ExecuteReader(Security.ConnectString,CommandType.Text, strSql, parms))
 			{
-				model = new DC_MEMOInfo();
-				model.DC_ID = int.Parse(dr["DC_ID"].ToString().Trim());
-				model.COMPANY_ID=dr["COMPANY_ID"].ToString().Trim();
-				model.SUB_ID=int.Parse(dr["SUB_ID"].ToString().Trim());
-				// An empty DC_DATE maps to the shared default date, the same sentinel the write
-				// methods turn back into a database null.
-				if( string.IsNullOrEmpty(dr["DC_DATE"].ToString().Trim()))
-					model.DC_DATE=System.Convert.ToDateTime(SecurityHelper.DefaultDate);
-				else
-					model.DC_DATE=DateTime.Parse(dr["DC_DATE"].ToString().Trim());
-				model.INVOICE_ID=int.Parse(dr["INVOICE_ID"].ToString().Trim());
-				model.DC=dr["DC"].ToString().Trim();
-				model.DC_TYPE=dr["DC_TYPE"].ToString().Trim();
-				model.DC_NUMBER=dr["DC_NUMBER"].ToString().Trim();
-				// double.Parse uses the current culture, so AMOUNT and BALANCE must be stored in a
-				// form that culture can read.
-				model.AMOUNT=double.Parse(dr["AMOUNT"].ToString().Trim());
-				model.BALANCE=double.Parse(dr["BALANCE"].ToString().Trim());
-				model.APPROVED_BY=dr["APPROVED_BY"].ToString().Trim();
-				model.ENTERED_BY=dr["ENTERED_BY"].ToString().Trim();
-				if( string.IsNullOrEmpty(dr["COMPLETE_DATE"].ToString().Trim()))
-					model.COMPLETE_DATE=System.Convert.ToDateTime(SecurityHelper.DefaultDate);
-				else
-					model.COMPLETE_DATE=DateTime.Parse(dr["COMPLETE_DATE"].ToString().Trim());
-				// Unlike DC_DATE and COMPLETE_DATE, UPDATE_DATE has no empty-value fallback, so an
-				// empty value makes DateTime.Parse throw.
-				model.UPDATE_DATE=DateTime.Parse(dr["UPDATE_DATE"].ToString().Trim());
-				model.COMMENT=dr["COMMENT"].ToString().Trim();
+				if (dr.Read())
+				{
+					model = new DC_MEMOInfo();
+					model.DC_ID = int.Parse(dr["DC_ID"].ToString().Trim());
+					model.COMPANY_ID=dr["COMPANY_ID"].ToString().Trim();
+					model.SUB_ID=int.Parse(dr["SUB_ID"].ToString().Trim());
+					// An empty DC_DATE maps to the shared default date, the same sentinel the write
+					// methods turn back into a database null.
+					if( string.IsNullOrEmpty(dr["DC_DATE"].ToString().Trim()))
+						model.DC_DATE=System.Convert.ToDateTime(SecurityHelper.DefaultDate);
+					else
+						model.DC_DATE=DateTime.Parse(dr["DC_DATE"].ToString().Trim());
+					model.INVOICE_ID=int.Parse(dr["INVOICE_ID"].ToString().Trim());
+					model.DC=dr["DC"].ToString().Trim();
+					model.DC_TYPE=dr["DC_TYPE"].ToString().Trim();
+					model.DC_NUMBER=dr["DC_NUMBER"].ToString().Trim();
+					// double.Parse uses the current culture, so AMOUNT and BALANCE must be stored in a
+					// form that culture can read.
+					model.AMOUNT=double.Parse(dr["AMOUNT"].ToString().Trim());
+					model.BALANCE=double.Parse(dr["BALANCE"].ToString().Trim());
+					model.APPROVED_BY=dr["APPROVED_BY"].ToString().Trim();
+					model.ENTERED_BY=dr["ENTERED_BY"].ToString().Trim();
+					if( string.IsNullOrEmpty(dr["COMPLETE_DATE"].ToString().Trim()))
+						model.COMPLETE_DATE=System.Convert.ToDateTime(SecurityHelper.DefaultDate);
+					else
+						model.COMPLETE_DATE=DateTime.Parse(dr["COMPLETE_DATE"].ToString().Trim());
+					// Unlike DC_DATE and COMPLETE_DATE, UPDATE_DATE has no empty-value fallback, so an
+					// empty value makes DateTime.Parse throw.
+					model.UPDATE_DATE=DateTime.Parse(dr["UPDATE_DATE"].ToString().Trim());
+					model.COMMENT=dr["COMMENT"].ToString().Trim();
+				}
 			}
-			// The reader is closed only on the normal path; if a Parse above throws, it is left
-			// open.
-			dr.Close();
 			return model;
 		}
 
