@@ -266,7 +266,7 @@ namespace Rallato.OBROTIX.BLL
             }
             catch(Exception ex)
             {
-                string ss = ex.ToString();
+                string ss = ex.Message;
                 System.Web.HttpContext.Current.Response.Write(System.Web.HttpUtility.HtmlEncode(ss));
                 if (trans != null)
                 {

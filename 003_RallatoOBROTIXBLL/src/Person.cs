@@ -117,7 +117,7 @@ namespace Rallato.OBROTIX.BLL
                 {
                     sqlTran.Rollback();
                 }
-                HttpContext.Current.Response.Write(ex.Message);
+                HttpContext.Current.Response.Write(HttpUtility.HtmlEncode(ex.Message));
                 return false;
             }
             finally

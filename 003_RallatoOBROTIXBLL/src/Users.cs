@@ -69,7 +69,7 @@ namespace Rallato.OBROTIX.BLL
                 if (trans != null) { trans.Rollback(); }
                 // Writes to the current HTTP response, so this needs a live request; outside one,
                 // HttpContext.Current is null.
-                HttpContext.Current.Response.Write(er.Message);
+                HttpContext.Current.Response.Write(HttpUtility.HtmlEncode(er.Message));
                 return false;
             }
             finally

@@ -113,8 +113,10 @@ namespace Rallato.OBROTIX.Test
         {
             ORDERSInfo r = NewOrder(NewCustomer("NY"), "N");
             r.ORDER_ID = int.Parse(Key());
+            TestSetup.Output.GetStringBuilder().Clear();
             Assert.IsFalse(o.Add(r, new List<ORDER_LINEInfo> { Line(1, "A", 1, 0), Line(1, "A", 1, 0) }, null));
             Assert.IsFalse(Order.HasOrder(r.ORDER_ID));
+            StringAssert.StartsWith("Duplicate entry &#39;", TestSetup.Output.ToString());
         }
 
         [Test]

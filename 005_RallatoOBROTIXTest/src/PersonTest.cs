@@ -74,7 +74,7 @@ namespace Rallato.OBROTIX.Test
             c.CONTACT_TYPE = null;
             Assert.IsFalse(new Person().AddPerson(p, null, null, null, c));
             Assert.IsFalse(Person.IsPersonExist(p.PERSON_ID));
-            StringAssert.Contains("CONTACT_TYPE", TestSetup.Output.ToString());
+            StringAssert.Contains("&#39;CONTACT_TYPE&#39;", TestSetup.Output.ToString());
         }
 
         [Test]

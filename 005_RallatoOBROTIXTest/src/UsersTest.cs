@@ -65,7 +65,7 @@ namespace Rallato.OBROTIX.Test
             USERSInfo n = NewUser();
             n.USER_ID = ConfigurationManager.AppSettings["user"];
             Assert.IsFalse(u.AddUser(n, "x"));
-            StringAssert.Contains(n.USER_ID, TestSetup.Output.ToString());
+            StringAssert.Contains("&#39;" + n.USER_ID + "&#39;", TestSetup.Output.ToString());
         }
 
         [Test]
