@@ -676,32 +676,54 @@ namespace Rallato.OBROTIX.BLL
                 oline.ORDER_ID = int.Parse(dr["ORDER_ID"].ToString().Trim());
                 oline.ORDER_LINE_ID = int.Parse(dr["ORDER_LINE_ID"].ToString().Trim());
                 oline.SKU = dr["SKU"].ToString();
-                oline.SIZE63 = int.Parse(dr["SIZE63"].ToString().Trim());
-                oline.SIZE64 = int.Parse(dr["SIZE64"].ToString().Trim());
-                oline.SIZE65 = int.Parse(dr["SIZE65"].ToString().Trim());
-                oline.SIZE66 = int.Parse(dr["SIZE66"].ToString().Trim());
-                oline.SIZE67 = int.Parse(dr["SIZE67"].ToString().Trim());
-                oline.SIZE70 = int.Parse(dr["SIZE70"].ToString().Trim());
-                oline.SIZE71 = int.Parse(dr["SIZE71"].ToString().Trim());
-                oline.SIZE72 = int.Parse(dr["SIZE72"].ToString().Trim());
-                oline.SIZE73 = int.Parse(dr["SIZE73"].ToString().Trim());
-                oline.SIZE74 = int.Parse(dr["SIZE74"].ToString().Trim());
-                oline.SIZE75 = int.Parse(dr["SIZE75"].ToString().Trim());
-                oline.SIZE76 = int.Parse(dr["SIZE76"].ToString().Trim());
-                oline.SIZES = int.Parse(dr["SIZES"].ToString().Trim());
-                oline.SIZEM = int.Parse(dr["SIZEM"].ToString().Trim());
-                oline.SIZEL = int.Parse(dr["SIZEL"].ToString().Trim());
-                oline.SIZEXL = int.Parse(dr["SIZEXL"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SIZE63"]))
+                    oline.SIZE63 = int.Parse(dr["SIZE63"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SIZE64"]))
+                    oline.SIZE64 = int.Parse(dr["SIZE64"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SIZE65"]))
+                    oline.SIZE65 = int.Parse(dr["SIZE65"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SIZE66"]))
+                    oline.SIZE66 = int.Parse(dr["SIZE66"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SIZE67"]))
+                    oline.SIZE67 = int.Parse(dr["SIZE67"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SIZE70"]))
+                    oline.SIZE70 = int.Parse(dr["SIZE70"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SIZE71"]))
+                    oline.SIZE71 = int.Parse(dr["SIZE71"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SIZE72"]))
+                    oline.SIZE72 = int.Parse(dr["SIZE72"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SIZE73"]))
+                    oline.SIZE73 = int.Parse(dr["SIZE73"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SIZE74"]))
+                    oline.SIZE74 = int.Parse(dr["SIZE74"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SIZE75"]))
+                    oline.SIZE75 = int.Parse(dr["SIZE75"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SIZE76"]))
+                    oline.SIZE76 = int.Parse(dr["SIZE76"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SIZES"]))
+                    oline.SIZES = int.Parse(dr["SIZES"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SIZEM"]))
+                    oline.SIZEM = int.Parse(dr["SIZEM"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SIZEL"]))
+                    oline.SIZEL = int.Parse(dr["SIZEL"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SIZEXL"]))
+                    oline.SIZEXL = int.Parse(dr["SIZEXL"].ToString().Trim());
                 oline.COLOR = dr["COLOR"].ToString();
                 oline.EDIGE_TRIM = dr["EDIGE_TRIM"].ToString();
                 oline.COOL_LOC = dr["COOL_LOC"].ToString();
-                oline.QUANTITY = int.Parse(dr["QUANTITY"].ToString().Trim());
-                oline.SOLD_PRICE = double.Parse(dr["SOLD_PRICE"].ToString().Trim());
-                oline.DISCOUNT = double.Parse(dr["DISCOUNT"].ToString().Trim());
-                oline.SUBTOTAL = double.Parse(dr["SUBTOTAL"].ToString().Trim());
-                oline.UNIT_PRICE = double.Parse(dr["UNIT_PRICE"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["QUANTITY"]))
+                    oline.QUANTITY = int.Parse(dr["QUANTITY"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SOLD_PRICE"]))
+                    oline.SOLD_PRICE = double.Parse(dr["SOLD_PRICE"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["DISCOUNT"]))
+                    oline.DISCOUNT = double.Parse(dr["DISCOUNT"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["SUBTOTAL"]))
+                    oline.SUBTOTAL = double.Parse(dr["SUBTOTAL"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["UNIT_PRICE"]))
+                    oline.UNIT_PRICE = double.Parse(dr["UNIT_PRICE"].ToString().Trim());
                 oline.UNIT = dr["UNIT"].ToString().Trim();
-                oline.QTY_BALANCE = int.Parse(dr["QTY_BALANCE"].ToString().Trim());
+                if (!Convert.IsDBNull(dr["QTY_BALANCE"]))
+                    oline.QTY_BALANCE = int.Parse(dr["QTY_BALANCE"].ToString().Trim());
                 oline.COMPLETE_DATE = DateTime.Parse(dr["COMPLETE_DATE"].ToString().Trim());
                 lines.Add(oline);
             }

@@ -257,6 +257,10 @@ namespace Rallato.OBROTIX.Test
             Assert.IsNull(ol.orderline);
             Assert.AreEqual(1, ol.GetOrderLines(r.ORDER_ID).Tables[0].Rows.Count);
             Assert.AreEqual(1, new ORDER_WOLINE().GetOrder_WOLineByOrderID(r.ORDER_ID).Count);
+            Sql("update ORDER_LINE set DISCOUNT=null,SIZE65=null where ORDER_ID=" + r.ORDER_ID);
+            ol.GetAnOrderLine(r.ORDER_ID, 2);
+            Assert.AreEqual(4, ol.orderline.SIZE63);
+            Assert.AreEqual(4, new Order().GetOrderLinesByOrderID(r.ORDER_ID)[0].SIZE63);
         }
 
         [Test]
