@@ -34,78 +34,84 @@ namespace Rallato.OBROTIX.BLL
 
             SqlDataReader mydr = SqlHelper.ExecuteReader(Security.ConnectString, CommandType.Text, SQLQuery);
 
-            if (mydr.Read())
+            try
             {
-                orderline = new ORDER_LINEInfo();
+                if (mydr.Read())
+                {
+                    orderline = new ORDER_LINEInfo();
 
-                orderline.COLOR = mydr["Color"].ToString();
-                if (!string.IsNullOrEmpty(mydr["COMPLETE_DATE"].ToString().Trim()))
-                    orderline.COMPLETE_DATE = DateTime.Parse(mydr["COMPLETE_DATE"].ToString());
-                orderline.COOL_LOC = mydr["COOL_LOC"].ToString();
+                    orderline.COLOR = mydr["Color"].ToString();
+                    if (!string.IsNullOrEmpty(mydr["COMPLETE_DATE"].ToString().Trim()))
+                        orderline.COMPLETE_DATE = DateTime.Parse(mydr["COMPLETE_DATE"].ToString());
+                    orderline.COOL_LOC = mydr["COOL_LOC"].ToString();
 
-                if (!Convert.IsDBNull(mydr["DISCOUNT"]))
-                    orderline.DISCOUNT = double.Parse(mydr["DISCOUNT"].ToString());
-                if (mydr["EDIGE_TRIM"] != null)
-                    orderline.EDIGE_TRIM = mydr["EDIGE_TRIM"].ToString();
+                    if (!Convert.IsDBNull(mydr["DISCOUNT"]))
+                        orderline.DISCOUNT = double.Parse(mydr["DISCOUNT"].ToString());
+                    if (mydr["EDIGE_TRIM"] != null)
+                        orderline.EDIGE_TRIM = mydr["EDIGE_TRIM"].ToString();
 
-                if (!Convert.IsDBNull(mydr["ORDER_ID"]))
-                    orderline.ORDER_ID = int.Parse(mydr["ORDER_ID"].ToString());
-                if (!Convert.IsDBNull(mydr["ORDER_LINE_ID"]))
-                    orderline.ORDER_LINE_ID = int.Parse(mydr["ORDER_LINE_ID"].ToString());
-                if (!Convert.IsDBNull(mydr["QTY_BALANCE"]))
-                    orderline.QTY_BALANCE = int.Parse(mydr["QTY_BALANCE"].ToString());
-                if (!Convert.IsDBNull(mydr["QUANTITY"]))
-                    orderline.QUANTITY = int.Parse(mydr["QUANTITY"].ToString());
-                if (!Convert.IsDBNull(mydr["SIZE63"]))
-                    orderline.SIZE63 = int.Parse(mydr["SIZE63"].ToString());
-                if (!Convert.IsDBNull(mydr["SIZE64"]))
-                    orderline.SIZE64 = int.Parse(mydr["SIZE64"].ToString());
-                if (!Convert.IsDBNull(mydr["SIZE65"]))
-                    orderline.SIZE65 = int.Parse(mydr["SIZE65"].ToString());
-                if (!Convert.IsDBNull(mydr["SIZE66"]))
-                    orderline.SIZE66 = int.Parse(mydr["SIZE66"].ToString());
-                if (!Convert.IsDBNull(mydr["SIZE67"]))
-                    orderline.SIZE67 = int.Parse(mydr["SIZE67"].ToString());
-                if (!Convert.IsDBNull(mydr["SIZE70"]))
-                    orderline.SIZE70 = int.Parse(mydr["SIZE70"].ToString());
-                if (!Convert.IsDBNull(mydr["SIZE71"]))
-                    orderline.SIZE71 = int.Parse(mydr["SIZE71"].ToString());
-                if (!Convert.IsDBNull(mydr["SIZE72"]))
-                    orderline.SIZE72 = int.Parse(mydr["SIZE72"].ToString());
-                if (!Convert.IsDBNull(mydr["SIZE73"]))
-                    orderline.SIZE73 = int.Parse(mydr["SIZE73"].ToString());
-                if (!Convert.IsDBNull(mydr["SIZE74"]))
-                    orderline.SIZE74 = int.Parse(mydr["SIZE74"].ToString());
-                if (!Convert.IsDBNull(mydr["SIZE75"]))
-                    orderline.SIZE75 = int.Parse(mydr["SIZE75"].ToString());
-                if (!Convert.IsDBNull(mydr["SIZE76"]))
-                    orderline.SIZE76 = int.Parse(mydr["SIZE76"].ToString());
-                if (!Convert.IsDBNull(mydr["SIZES"]))
-                    orderline.SIZES = int.Parse(mydr["SIZES"].ToString());
-                if (!Convert.IsDBNull(mydr["SIZEM"]))
-                    orderline.SIZEM = int.Parse(mydr["SIZEM"].ToString());
-                if (!Convert.IsDBNull(mydr["SIZEL"]))
-                    orderline.SIZEL = int.Parse(mydr["SIZEL"].ToString());
-                if (!Convert.IsDBNull(mydr["SIZEXL"]))
-                    orderline.SIZEXL = int.Parse(mydr["SIZEXL"].ToString());
+                    if (!Convert.IsDBNull(mydr["ORDER_ID"]))
+                        orderline.ORDER_ID = int.Parse(mydr["ORDER_ID"].ToString());
+                    if (!Convert.IsDBNull(mydr["ORDER_LINE_ID"]))
+                        orderline.ORDER_LINE_ID = int.Parse(mydr["ORDER_LINE_ID"].ToString());
+                    if (!Convert.IsDBNull(mydr["QTY_BALANCE"]))
+                        orderline.QTY_BALANCE = int.Parse(mydr["QTY_BALANCE"].ToString());
+                    if (!Convert.IsDBNull(mydr["QUANTITY"]))
+                        orderline.QUANTITY = int.Parse(mydr["QUANTITY"].ToString());
+                    if (!Convert.IsDBNull(mydr["SIZE63"]))
+                        orderline.SIZE63 = int.Parse(mydr["SIZE63"].ToString());
+                    if (!Convert.IsDBNull(mydr["SIZE64"]))
+                        orderline.SIZE64 = int.Parse(mydr["SIZE64"].ToString());
+                    if (!Convert.IsDBNull(mydr["SIZE65"]))
+                        orderline.SIZE65 = int.Parse(mydr["SIZE65"].ToString());
+                    if (!Convert.IsDBNull(mydr["SIZE66"]))
+                        orderline.SIZE66 = int.Parse(mydr["SIZE66"].ToString());
+                    if (!Convert.IsDBNull(mydr["SIZE67"]))
+                        orderline.SIZE67 = int.Parse(mydr["SIZE67"].ToString());
+                    if (!Convert.IsDBNull(mydr["SIZE70"]))
+                        orderline.SIZE70 = int.Parse(mydr["SIZE70"].ToString());
+                    if (!Convert.IsDBNull(mydr["SIZE71"]))
+                        orderline.SIZE71 = int.Parse(mydr["SIZE71"].ToString());
+                    if (!Convert.IsDBNull(mydr["SIZE72"]))
+                        orderline.SIZE72 = int.Parse(mydr["SIZE72"].ToString());
+                    if (!Convert.IsDBNull(mydr["SIZE73"]))
+                        orderline.SIZE73 = int.Parse(mydr["SIZE73"].ToString());
+                    if (!Convert.IsDBNull(mydr["SIZE74"]))
+                        orderline.SIZE74 = int.Parse(mydr["SIZE74"].ToString());
+                    if (!Convert.IsDBNull(mydr["SIZE75"]))
+                        orderline.SIZE75 = int.Parse(mydr["SIZE75"].ToString());
+                    if (!Convert.IsDBNull(mydr["SIZE76"]))
+                        orderline.SIZE76 = int.Parse(mydr["SIZE76"].ToString());
+                    if (!Convert.IsDBNull(mydr["SIZES"]))
+                        orderline.SIZES = int.Parse(mydr["SIZES"].ToString());
+                    if (!Convert.IsDBNull(mydr["SIZEM"]))
+                        orderline.SIZEM = int.Parse(mydr["SIZEM"].ToString());
+                    if (!Convert.IsDBNull(mydr["SIZEL"]))
+                        orderline.SIZEL = int.Parse(mydr["SIZEL"].ToString());
+                    if (!Convert.IsDBNull(mydr["SIZEXL"]))
+                        orderline.SIZEXL = int.Parse(mydr["SIZEXL"].ToString());
 
-                orderline.SKU = mydr["SKU"].ToString();
+                    orderline.SKU = mydr["SKU"].ToString();
 
-                if (!Convert.IsDBNull(mydr["SOLD_PRICE"]))
-                    orderline.SOLD_PRICE = double.Parse(mydr["SOLD_PRICE"].ToString());
-                if (!Convert.IsDBNull(mydr["SUBTOTAL"]))
-                    orderline.SUBTOTAL = double.Parse(mydr["SUBTOTAL"].ToString());
-                if (!Convert.IsDBNull(mydr["UNIT_PRICE"]))
-                    orderline.UNIT_PRICE = double.Parse(mydr["UNIT_PRICE"].ToString());
+                    if (!Convert.IsDBNull(mydr["SOLD_PRICE"]))
+                        orderline.SOLD_PRICE = double.Parse(mydr["SOLD_PRICE"].ToString());
+                    if (!Convert.IsDBNull(mydr["SUBTOTAL"]))
+                        orderline.SUBTOTAL = double.Parse(mydr["SUBTOTAL"].ToString());
+                    if (!Convert.IsDBNull(mydr["UNIT_PRICE"]))
+                        orderline.UNIT_PRICE = double.Parse(mydr["UNIT_PRICE"].ToString());
 
-                orderline.UNIT = mydr["UNIT"].ToString();
+                    orderline.UNIT = mydr["UNIT"].ToString();
 
+                }
+                else
+                {
+                    orderline = null;
+                }
             }
-            else
+            finally
             {
-                orderline = null;
+                mydr.Close();
             }
-            mydr.Close();
         }
 
         /// <summary>

@@ -165,28 +165,34 @@ namespace Rallato.OBROTIX.BLL
         {
             PERSONInfo person = null;
             SqlDataReader myDataReader = this.GetPersonByPersonID(personID);
-            if (myDataReader.Read())
+            try
             {
-                person = new PERSONInfo();
-                person.COMMENT = myDataReader["COMMENT"].ToString();
-                person.COMPANY_ID = myDataReader["COMPANY_ID"].ToString();
-                if (!string.IsNullOrEmpty(myDataReader["END_DATE"].ToString().Trim()))
-                    person.END_DATE = DateTime.Parse(myDataReader["END_DATE"].ToString());
-                person.FIRST_NAME = myDataReader["FIRST_NAME"].ToString();
-                person.INITIAL = myDataReader["INITIAL"].ToString();
-                person.LAST_NAME = myDataReader["LAST_NAME"].ToString();
-                person.PERSON_ID = myDataReader["PERSON_ID"].ToString();
-                person.PREFIX = myDataReader["PREFIX"].ToString();
-                if (!string.IsNullOrEmpty(myDataReader["START_DATE"].ToString().Trim()))
-                    person.START_DATE = DateTime.Parse(myDataReader["START_DATE"].ToString());
-                person.SUB_ID = int.Parse(myDataReader["SUB_ID"].ToString());
-                person.SUFFIX = myDataReader["SUFFIX"].ToString();
-                person.TITLE = myDataReader["TITLE"].ToString();
-                if (!string.IsNullOrEmpty(myDataReader["UPDATE_DATE"].ToString().Trim()))
-                    person.UPDATE_DATE = DateTime.Parse(myDataReader["UPDATE_DATE"].ToString());
-                person.USER_ID = myDataReader["USER_ID"].ToString();
+                if (myDataReader.Read())
+                {
+                    person = new PERSONInfo();
+                    person.COMMENT = myDataReader["COMMENT"].ToString();
+                    person.COMPANY_ID = myDataReader["COMPANY_ID"].ToString();
+                    if (!string.IsNullOrEmpty(myDataReader["END_DATE"].ToString().Trim()))
+                        person.END_DATE = DateTime.Parse(myDataReader["END_DATE"].ToString());
+                    person.FIRST_NAME = myDataReader["FIRST_NAME"].ToString();
+                    person.INITIAL = myDataReader["INITIAL"].ToString();
+                    person.LAST_NAME = myDataReader["LAST_NAME"].ToString();
+                    person.PERSON_ID = myDataReader["PERSON_ID"].ToString();
+                    person.PREFIX = myDataReader["PREFIX"].ToString();
+                    if (!string.IsNullOrEmpty(myDataReader["START_DATE"].ToString().Trim()))
+                        person.START_DATE = DateTime.Parse(myDataReader["START_DATE"].ToString());
+                    person.SUB_ID = int.Parse(myDataReader["SUB_ID"].ToString());
+                    person.SUFFIX = myDataReader["SUFFIX"].ToString();
+                    person.TITLE = myDataReader["TITLE"].ToString();
+                    if (!string.IsNullOrEmpty(myDataReader["UPDATE_DATE"].ToString().Trim()))
+                        person.UPDATE_DATE = DateTime.Parse(myDataReader["UPDATE_DATE"].ToString());
+                    person.USER_ID = myDataReader["USER_ID"].ToString();
+                }
             }
-            myDataReader.Close();
+            finally
+            {
+                myDataReader.Close();
+            }
             return person;
         }
 
@@ -265,7 +271,7 @@ namespace Rallato.OBROTIX.BLL
 		/// </summary>
 		public string GenSearchPersonSql(string personID, string comID, string subID,string first, string last, string phone,string email, string address)
 		{
-			string sql = "select * from PERSON p ";
+			string sql = "select distinct p.* from PERSON p ";
 			string where = " where 1=1 ";
 			string symbol = " like '%";
 			string symbolEnd = "%'";
