@@ -12,6 +12,7 @@ namespace Rallato.OBROTIX.BLL
 {
 	public class Order
 	{		
+        [ThreadStatic]
         public static string ErrorMessag = "";
 
 		public Order()
