@@ -542,8 +542,11 @@ namespace Rallato.OBROTIX.BLL
         #region Public Method
         public void ProcessEDIOrder()
         {
-            //Clear Temptable EDI_ORDER_LINE
-            DelEDIOrderLine();
+            //Clear Temptable EDI_ORDER_LINE; if it stays full, import nothing rather than merge its lines
+            if (!DelEDIOrderLine())
+            {
+                throw new ApplicationException("EDI_ORDER_LINE could not be cleared; the 850 is not imported.");
+            }
             //Proccess ISA, BEG, DTM, MSG
             ORDERSInfo order = GetOrderInfoFromEDI();
             //process ST
