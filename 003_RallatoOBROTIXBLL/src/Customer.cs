@@ -247,6 +247,7 @@ namespace Rallato.OBROTIX.BLL
                 info.WEBSITE = reader["WEBSITE"].ToString();
                 info.CARRIER = reader["CARRIER"].ToString();
             }
+            reader.Close();
             return info;
         }
 

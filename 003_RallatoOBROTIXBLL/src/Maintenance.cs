@@ -56,21 +56,21 @@ namespace Rallato.OBROTIX.BLL
             // characters is sent whole.
             sqlParams[0] = new SqlParameter("@TYPE_ID", TypeID.PadRight(8,' '));
             sqlParams[1] = new SqlParameter("@TYPE_CODE_ID", TypeCodeID.PadRight(8,' '));  
-            // The reader is never disposed here, so its connection stays open until it is
-            // collected.
-            SqlDataReader dataReader=SqlHelper.ExecuteReader(Security.ConnectString, CommandType.StoredProcedure, "[up_TYPE_CODE_Selct_ByPrimary]", sqlParams);
-            TYPE_CODEInfo typeCode = null;
-            if (dataReader.Read())
+            using (SqlDataReader dataReader=SqlHelper.ExecuteReader(Security.ConnectString, CommandType.StoredProcedure, "[up_TYPE_CODE_Selct_ByPrimary]", sqlParams))
             {
-                typeCode = new TYPE_CODEInfo();
-                // The direct string casts throw if a column is DBNull.
-                typeCode.DESCRIPTION = (string)dataReader["DESCRIPTION"];
-                typeCode.TYPE_CODE_ID = (string)dataReader["TYPE_CODE_ID"];
-                typeCode.TYPE_ID = (string)dataReader["TYPE_ID"];
-                return typeCode;
+                TYPE_CODEInfo typeCode = null;
+                if (dataReader.Read())
+                {
+                    typeCode = new TYPE_CODEInfo();
+                    // The direct string casts throw if a column is DBNull.
+                    typeCode.DESCRIPTION = (string)dataReader["DESCRIPTION"];
+                    typeCode.TYPE_CODE_ID = (string)dataReader["TYPE_CODE_ID"];
+                    typeCode.TYPE_ID = (string)dataReader["TYPE_ID"];
+                    return typeCode;
+                }
+                else
+                    return typeCode;
             }
-            else
-                return typeCode;
         } 
          
         /// <summary>

@@ -9,7 +9,8 @@ namespace Rallato.OBROTIX.BLL
     public class Size
     {
         /// <summary>
-        /// Returns the UPC stored for this SKU and size; null arguments are sent as empty strings.
+        /// Returns the UPC stored for this SKU and size, or an empty string when there is no such
+        /// row; null arguments are sent as empty strings.
         /// </summary>
         public string GetUPCCode(string sku, string SIZE)
         {
@@ -19,7 +20,7 @@ namespace Rallato.OBROTIX.BLL
 					new SqlParameter("@SIZE", SIZE ?? string.Empty)
 			};
             object obj = SqlHelper.ExecuteScalar(Security.ConnectString, CommandType.Text, sql, pars);
-            return obj.ToString();
+            return obj == null ? string.Empty : obj.ToString();
         }
 
         #region Size
@@ -83,8 +84,9 @@ namespace Rallato.OBROTIX.BLL
                     case "XL":
                         size = "SIZEXL";
                         break;
-                    // This input uses an underscore form, unlike the other hat sizes.
+                    // "6_2" is an underscore form of "6 1/4", which EnSize gives past the list.
                     case "6_2":
+                    case "6 1/4":
                         size = "SIZE62";
                         break;
                 }

@@ -56,11 +56,37 @@ namespace Rallato.OBROTIX.Test
             return co;
         }
 
+        /// <summary>
+        /// The connections to the server that five calls of read leave open, signed in as a new
+        /// user, whose connections are pooled apart and are the only ones it sees.
+        /// </summary>
+        internal static int LeftOpen(Action read)
+        {
+            string sql = "select count(*) from information_schema.PROCESSLIST";
+            USERSInfo n = UsersTest.NewUser();
+            new Users().AddUser(n, "pw");
+            try
+            {
+                UsersTest.SignInAs(n.USER_ID, "pw");
+                int open = Convert.ToInt32(SqlHelper.ExecuteScalar(Security.ConnectString, CommandType.Text, sql));
+                for (int i = 0; i < 5; i++)
+                    read();
+                return Convert.ToInt32(SqlHelper.ExecuteScalar(Security.ConnectString, CommandType.Text, sql)) - open;
+            }
+            finally
+            {
+                TestSetup.SignIn();
+                new Users().DelUser(n.USER_ID);
+            }
+        }
+
         [Test]
         public void AddCompanyStoresAddressesAndPhones()
         {
             COMPANYInfo co = NewCustomer(null);
             Assert.AreEqual(co.NAME, c.GetACompany(co.COMPANY_ID, 1).NAME);
+            Assert.AreEqual(0, LeftOpen(() => c.GetACompany(co.COMPANY_ID, 1)));
+            Assert.AreEqual(0, LeftOpen(() => c.GetACompany(co.COMPANY_ID, 2)));
             Assert.AreEqual("City" + co.COMPANY_ID, c.GetAddress(co.COMPANY_ID, "1", "SHIP").CITY);
             Assert.AreEqual("5550100", c.GetPhone(co.COMPANY_ID, "1", "WORK").PHONE_NUMBER);
         }

@@ -120,6 +120,7 @@ namespace Rallato.OBROTIX.Test
         {
             Product p = AddProduct(25);
             Assert.AreEqual(p.product.UPC_CODE.Substring(0, 3) + "02", new Size().GetUPCCode(p.product.SKU, "6 5/8"));
+            Assert.AreEqual("", new Size().GetUPCCode("none", "6 5/8"));
         }
 
         [Test]
@@ -130,6 +131,7 @@ namespace Rallato.OBROTIX.Test
             {
                 Assert.AreEqual(cols[i], Size.DeSize(Size.EnSize(i)));
             }
+            Assert.AreEqual("SIZE62", Size.DeSize(Size.EnSize(16)));
         }
     }
 }

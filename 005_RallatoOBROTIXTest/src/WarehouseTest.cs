@@ -64,6 +64,7 @@ namespace Rallato.OBROTIX.Test
             Assert.AreEqual(1, m.UpdateTypeCodeByPrimary(tc, "RED", t.TYPE_ID));
             Assert.AreEqual("Blue", m.GetTypeCodeByPrimary(t.TYPE_ID, "BLUE").DESCRIPTION);
             Assert.IsNull(m.GetTypeCodeByPrimary(t.TYPE_ID, "RED"));
+            Assert.AreEqual(0, CustomerTest.LeftOpen(() => m.GetTypeCodeByPrimary(t.TYPE_ID, "BLUE")));
             Assert.AreEqual(1, m.GetTypeCodeByTypeID(t.TYPE_ID).Tables[0].Rows.Count);
         }
     }
