@@ -271,7 +271,7 @@ namespace Rallato.OBROTIX.BLL
         public int UpdateExtraPrice(string extraID)
         {
             SqlParameter[] parameters = new SqlParameter[]{
-						new SqlParameter("@EXTRA_ID", extraPrice.EXTRA_ID),
+						new SqlParameter("@EXTRA_ID", extraID),
 						new SqlParameter("@PRICE", extraPrice.PRICE),
 						new SqlParameter("@START_DATE", extraPrice.START_DATE),
 						new SqlParameter("@END_DATE", extraPrice.END_DATE),
@@ -396,9 +396,9 @@ namespace Rallato.OBROTIX.BLL
         }
 
         /// <summary>
-        /// Fills UNIT_PRICE, SOLD_PRICE and SUBTOTAL on the passed line. A lookup that throws
-        /// leaves that price at 0 instead of propagating, so a line for an unknown SKU still gets a
-        /// subtotal of only its extras.
+        /// Fills UNIT_PRICE, SOLD_PRICE and SUBTOTAL on the passed line. A lookup that finds no
+        /// product leaves that price at 0 instead of propagating, so a line for an unknown SKU still
+        /// gets a subtotal of only its extras; any other failure propagates.
         /// </summary>
         public void GetLinePrice(ORDER_LINEInfo oliInfo, string customerID, int subID)
         {
@@ -408,7 +408,7 @@ namespace Rallato.OBROTIX.BLL
             {
                 oliInfo.UNIT_PRICE = OriginalPrice(oliInfo.SKU);
             }
-            catch
+            catch (NullReferenceException)
             {
                 oliInfo.UNIT_PRICE = 0;
             }
@@ -417,7 +417,7 @@ namespace Rallato.OBROTIX.BLL
             {
                 oliInfo.SOLD_PRICE = MinPrice(customerID, subID, oliInfo.SKU);
             }
-            catch
+            catch (NullReferenceException)
             {
                 oliInfo.SOLD_PRICE = 0;
             }

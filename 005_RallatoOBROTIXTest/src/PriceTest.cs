@@ -168,6 +168,16 @@ namespace Rallato.OBROTIX.Test
             new Price().GetLinePrice(line, "C", 2);
             Assert.AreEqual(0, line.UNIT_PRICE);
             Assert.AreEqual(0, line.SUBTOTAL);
+            line.SKU = ProductTest.AddProduct(25).product.SKU;
+            TestSetup.NewRequest(); // a session that has ended can't read the prices: no price of 0
+            try
+            {
+                Assert.Catch(() => new Price().GetLinePrice(line, "C", 2));
+            }
+            finally
+            {
+                TestSetup.SignIn();
+            }
         }
 
         [Test]
