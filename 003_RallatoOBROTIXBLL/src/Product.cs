@@ -523,7 +523,7 @@ namespace Rallato.OBROTIX.BLL
             string strLen = "";
             if (isStraw)
             {
-                strLen = sku.Substring(1, 2);
+                strLen = sku.Trim().Substring(1, 2);
                 if (!SecurityHelper.IsInt(strLen))
                     isStraw = false;
             }
