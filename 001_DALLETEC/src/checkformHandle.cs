@@ -28,7 +28,7 @@ namespace DALLETEC
 			{
 				// Clears any buffered output before the script is written.
 				context.Response.ClearContent();
-				context.Response.ContentType="text/plain";
+				context.Response.ContentType="text/javascript";
 
                 // Only a request path whose file name is "checkform" (any case or extension) gets
                 // the script. Any other path gets an empty response.

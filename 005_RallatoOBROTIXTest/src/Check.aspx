@@ -5,6 +5,7 @@
     {
         if (Request.QueryString["alert"] != null) Check.ShowWay = DALLETEC.component.eShowWay.Alert;
         if (Request.QueryString["one"] != null) Check.ShowStyle = DALLETEC.component.eShowStyle.One;
+        if (Request.QueryString["tip"] != null) Name.Attributes.Remove("tip");
     }
     void Go_Click(object sender, EventArgs e) { Result.Text = IsValid ? "valid" : "invalid"; }
 </script>
@@ -17,7 +18,9 @@
 <asp:ListBox ID="Size" runat="server" SelectionMode="Multiple" usage="notempty" tip="Choose a size">
     <asp:ListItem>S</asp:ListItem><asp:ListItem>M</asp:ListItem>
 </asp:ListBox>
+<asp:TextBox ID="Site" runat="server" usage="^url" />
 <asp:Button ID="Go" runat="server" Text="Go" OnClick="Go_Click" />
+<asp:Button ID="GoG" runat="server" Text="Go" ValidationGroup="G" OnClick="Go_Click" />
 <dt:checkform ID="Check" runat="server" ShowWay="Span" ShowStyle="All" />
 <asp:Label ID="Result" runat="server" />
 </form></body></html>

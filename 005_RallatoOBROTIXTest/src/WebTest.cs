@@ -90,15 +90,17 @@ namespace Rallato.OBROTIX.Test
         [Test]
         public void PostbackNumbersEveryFailureInTheSpan()
         {
-            string page = Post("Check.aspx", "Name=+&Mail=x&Code=12&Color=%23FF0000zz&Ip=8.8.8.8&Go=Go");
-            StringAssert.Contains(">1.Name is needed<br>2.Please input email<br>3.Three digits<br>4.^Please input color<br>5.Choose a size<br></span>", page);
+            string page = Post("Check.aspx", "Name=+&Mail=x&Code=12&Color=%23FF0000zz&Ip=8.8.8.8&Site=www.example.com&Go=Go");
+            StringAssert.Contains(">1.Name is needed<br>2.Please input email<br>3.Three digits<br>4.^Please input color<br>5.Choose a size<br>6.^Please input url<br></span>", page);
             StringAssert.Contains(">invalid<", page);
         }
 
         [Test]
         public void PostbackPassesGoodValuesAndAnEmptyOptionalOne()
         {
-            StringAssert.Contains(">valid<", Post("Check.aspx", "Name=a&Mail=&Code=123&Color=%23FF0000&Ip=192.168.1.209&Size=M&Go=Go"));
+            StringAssert.Contains(">valid<", Post("Check.aspx", "Name=a&Mail=&Code=123&Color=%23FF0000&Ip=192.168.1.209&Size=M&Site=" + Uri.EscapeDataString("https://www.example.com/a-b/c.aspx?d=1&e=%20") + "&Go=Go"));
+            // A button of another validation group: the page's validators pass on any value.
+            StringAssert.Contains(">valid<", Post("Check.aspx", "Name=&Mail=x&GoG=Go"));
         }
 
         [Test]
@@ -107,6 +109,8 @@ namespace Rallato.OBROTIX.Test
             string page = Post("Check.aspx?alert=1&one=1", "Name=&Mail=x&Go=Go");
             StringAssert.Contains("<script>alert('1.Name is needed\\n');</script>", page);
             StringAssert.DoesNotContain("2.", page);
+            // The default message, with its apostrophe escaped in the script string.
+            StringAssert.Contains("<script>alert('1.Can\\u0027t be empty\\n');</script>", Post("Check.aspx?alert=1&one=1&tip=0", "Name=&Go=Go"));
         }
 
         [Test]

@@ -60,7 +60,7 @@ namespace DALLETEC.component
         /// at the start of each pass.
         /// </summary>
         private string _message = "";
-        private bool isValid;
+        private bool isValid = true;
 
         [Bindable(true),
         Category("Appearance"),
@@ -83,7 +83,7 @@ namespace DALLETEC.component
 
         /// <summary>
         /// Kept in a plain field, not ViewState, so it only holds the result of the Validate call
-        /// in the current request.
+        /// in the current request; true when the page validates another group and does not call it.
         /// </summary>
         public bool IsValid
         {
@@ -294,19 +294,20 @@ namespace DALLETEC.component
             output.Write("\t\t\ttheform = document.forms[0];\n");
             output.Write("\t\t}\n");
             output.Write("\t\tif(!theform.__EVENTTARGET){\n");
-            output.Write("\t\t\ttheform.appendChild(document.createElement(\"<input type='hidden' name='__EVENTTARGET'>\"));\n");
+            output.Write("\t\t\tvar e; try{ e = document.createElement(\"<input type='hidden' name='__EVENTTARGET'>\"); }catch(x){ e = document.createElement(\"input\"); e.type = \"hidden\"; e.name = \"__EVENTTARGET\"; } theform.appendChild(e);\n");
             output.Write("\t\t}\n");
             output.Write("\t\tif(!theform.__EVENTARGUMENT){\n");
-            output.Write("\t\t\ttheform.appendChild(document.createElement(\"<input type='hidden' name='__EVENTARGUMENT'>\"));\n");
+            output.Write("\t\t\tvar e; try{ e = document.createElement(\"<input type='hidden' name='__EVENTARGUMENT'>\"); }catch(x){ e = document.createElement(\"input\"); e.type = \"hidden\"; e.name = \"__EVENTARGUMENT\"; } theform.appendChild(e);\n");
             output.Write("\t\t} \n");
 
             // "$" separators in the event target are turned into ":" before submitting.
             output.Write("\t\ttheform.__EVENTTARGET.value = eventTarget.split(\"$\").join(\":\"); \n");
             output.Write("\t\ttheform.__EVENTARGUMENT.value = eventArgument; \n");
 
-            // A form onsubmit that does not return false submits at once. Otherwise the script
-            // validates first.
-            output.Write("\t\t\tif ((typeof(theform.onsubmit) == \"function\") && theform.onsubmit()!=false){ \n");
+            // A form onsubmit that returns false stops the postback, and one that does not submits
+            // at once. Without one the script validates first.
+            output.Write("\t\t\tif ((typeof(theform.onsubmit) == \"function\") && theform.onsubmit()==false){ \n");
+            output.Write("\t\t}else if (typeof(theform.onsubmit) == \"function\"){ \n");
             output.Write("\t\t\ttheform.submit(); \n");
             output.Write("\t\t}else{\n");
             output.Write("\t\t\tvar o = document.getElementById(eventTarget);\n");
@@ -362,7 +363,7 @@ namespace DALLETEC.component
             ht.Add("float-","^-\\d*\\.\\d+$");
             ht.Add("email","^\\w+((-\\w+)|(\\.\\w+))*\\@[A-Za-z0-9]+((\\.|-)[A-Za-z0-9]+)*\\.[A-Za-z0-9]+$");
             ht.Add("color","^#[a-fA-F0-9]{6}$");
-            ht.Add("url","^http[s]?:\\/\\/([\\w-]+\\.)+[\\w-]+([\\w-./?%&=]*)?$");
+            ht.Add("url","^http[s]?:\\/\\/([\\w-]+\\.)+[\\w-]+([\\w\\-./?%&=]*)?$");
 
             ht.Add("chinese","^[\\u4E00-\\u9FA5\\uF900-\\uFA2D]+$");
             ht.Add("ascii","^[\\x00-\\xFF]+$");
@@ -619,9 +620,9 @@ namespace DALLETEC.component
         {
             if(this.ShowWay == eShowWay.Alert)
             {
-                // Alert mode stores a literal backslash-n, which becomes a line break inside the
-                // JavaScript alert string; inline mode uses <br>.
-                this._message += index.ToString() + "." + msg + "\\n" ;
+                // Alert mode stores each message escaped for a JavaScript string and a literal
+                // backslash-n, which becomes a line break inside the alert string; inline mode uses <br>.
+                this._message += index.ToString() + "." + HttpUtility.JavaScriptStringEncode(msg) + "\\n" ;
             }
             else
             {
@@ -641,8 +642,7 @@ namespace DALLETEC.component
             lb.Visible = false;
             if(this.ShowWay == eShowWay.Alert)
             {
-                // The message goes into a single-quoted JavaScript string as it is, with no
-                // escaping.
+                // The message goes into a single-quoted JavaScript string as AddMessage escaped it.
                 string msg = "<script>alert('" + this._message + "');</script>";
                 Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "RalroVoAlert", msg);
             }
