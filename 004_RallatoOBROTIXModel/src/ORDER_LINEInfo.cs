@@ -5,6 +5,7 @@ namespace Rallato.OBROTIX.Model
     /// <summary>
     /// 数据实体：ORDER_LINE
     /// </summary>
+    [Serializable]
     public class ORDER_LINEInfo
     {
         #region 构造函数

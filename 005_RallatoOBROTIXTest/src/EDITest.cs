@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using RalroVo.Utility;
 using Rallato.OBROTIX.BLL;
 using Rallato.OBROTIX.DBUtility;
@@ -87,6 +88,13 @@ namespace Rallato.OBROTIX.Test
             Assert.AreEqual("#012345678905 2 0 " + a + " 3 1 4 40", l[0].SKU + " " + l[0].SIZE63 + " " + l[0].SUBTOTAL + " " +
                 l[1].SKU + " " + l[1].SIZE72 + " " + l[1].SIZE73 + " " + l[1].QUANTITY + " " + l[1].SUBTOTAL);
             Assert.AreEqual(2, new Order().GetOrderLinesByOrderID(r[1].ORDER_ID)[0].QUANTITY);
+
+            // The order with its lines is stored as session state or remoting would store it.
+            r[0].Lines = l;
+            MemoryStream m = new MemoryStream();
+            new BinaryFormatter().Serialize(m, r[0]);
+            m.Position = 0;
+            Assert.AreEqual(3, ((ORDERSInfo)new BinaryFormatter().Deserialize(m)).Lines[1].SIZE72);
         }
 
         /// <summary>An imported order ticketed, packed in one carton and invoiced; its notice asked
