@@ -96,14 +96,15 @@ namespace Rallato.OBROTIX.BLL
             requestStream.Write(requestData, 0, requestData.Length);
             requestStream.Close();
 
-            HttpWebResponse httpResponse = (HttpWebResponse)httpRequest.GetResponse();
-            StreamReader responseStreamReader = new StreamReader(httpResponse.GetResponseStream(),
-                System.Text.Encoding.Default);
-
-            // The reply is decoded with the machine's default code page, so non-ASCII text in the
-            // reply depends on the server's settings.
-            string responseDoc = responseStreamReader.ReadToEnd();
-            return responseDoc;
+            using (HttpWebResponse httpResponse = (HttpWebResponse)httpRequest.GetResponse())
+            using (StreamReader responseStreamReader = new StreamReader(httpResponse.GetResponseStream(),
+                System.Text.Encoding.Default))
+            {
+                // The reply is decoded with the machine's default code page, so non-ASCII text in the
+                // reply depends on the server's settings.
+                string responseDoc = responseStreamReader.ReadToEnd();
+                return responseDoc;
+            }
         }
 
         /// <summary>
@@ -163,6 +164,7 @@ namespace Rallato.OBROTIX.BLL
                     fs.Write(bi, 0, bi.Length);
 
                     result = "Please Check Labels in C:\\Label\\,Labels are there!";
+                    this.IsPrintSuccess = true;
                 }
                 catch (Exception e)
                 {
@@ -175,9 +177,6 @@ namespace Rallato.OBROTIX.BLL
                         fs.Flush();
                         fs.Close();
                     }
-                    // This flag is set in finally, so it is true even when the write failed. To
-                    // tell success from failure, check the returned text.
-                    this.IsPrintSuccess = true;
                 }
 
             }

@@ -45,6 +45,7 @@ namespace Rallato.OBROTIX.Test
             Assert.AreEqual("Please Check Labels in C:\\Label\\,Labels are there!", s.PrintLable(reply));
             string file = "C:\\Label\\" + s.Box.WORK_ORDER_ID + s.Box.BOX_ID + ext;
             StringAssert.Contains(kind, Encoding.ASCII.GetString(File.ReadAllBytes(file), 0, 4));
+            Assert.IsTrue(s.IsPrintSuccess);
             File.Delete(file);
         }
 
@@ -72,6 +73,14 @@ namespace Rallato.OBROTIX.Test
             Assert.AreEqual(8.1 + 0.85 * 3, f.GetFreight(reply), 0.001);
             Assert.AreEqual(12, f.GetTrackingNumber(reply).Length);
             Label(f, reply, ".png", "PNG");
+            // A label that can't be written (its path taken by a folder) is no success.
+            FedExShip again = new FedExShip();
+            again.Box = f.Box;
+            string file = "C:\\Label\\" + f.Box.WORK_ORDER_ID + f.Box.BOX_ID + ".png";
+            Directory.CreateDirectory(file);
+            Assert.AreNotEqual("Please Check Labels in C:\\Label\\,Labels are there!", again.PrintLable(reply));
+            Directory.Delete(file);
+            Assert.IsFalse(again.IsPrintSuccess);
         }
 
         [Test]
