@@ -411,8 +411,8 @@ namespace Rallato.OBROTIX.BLL
 
         /// <summary>
         /// Expects a reader positioned on a row. Empty date columns become
-        /// SecurityHelper.DefaultDate. INVOICE_ID must not be NULL, or Convert.ToInt32 on the empty
-        /// string throws.
+        /// SecurityHelper.DefaultDate. A NULL INVOICE_ID (a ticket not yet invoiced) becomes -1,
+        /// the value that saves as NULL.
         /// </summary>
         private void SetParam(Rallato.OBROTIX.Model.WORK_ORDERInfo wt,SqlDataReader dr)
         {
@@ -441,7 +441,7 @@ namespace Rallato.OBROTIX.BLL
             wt.CUSTOMER_PO = dr["CUSTOMER_PO"].ToString().Trim();
             wt.DROPSHIP = dr["DROPSHIP"].ToString().Trim();
             wt.INSTRUCTION = dr["INSTRUCTION"].ToString().Trim();
-            wt.INVOICE_ID = System.Convert.ToInt32(dr["INVOICE_ID"].ToString().Trim());
+            wt.INVOICE_ID = string.IsNullOrEmpty(dr["INVOICE_ID"].ToString().Trim()) ? -1 : System.Convert.ToInt32(dr["INVOICE_ID"].ToString().Trim());
             wt.ORDER_ID = System.Convert.ToInt32(dr["ORDER_ID"].ToString().Trim());
             wt.PACKING = dr["PACKING"].ToString().Trim();
             wt.PRINTED = dr["PRINTED"].ToString().Trim();
@@ -504,7 +504,7 @@ namespace Rallato.OBROTIX.BLL
                 wt.CUSTOMER_PO = dr["CUSTOMER_PO"].ToString().Trim();
                 wt.DROPSHIP = dr["DROPSHIP"].ToString().Trim();
                 wt.INSTRUCTION = dr["INSTRUCTION"].ToString().Trim();
-                wt.INVOICE_ID = System.Convert.ToInt32(dr["INVOICE_ID"].ToString().Trim());
+                wt.INVOICE_ID = string.IsNullOrEmpty(dr["INVOICE_ID"].ToString().Trim()) ? -1 : System.Convert.ToInt32(dr["INVOICE_ID"].ToString().Trim());
                 wt.ORDER_ID = System.Convert.ToInt32(dr["ORDER_ID"].ToString().Trim());
                 wt.PACKING = dr["PACKING"].ToString().Trim();
                 wt.PRINTED = dr["PRINTED"].ToString().Trim();

@@ -106,6 +106,7 @@ namespace Rallato.OBROTIX.Test
             Assert.AreEqual(0, wt.GetOrderLineNotInWorkOrderLine(r.ORDER_ID).Tables[0].Rows.Count);
             string o = r.ORDER_ID.ToString(), day = DateTime.Today.ToString("MM/dd/yyyy");
             Assert.AreEqual(1, wt.SearchByCondition(o, o, "", id.ToString(), day, "").Tables[0].Rows.Count);
+            Assert.AreEqual(-1, wt.GetAnWorkOrder(wt.SearchByCondition(o, o, "", id.ToString(), day, "").Tables[0].Rows[0]).INVOICE_ID);
             Assert.AreEqual(0, wt.SearchByCondition(o, o, "", "", "", day).Tables[0].Rows.Count);
             Assert.AreEqual(1, wt.SearchByConditionForGenShipBox(o, o, "", "", day, "").Tables[0].Rows.Count);
             Assert.AreEqual(1, wt.GetAllWorkOrder().Tables[0].Select("WORK_ORDER_ID=" + id).Length);
