@@ -60,7 +60,7 @@ namespace Rallato.OBROTIX.BLL
             }
         }
         /// <summary>
-        /// The label folder must already exist. File.OpenWrite does not create folders, so a
+        /// The label folder must already exist. File.Create does not create folders, so a
         /// missing folder shows up only as the caught exception message.
         /// </summary>
         private const string LABELFOLDER = @"C:\Label\";
@@ -71,7 +71,7 @@ namespace Rallato.OBROTIX.BLL
         protected string exeName=".png";
         
         //encoder
-        protected ASCIIEncoding encoding = new ASCIIEncoding();
+        protected Encoding encoding = new UTF8Encoding();
 
         #region virtual method that should be overrident
 
@@ -116,8 +116,8 @@ namespace Rallato.OBROTIX.BLL
         {
             //convert to response binary data.
             byte[] bp = new byte[PostData.Length];
-            // ASCII encoding turns every non-ASCII character, such as an accented name in an
-            // address, into '?'. The byte count always equals the string length.
+            // UTF-8 unless a subclass sets another encoding, so an accented name in an address
+            // is sent as written, as the request's UTF-8 declaration says.
             bp = encoding.GetBytes(PostData);
 
             return bp;
@@ -158,9 +158,9 @@ namespace Rallato.OBROTIX.BLL
                 FileStream fs = null;
                 try
                 {
-                    // OpenWrite does not truncate an existing file. A shorter new label written
-                    // over a longer old one leaves old bytes at the end of the file.
-                    fs = File.OpenWrite(LABELFOLDER+fileN);
+                    // Create truncates an existing file, so a reprinted label replaces the old one
+                    // whole.
+                    fs = File.Create(LABELFOLDER+fileN);
                     fs.Write(bi, 0, bi.Length);
 
                     result = "Please Check Labels in C:\\Label\\,Labels are there!";

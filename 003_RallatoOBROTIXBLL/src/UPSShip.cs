@@ -641,7 +641,7 @@ namespace Rallato.OBROTIX.BLL
         /// <returns></returns>
         public override byte[] SetShipping(string PostData) 
         {
-            this.encoding = new ASCIIEncoding();
+            this.encoding = new UTF8Encoding();
 
             return base.SetShipping(PostData);
         }
@@ -686,9 +686,9 @@ namespace Rallato.OBROTIX.BLL
         {
             bool isConfirm = true;
 
-            // Only the first ErrorSeverity node is checked. A reply where a non-Hard error comes
-            // first is treated as a success.
-            XmlNode errorNode = replyDoc.SelectSingleNode("//ErrorSeverity");
+            // Looks for any Hard ErrorSeverity node, so a warning listed before a hard error does
+            // not hide it.
+            XmlNode errorNode = replyDoc.SelectSingleNode("//ErrorSeverity[contains(., 'Hard')]");
 
             //no error severity
             if (errorNode == null) isConfirm = true;

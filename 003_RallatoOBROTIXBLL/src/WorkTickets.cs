@@ -123,7 +123,7 @@ namespace Rallato.OBROTIX.BLL
                 // HttpContext, so the method must run inside a web request.
                 string message = e.Message;
                 System.Web.HttpContext.Current.Response.Write(message);
-                sqlTran.Rollback();
+                if (sqlTran != null) sqlTran.Rollback();
                 return false;
             }
             finally
@@ -220,7 +220,7 @@ namespace Rallato.OBROTIX.BLL
             catch (Exception e)
             {
                 string message = e.Message;
-                sqlTran.Rollback();
+                if (sqlTran != null) sqlTran.Rollback();
                 return false;
             }
             finally
@@ -1461,7 +1461,7 @@ namespace Rallato.OBROTIX.BLL
             {
                 string message = e.Message;
                 System.Web.HttpContext.Current.Response.Write(message);
-                sqlTran.Rollback();
+                if (sqlTran != null) sqlTran.Rollback();
                 return false;
             }
             finally
