@@ -279,12 +279,14 @@ namespace Rallato.OBROTIX.BLL
             }
             catch (Exception exception)
             {
-                // Errors are swallowed. The caller only sees false.
+                // The error text is written into the current HTTP response after the rollback;
+                // the caller sees false.
                 string str2 = exception.Message;
                 if (tran != null)
                 {
                     tran.Rollback();
                 }
+                HttpContext.Current.Response.Write(HttpUtility.HtmlEncode(str2));
                 return false;
             }
             finally
@@ -473,9 +475,8 @@ namespace Rallato.OBROTIX.BLL
         public int SetBoxFreightAndTrackingNumber(double freight, string trackingNumber, SHIP_BOXInfo box)
         {
             string cmdText = "update SHIP_BOX set TRACKING_ID =@TRACKING_ID , FREIGHT=@FREIGHT ,UPDATE_DATE =@UPDATE_DATE Where WORK_ORDER_ID=@WORK_ORDER_ID and BOX_ID=@BOX_ID";
-            // The date is sent as a short date string, so SQL Server parses it using the current
-            // culture's format.
-            SqlParameter[] parameterArray = new SqlParameter[] { new SqlParameter("@TRACKING_ID", trackingNumber ?? ""), new SqlParameter("@FREIGHT", freight), new SqlParameter("@UPDATE_DATE", DateTime.Today.ToShortDateString()), new SqlParameter("@WORK_ORDER_ID", box.WORK_ORDER_ID), new SqlParameter("@BOX_ID", box.BOX_ID ?? "") };
+            // The date is sent as a date, not as text, so no culture's date order applies.
+            SqlParameter[] parameterArray = new SqlParameter[] { new SqlParameter("@TRACKING_ID", trackingNumber ?? ""), new SqlParameter("@FREIGHT", freight), new SqlParameter("@UPDATE_DATE", DateTime.Today), new SqlParameter("@WORK_ORDER_ID", box.WORK_ORDER_ID), new SqlParameter("@BOX_ID", box.BOX_ID ?? "") };
             return SqlHelper.ExecuteNonQuery(Security.ConnectString, CommandType.Text, cmdText, parameterArray);
         }
 

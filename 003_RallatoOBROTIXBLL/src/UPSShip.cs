@@ -229,9 +229,9 @@ namespace Rallato.OBROTIX.BLL
             if (info.DROPSHIP.Trim() == "N")
             {
                 Customer custSup = new Customer();
-                // If the address lookup returns null, the dereference below throws. There is no
-                // null check, unlike the BILL lookup.
-                ADDRESSInfo address = custSup.GetAddress(this.company.COMPANY_ID, company.SUB_ID.ToString(), "SHIP");
+                // A company whose SHIP address is gone sends an empty address, which the carrier
+                // answers with its missing-address error.
+                ADDRESSInfo address = custSup.GetAddress(this.company.COMPANY_ID, company.SUB_ID.ToString(), "SHIP") ?? new ADDRESSInfo();
 
                 XmlElement nodeShipToAddressLine1 = requestDoc.CreateElement("AddressLine1");
                 nodeShipToAddressLine1.InnerText = address.ADDRESS_1;
@@ -483,15 +483,15 @@ namespace Rallato.OBROTIX.BLL
 
             
             XmlNode nodeLengthCode = requestDoc.CreateElement("Length");
-            nodeLengthCode.InnerText = tLength.ToString();
+            nodeLengthCode.InnerText = tLength.ToString(System.Globalization.CultureInfo.InvariantCulture);
             nodePackageDimensions.AppendChild(nodeLengthCode);
 
             XmlNode nodeWidthCode = requestDoc.CreateElement("Width");
-            nodeWidthCode.InnerText = tWidth.ToString();
+            nodeWidthCode.InnerText = tWidth.ToString(System.Globalization.CultureInfo.InvariantCulture);
             nodePackageDimensions.AppendChild(nodeWidthCode);
 
             XmlNode nodeHeightCode = requestDoc.CreateElement("Height");
-            nodeHeightCode.InnerText = tHeight.ToString();
+            nodeHeightCode.InnerText = tHeight.ToString(System.Globalization.CultureInfo.InvariantCulture);
             nodePackageDimensions.AppendChild(nodeHeightCode);
 
 
@@ -602,7 +602,7 @@ namespace Rallato.OBROTIX.BLL
                 {
                     // The reader is closed in both branches. An exception here would leave it
                     // open.
-                    string attentionName = dr1["FIRST_NAME"].ToString() + dr1["LAST_NAME"].ToString();
+                    string attentionName = dr1["FIRST_NAME"].ToString() + " " + dr1["LAST_NAME"].ToString();
                     dr1.Close();
                     return attentionName;
                 }
@@ -812,9 +812,9 @@ namespace Rallato.OBROTIX.BLL
             {
                 string totalXpath = "//TotalCharges/MonetaryValue";
                 XmlNode totalNode = confirmReDoc.SelectSingleNode(totalXpath);
-                // double.Parse uses the current culture. Under a culture with comma decimals,
-                // "12.50" reads as 1250. A missing node throws a null reference.
-                freight = double.Parse(totalNode.InnerText.Trim());
+                // The carrier writes a point decimal, so it is read with the invariant culture. A
+                // missing node throws a null reference.
+                freight = double.Parse(totalNode.InnerText.Trim(), System.Globalization.CultureInfo.InvariantCulture);
                 confirmReDoc = null;
 
                 return freight;

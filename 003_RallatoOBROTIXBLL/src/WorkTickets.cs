@@ -221,6 +221,7 @@ namespace Rallato.OBROTIX.BLL
             {
                 string message = e.Message;
                 if (sqlTran != null) sqlTran.Rollback();
+                System.Web.HttpContext.Current.Response.Write(System.Web.HttpUtility.HtmlEncode(message));
                 return false;
             }
             finally
@@ -352,41 +353,47 @@ namespace Rallato.OBROTIX.BLL
             return wlInfos;
         }
         /// <summary>
-        /// Reads at most one row and always closes the reader. If there is no row, it returns the
-        /// wlInfo passed in, which callers pass as null. Any NULL numeric column makes Int32.Parse
-        /// throw.
+        /// Reads at most one row and always closes the reader, also when a NULL numeric column
+        /// makes Int32.Parse throw. If there is no row, it returns the wlInfo passed in, which
+        /// callers pass as null.
         /// </summary>
         public Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo FillWorkOrderLine(SqlDataReader dr, Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo wlInfo)
         {            
-            if (dr.Read())
+            try
             {
-                wlInfo = new Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo();
-                wlInfo.WORK_ORDER_ID = System.Int32.Parse(dr["WORK_ORDER_ID"].ToString().Trim());
-                wlInfo.ORDER_LINE_ID = System.Int32.Parse(dr["ORDER_LINE_ID"].ToString().Trim());
-                wlInfo.SKU = dr["SKU"].ToString().Trim();
-                wlInfo.SIZE63 = System.Int32.Parse(dr["SIZE63"].ToString().Trim());
-                wlInfo.SIZE64 = System.Int32.Parse(dr["SIZE64"].ToString().Trim());
-                wlInfo.SIZE65 = System.Int32.Parse(dr["SIZE65"].ToString().Trim());
-                wlInfo.SIZE66 = System.Int32.Parse(dr["SIZE66"].ToString().Trim());
-                wlInfo.SIZE67 = System.Int32.Parse(dr["SIZE67"].ToString().Trim());
-                wlInfo.SIZE70 = System.Int32.Parse(dr["SIZE70"].ToString().Trim());
-                wlInfo.SIZE71 = System.Int32.Parse(dr["SIZE71"].ToString().Trim());
-                wlInfo.SIZE72 = System.Int32.Parse(dr["SIZE72"].ToString().Trim());
-                wlInfo.SIZE73 = System.Int32.Parse(dr["SIZE73"].ToString().Trim());
-                wlInfo.SIZE74 = System.Int32.Parse(dr["SIZE74"].ToString().Trim());
-                wlInfo.SIZE75 = System.Int32.Parse(dr["SIZE75"].ToString().Trim());
-                wlInfo.SIZE76 = System.Int32.Parse(dr["SIZE76"].ToString().Trim());
-                wlInfo.SIZES = System.Int32.Parse(dr["SIZES"].ToString().Trim());
-                wlInfo.SIZEM = System.Int32.Parse(dr["SIZEM"].ToString().Trim());
-                wlInfo.SIZEL = System.Int32.Parse(dr["SIZEL"].ToString().Trim());
-                wlInfo.SIZEXL = System.Int32.Parse(dr["SIZEXL"].ToString().Trim());
-                wlInfo.SIZE62 = System.Int32.Parse(dr["SIZE62"].ToString().Trim());
-                wlInfo.COLOR = dr["COLOR"].ToString().Trim();
-                wlInfo.EDIGE_TRIM = dr["EDIGE_TRIM"].ToString().Trim();
-                wlInfo.COOL_LOC = dr["COOL_LOC"].ToString().Trim();
-                wlInfo.QUANTITY = System.Int32.Parse(dr["QUANTITY"].ToString().Trim());
+                if (dr.Read())
+                {
+                    wlInfo = new Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo();
+                    wlInfo.WORK_ORDER_ID = System.Int32.Parse(dr["WORK_ORDER_ID"].ToString().Trim());
+                    wlInfo.ORDER_LINE_ID = System.Int32.Parse(dr["ORDER_LINE_ID"].ToString().Trim());
+                    wlInfo.SKU = dr["SKU"].ToString().Trim();
+                    wlInfo.SIZE63 = System.Int32.Parse(dr["SIZE63"].ToString().Trim());
+                    wlInfo.SIZE64 = System.Int32.Parse(dr["SIZE64"].ToString().Trim());
+                    wlInfo.SIZE65 = System.Int32.Parse(dr["SIZE65"].ToString().Trim());
+                    wlInfo.SIZE66 = System.Int32.Parse(dr["SIZE66"].ToString().Trim());
+                    wlInfo.SIZE67 = System.Int32.Parse(dr["SIZE67"].ToString().Trim());
+                    wlInfo.SIZE70 = System.Int32.Parse(dr["SIZE70"].ToString().Trim());
+                    wlInfo.SIZE71 = System.Int32.Parse(dr["SIZE71"].ToString().Trim());
+                    wlInfo.SIZE72 = System.Int32.Parse(dr["SIZE72"].ToString().Trim());
+                    wlInfo.SIZE73 = System.Int32.Parse(dr["SIZE73"].ToString().Trim());
+                    wlInfo.SIZE74 = System.Int32.Parse(dr["SIZE74"].ToString().Trim());
+                    wlInfo.SIZE75 = System.Int32.Parse(dr["SIZE75"].ToString().Trim());
+                    wlInfo.SIZE76 = System.Int32.Parse(dr["SIZE76"].ToString().Trim());
+                    wlInfo.SIZES = System.Int32.Parse(dr["SIZES"].ToString().Trim());
+                    wlInfo.SIZEM = System.Int32.Parse(dr["SIZEM"].ToString().Trim());
+                    wlInfo.SIZEL = System.Int32.Parse(dr["SIZEL"].ToString().Trim());
+                    wlInfo.SIZEXL = System.Int32.Parse(dr["SIZEXL"].ToString().Trim());
+                    wlInfo.SIZE62 = System.Int32.Parse(dr["SIZE62"].ToString().Trim());
+                    wlInfo.COLOR = dr["COLOR"].ToString().Trim();
+                    wlInfo.EDIGE_TRIM = dr["EDIGE_TRIM"].ToString().Trim();
+                    wlInfo.COOL_LOC = dr["COOL_LOC"].ToString().Trim();
+                    wlInfo.QUANTITY = System.Int32.Parse(dr["QUANTITY"].ToString().Trim());
+                }
             }
-            dr.Close();
+            finally
+            {
+                dr.Close();
+            }
 
             return wlInfo;
         }
