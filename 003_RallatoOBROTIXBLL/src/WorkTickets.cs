@@ -123,7 +123,7 @@ namespace Rallato.OBROTIX.BLL
                 // HttpContext, so the method must run inside a web request.
                 string message = e.Message;
                 System.Web.HttpContext.Current.Response.Write(message);
-                sqlTran.Rollback();
+                if (sqlTran != null) sqlTran.Rollback();
                 return false;
             }
             finally
@@ -220,7 +220,8 @@ namespace Rallato.OBROTIX.BLL
             catch (Exception e)
             {
                 string message = e.Message;
-                sqlTran.Rollback();
+                if (sqlTran != null) sqlTran.Rollback();
+                System.Web.HttpContext.Current.Response.Write(System.Web.HttpUtility.HtmlEncode(message));
                 return false;
             }
             finally
@@ -352,41 +353,47 @@ namespace Rallato.OBROTIX.BLL
             return wlInfos;
         }
         /// <summary>
-        /// Reads at most one row and always closes the reader. If there is no row, it returns the
-        /// wlInfo passed in, which callers pass as null. Any NULL numeric column makes Int32.Parse
-        /// throw.
+        /// Reads at most one row and always closes the reader, also when a NULL numeric column
+        /// makes Int32.Parse throw. If there is no row, it returns the wlInfo passed in, which
+        /// callers pass as null.
         /// </summary>
         public Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo FillWorkOrderLine(SqlDataReader dr, Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo wlInfo)
         {            
-            if (dr.Read())
+            try
             {
-                wlInfo = new Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo();
-                wlInfo.WORK_ORDER_ID = System.Int32.Parse(dr["WORK_ORDER_ID"].ToString().Trim());
-                wlInfo.ORDER_LINE_ID = System.Int32.Parse(dr["ORDER_LINE_ID"].ToString().Trim());
-                wlInfo.SKU = dr["SKU"].ToString().Trim();
-                wlInfo.SIZE63 = System.Int32.Parse(dr["SIZE63"].ToString().Trim());
-                wlInfo.SIZE64 = System.Int32.Parse(dr["SIZE64"].ToString().Trim());
-                wlInfo.SIZE65 = System.Int32.Parse(dr["SIZE65"].ToString().Trim());
-                wlInfo.SIZE66 = System.Int32.Parse(dr["SIZE66"].ToString().Trim());
-                wlInfo.SIZE67 = System.Int32.Parse(dr["SIZE67"].ToString().Trim());
-                wlInfo.SIZE70 = System.Int32.Parse(dr["SIZE70"].ToString().Trim());
-                wlInfo.SIZE71 = System.Int32.Parse(dr["SIZE71"].ToString().Trim());
-                wlInfo.SIZE72 = System.Int32.Parse(dr["SIZE72"].ToString().Trim());
-                wlInfo.SIZE73 = System.Int32.Parse(dr["SIZE73"].ToString().Trim());
-                wlInfo.SIZE74 = System.Int32.Parse(dr["SIZE74"].ToString().Trim());
-                wlInfo.SIZE75 = System.Int32.Parse(dr["SIZE75"].ToString().Trim());
-                wlInfo.SIZE76 = System.Int32.Parse(dr["SIZE76"].ToString().Trim());
-                wlInfo.SIZES = System.Int32.Parse(dr["SIZES"].ToString().Trim());
-                wlInfo.SIZEM = System.Int32.Parse(dr["SIZEM"].ToString().Trim());
-                wlInfo.SIZEL = System.Int32.Parse(dr["SIZEL"].ToString().Trim());
-                wlInfo.SIZEXL = System.Int32.Parse(dr["SIZEXL"].ToString().Trim());
-                wlInfo.SIZE62 = System.Int32.Parse(dr["SIZE62"].ToString().Trim());
-                wlInfo.COLOR = dr["COLOR"].ToString().Trim();
-                wlInfo.EDIGE_TRIM = dr["EDIGE_TRIM"].ToString().Trim();
-                wlInfo.COOL_LOC = dr["COOL_LOC"].ToString().Trim();
-                wlInfo.QUANTITY = System.Int32.Parse(dr["QUANTITY"].ToString().Trim());
+                if (dr.Read())
+                {
+                    wlInfo = new Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo();
+                    wlInfo.WORK_ORDER_ID = System.Int32.Parse(dr["WORK_ORDER_ID"].ToString().Trim());
+                    wlInfo.ORDER_LINE_ID = System.Int32.Parse(dr["ORDER_LINE_ID"].ToString().Trim());
+                    wlInfo.SKU = dr["SKU"].ToString().Trim();
+                    wlInfo.SIZE63 = System.Int32.Parse(dr["SIZE63"].ToString().Trim());
+                    wlInfo.SIZE64 = System.Int32.Parse(dr["SIZE64"].ToString().Trim());
+                    wlInfo.SIZE65 = System.Int32.Parse(dr["SIZE65"].ToString().Trim());
+                    wlInfo.SIZE66 = System.Int32.Parse(dr["SIZE66"].ToString().Trim());
+                    wlInfo.SIZE67 = System.Int32.Parse(dr["SIZE67"].ToString().Trim());
+                    wlInfo.SIZE70 = System.Int32.Parse(dr["SIZE70"].ToString().Trim());
+                    wlInfo.SIZE71 = System.Int32.Parse(dr["SIZE71"].ToString().Trim());
+                    wlInfo.SIZE72 = System.Int32.Parse(dr["SIZE72"].ToString().Trim());
+                    wlInfo.SIZE73 = System.Int32.Parse(dr["SIZE73"].ToString().Trim());
+                    wlInfo.SIZE74 = System.Int32.Parse(dr["SIZE74"].ToString().Trim());
+                    wlInfo.SIZE75 = System.Int32.Parse(dr["SIZE75"].ToString().Trim());
+                    wlInfo.SIZE76 = System.Int32.Parse(dr["SIZE76"].ToString().Trim());
+                    wlInfo.SIZES = System.Int32.Parse(dr["SIZES"].ToString().Trim());
+                    wlInfo.SIZEM = System.Int32.Parse(dr["SIZEM"].ToString().Trim());
+                    wlInfo.SIZEL = System.Int32.Parse(dr["SIZEL"].ToString().Trim());
+                    wlInfo.SIZEXL = System.Int32.Parse(dr["SIZEXL"].ToString().Trim());
+                    wlInfo.SIZE62 = System.Int32.Parse(dr["SIZE62"].ToString().Trim());
+                    wlInfo.COLOR = dr["COLOR"].ToString().Trim();
+                    wlInfo.EDIGE_TRIM = dr["EDIGE_TRIM"].ToString().Trim();
+                    wlInfo.COOL_LOC = dr["COOL_LOC"].ToString().Trim();
+                    wlInfo.QUANTITY = System.Int32.Parse(dr["QUANTITY"].ToString().Trim());
+                }
             }
-            dr.Close();
+            finally
+            {
+                dr.Close();
+            }
 
             return wlInfo;
         }
@@ -411,8 +418,8 @@ namespace Rallato.OBROTIX.BLL
 
         /// <summary>
         /// Expects a reader positioned on a row. Empty date columns become
-        /// SecurityHelper.DefaultDate. INVOICE_ID must not be NULL, or Convert.ToInt32 on the empty
-        /// string throws.
+        /// SecurityHelper.DefaultDate. A NULL INVOICE_ID (a ticket not yet invoiced) becomes -1,
+        /// the value that saves as NULL.
         /// </summary>
         private void SetParam(Rallato.OBROTIX.Model.WORK_ORDERInfo wt,SqlDataReader dr)
         {
@@ -441,7 +448,7 @@ namespace Rallato.OBROTIX.BLL
             wt.CUSTOMER_PO = dr["CUSTOMER_PO"].ToString().Trim();
             wt.DROPSHIP = dr["DROPSHIP"].ToString().Trim();
             wt.INSTRUCTION = dr["INSTRUCTION"].ToString().Trim();
-            wt.INVOICE_ID = System.Convert.ToInt32(dr["INVOICE_ID"].ToString().Trim());
+            wt.INVOICE_ID = string.IsNullOrEmpty(dr["INVOICE_ID"].ToString().Trim()) ? -1 : System.Convert.ToInt32(dr["INVOICE_ID"].ToString().Trim());
             wt.ORDER_ID = System.Convert.ToInt32(dr["ORDER_ID"].ToString().Trim());
             wt.PACKING = dr["PACKING"].ToString().Trim();
             wt.PRINTED = dr["PRINTED"].ToString().Trim();
@@ -504,7 +511,7 @@ namespace Rallato.OBROTIX.BLL
                 wt.CUSTOMER_PO = dr["CUSTOMER_PO"].ToString().Trim();
                 wt.DROPSHIP = dr["DROPSHIP"].ToString().Trim();
                 wt.INSTRUCTION = dr["INSTRUCTION"].ToString().Trim();
-                wt.INVOICE_ID = System.Convert.ToInt32(dr["INVOICE_ID"].ToString().Trim());
+                wt.INVOICE_ID = string.IsNullOrEmpty(dr["INVOICE_ID"].ToString().Trim()) ? -1 : System.Convert.ToInt32(dr["INVOICE_ID"].ToString().Trim());
                 wt.ORDER_ID = System.Convert.ToInt32(dr["ORDER_ID"].ToString().Trim());
                 wt.PACKING = dr["PACKING"].ToString().Trim();
                 wt.PRINTED = dr["PRINTED"].ToString().Trim();
@@ -1461,7 +1468,7 @@ namespace Rallato.OBROTIX.BLL
             {
                 string message = e.Message;
                 System.Web.HttpContext.Current.Response.Write(message);
-                sqlTran.Rollback();
+                if (sqlTran != null) sqlTran.Rollback();
                 return false;
             }
             finally
