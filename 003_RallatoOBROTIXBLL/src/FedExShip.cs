@@ -461,9 +461,8 @@ namespace Rallato.OBROTIX.BLL
 
 		public override byte[] SetShipping(string PostData) 
 		{
-			// ASCII encoding turns any non-ASCII character in names or addresses into '?' in the
-			// bytes sent.
-			encoding = new System.Text.ASCIIEncoding();
+			// UTF-8, as the request's XML declaration says, so accented names and addresses are sent as they are.
+			encoding = new System.Text.UTF8Encoding();
 			return base.SetShipping(PostData); 
 		}
 
@@ -504,10 +503,10 @@ namespace Rallato.OBROTIX.BLL
 			xmlDoc.LoadXml(confirmReturn);
 			// XPath ignores the space after the slash, so this selects the BaseCharge element
 			// under EstimatedCharges/DiscountedCharges. If that node is missing, temp is null and
-			// the next line throws. The value is parsed with the current culture.
+			// the next line throws. The value is parsed with the invariant culture, as the gateway writes it.
 			string path="//EstimatedCharges/ DiscountedCharges/BaseCharge";
 			XmlNode temp= xmlDoc.SelectSingleNode(path);
-			freight = double.Parse(temp.InnerText.Trim());
+			freight = double.Parse(temp.InnerText.Trim(), System.Globalization.CultureInfo.InvariantCulture);
 			xmlDoc =null;
 			return freight;
 		}

@@ -45,7 +45,7 @@ namespace Rallato.OBROTIX.BLL
                 // Writes the error text into the current HTTP response. This needs
                 // HttpContext.Current, so outside a request it throws inside the catch before the
                 // rollback runs.
-                HttpContext.Current.Response.Write(message);
+                HttpContext.Current.Response.Write(HttpUtility.HtmlEncode(message));
                 if (tran != null)
                 {
                     tran.Rollback();

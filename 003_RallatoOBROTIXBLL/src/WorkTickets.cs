@@ -122,7 +122,7 @@ namespace Rallato.OBROTIX.BLL
                 // The exception text is written into the current HTTP response. This needs a live
                 // HttpContext, so the method must run inside a web request.
                 string message = e.Message;
-                System.Web.HttpContext.Current.Response.Write(message);
+                System.Web.HttpContext.Current.Response.Write(System.Web.HttpUtility.HtmlEncode(message));
                 if (sqlTran != null) sqlTran.Rollback();
                 return false;
             }
@@ -1467,7 +1467,7 @@ namespace Rallato.OBROTIX.BLL
             catch (Exception e)
             {
                 string message = e.Message;
-                System.Web.HttpContext.Current.Response.Write(message);
+                System.Web.HttpContext.Current.Response.Write(System.Web.HttpUtility.HtmlEncode(message));
                 if (sqlTran != null) sqlTran.Rollback();
                 return false;
             }
