@@ -157,7 +157,7 @@ namespace Rallato.OBROTIX.Test
         [Test]
         public void CalculateAddsDropShipFee()
         {
-            Sql("insert ignore into EXTRA_PRICE(EXTRA_ID,PRICE) values('DROPSHIP',4)");
+            Sql("insert ignore into EXTRA_PRICE(EXTRA_ID,PRICE,START_DATE,END_DATE,UPDATE_DATE) values('DROPSHIP',4,NOW(),NOW(),NOW())");
             Price p = new Price();
             p.GetAnExtraPrice("DROPSHIP");
             ORDERSInfo r = new ORDERSInfo();
