@@ -666,13 +666,13 @@ namespace Rallato.OBROTIX.BLL
         }
 
         /// <summary>
-        /// judge the ShipConfirm reply Xml is sucessfull
+        /// judge the ShipAccept reply Xml is sucessfull; it carries its errors as the ShipConfirm reply does
         /// </summary>
         /// <param name="replyDoc"></param>
         /// <returns></returns>
         protected override bool IsSendSucessfully(XmlDocument replyDoc) 
         {
-            bool isConfirm = true;
+            bool isConfirm = IsConfirmSuccussfull(replyDoc);
 
             return isConfirm;
         }
