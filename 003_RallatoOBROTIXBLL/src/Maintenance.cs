@@ -71,7 +71,7 @@ namespace Rallato.OBROTIX.BLL
                 else
                     return typeCode;
             }
-        } 
+        }
          
         /// <summary>
         /// Identifies the row by its current code and type ID, and passes the new code and

@@ -358,7 +358,7 @@ namespace Rallato.OBROTIX.BLL
         /// callers pass as null.
         /// </summary>
         public Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo FillWorkOrderLine(SqlDataReader dr, Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo wlInfo)
-        {            
+        {
             try
             {
                 if (dr.Read())

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using Rallato.OBROTIX.BLL;
 using Rallato.OBROTIX.Model;
 using NUnit.Framework;
@@ -105,8 +106,9 @@ namespace Rallato.OBROTIX.Test
             Assert.AreEqual("B", wt.GetOrderLineByWorkOrderLine(id, 2).SKU);
             Assert.AreEqual(0, wt.GetOrderLineNotInWorkOrderLine(r.ORDER_ID).Tables[0].Rows.Count);
             string o = r.ORDER_ID.ToString(), day = DateTime.Today.ToString("MM/dd/yyyy");
-            Assert.AreEqual(1, wt.SearchByCondition(o, o, "", id.ToString(), day, "").Tables[0].Rows.Count);
-            Assert.AreEqual(-1, wt.GetAnWorkOrder(wt.SearchByCondition(o, o, "", id.ToString(), day, "").Tables[0].Rows[0]).INVOICE_ID);
+            DataTable found = wt.SearchByCondition(o, o, "", id.ToString(), day, "").Tables[0];
+            Assert.AreEqual(1, found.Rows.Count);
+            Assert.AreEqual(-1, wt.GetAnWorkOrder(found.Rows[0]).INVOICE_ID);
             Assert.AreEqual(0, wt.SearchByCondition(o, o, "", "", "", day).Tables[0].Rows.Count);
             Assert.AreEqual(1, wt.SearchByConditionForGenShipBox(o, o, "", "", day, "").Tables[0].Rows.Count);
             Assert.AreEqual(1, wt.GetAllWorkOrder().Tables[0].Select("WORK_ORDER_ID=" + id).Length);
