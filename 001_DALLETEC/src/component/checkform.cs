@@ -163,20 +163,20 @@ namespace DALLETEC.component
         public bool CheckBrowserCompatibility()
         {
             HttpBrowserCapabilities bc;
-            bool flag1;
+            bool isSupportedIE;
 
             bc = Page.Request.Browser;
             // IE counts only on Win32, at version 6 or higher, or 5 with a minor version of at
             // least 0.5.
-            flag1 = ((((string.Compare(bc.Browser, "IE", false) == 0) && ((bc.MajorVersion >= 6) || ((bc.MajorVersion == 5) && ((bc.MinorVersion >= 0.5))))) && bc.Win32));
-            if (flag1)
+            isSupportedIE = ((((string.Compare(bc.Browser, "IE", false) == 0) && ((bc.MajorVersion >= 6) || ((bc.MajorVersion == 5) && ((bc.MinorVersion >= 0.5))))) && bc.Win32));
+            if (isSupportedIE)
             {
                 return true;
             }
             // Other browsers pass only when the eight-digit Gecko build date after "Gecko/" is
             // 20030210 or later. An agent with no such date fails.
-            Match m1 = Regex.Match(Page.Request.UserAgent, @"(?<=Gecko/)\d{8}");
-            return (m1.Success && (int.Parse(m1.Value, System.Globalization.CultureInfo.InvariantCulture) >= 20030210));
+            Match geckoDate = Regex.Match(Page.Request.UserAgent, @"(?<=Gecko/)\d{8}");
+            return (geckoDate.Success && (int.Parse(geckoDate.Value, System.Globalization.CultureInfo.InvariantCulture) >= 20030210));
         }        
        
 
