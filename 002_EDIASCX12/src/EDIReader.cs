@@ -1,13 +1,8 @@
-using System.Collections.Generic;
-
 namespace EDI.ASCX12
 {
     public class EDIReader
     {
         string ediFileStr;
-        IList<string> InterchangeEnvelop;
-        IList<IList<string>> FunctionalGroup;
-        IList<string> TransationalSet;
 
         public EDIReader(string ediFileString)
         { 
