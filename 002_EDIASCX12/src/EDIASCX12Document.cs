@@ -197,7 +197,6 @@ namespace EDI.ASCX12
 
         private IList<string> ProcessLine(string lineStr)
         {
-            IList<string> list = new List<string>();
             // Only the first character of Separator is used; an empty separator makes Substring
             // throw.
             char lineSep = Convert.ToChar(separator.Substring(0, 1));
@@ -208,8 +207,7 @@ namespace EDI.ASCX12
             {
                 return null;
             }
-            list = ConvertToIListString(lineArray);
-            return list;
+            return ConvertToIListString(lineArray);
         }
 
         private IList<string> ConvertToIListString(string[] arrayStr)
