@@ -163,63 +163,63 @@ namespace Rallato.OBROTIX.BLL
         {
             OrderLine line = new OrderLine();
             IList<SHIP_BOXInfo> list = new List<SHIP_BOXInfo>();
-            int num = 0;
+            int totalQuantity = 0;
             // The total across all rows decides the box split. The per-size columns are what
             // actually get packed.
-            DataTable workOrderLinesByWorkOrderID = new WorkTickets().GetWorkOrderLinesByWorkOrderID(wInfo.WORK_ORDER_ID).Tables[0];
-            for (int i = 0; i < workOrderLinesByWorkOrderID.Rows.Count; i++)
+            DataTable workOrderLines = new WorkTickets().GetWorkOrderLinesByWorkOrderID(wInfo.WORK_ORDER_ID).Tables[0];
+            for (int i = 0; i < workOrderLines.Rows.Count; i++)
             {
-                num += int.Parse(workOrderLinesByWorkOrderID.Rows[i]["QUANTITY"].ToString());
+                totalQuantity += int.Parse(workOrderLines.Rows[i]["QUANTITY"].ToString());
             }
-            int[] numArray = new int[0];
+            int[] boxQuantities = new int[0];
             // MASTER packing puts the whole quantity in one box. Any other packing value goes
             // through SetItemLeft.
             if (wInfo.PACKING == "MASTER")
             {
-                numArray = new int[] { num };
+                boxQuantities = new int[] { totalQuantity };
             }
-            if (numArray.Length == 0)
+            if (boxQuantities.Length == 0)
             {
                 // SetItemLeft always returns at least one element, so at least one box is
                 // generated even when the total is 0.
-                this.SetItemLeft(num, out numArray);
+                this.SetItemLeft(totalQuantity, out boxQuantities);
             }
-            int num3 = 0;
+            int sizeQuantity = 0;
             // Line ids keep counting across all boxes and are not reset per box, so they stay
             // unique within the work order.
-            int num4 = 0;
-            for (int j = 0; j < numArray.Length; j++)
+            int boxLineID = 0;
+            for (int j = 0; j < boxQuantities.Length; j++)
             {
                 SHIP_BOXInfo info = this.SetShipBoxByWorkOrder(wInfo);
                 info.BOX_ID = this.GetBoxNameByNo(j);
-                for (int k = 0; k < workOrderLinesByWorkOrderID.Rows.Count; k++)
+                for (int k = 0; k < workOrderLines.Rows.Count; k++)
                 {
                     // Each work-order row carries sixteen per-size quantity columns starting at
                     // column index 3; n is the size index passed to Size.EnSize to build the UPC
                     // lookup.
                     for (int n = 0; n < 0x10; n++)
                     {
-                        num3 = int.Parse(workOrderLinesByWorkOrderID.Rows[k][n + 3].ToString().Trim());
+                        sizeQuantity = int.Parse(workOrderLines.Rows[k][n + 3].ToString().Trim());
                         // Take as much of this size as still fits in box j. With a box target of 4
                         // and a size quantity of 6, 4 go in and the target drops to 0.
-                        int num7 = Math.Min(num3, numArray[j]);
-                        numArray[j] -= num7;
-                        workOrderLinesByWorkOrderID.Rows[k][n + 3] = num3 - num7;
-                        if (num7 != 0)
+                        int packed = Math.Min(sizeQuantity, boxQuantities[j]);
+                        boxQuantities[j] -= packed;
+                        workOrderLines.Rows[k][n + 3] = sizeQuantity - packed;
+                        if (packed != 0)
                         {
                             SHIP_BOX_LINEInfo item = new SHIP_BOX_LINEInfo();
                             item.BOX_ID = this.GetBoxNameByNo(j);
-                            num4++;
-                            item.BOX_LINE_ID = num4;
-                            item.QUANTITY = num7;
-                            string str = workOrderLinesByWorkOrderID.Rows[k]["SKU"].ToString().Trim();
-                            item.SKU = str;
-                            string s = Rallato.OBROTIX.BLL.Size.EnSize(n).ToString();
-                            string uPCCode = new Rallato.OBROTIX.BLL.Size().GetUPCCode(str, s);
+                            boxLineID++;
+                            item.BOX_LINE_ID = boxLineID;
+                            item.QUANTITY = packed;
+                            string sku = workOrderLines.Rows[k]["SKU"].ToString().Trim();
+                            item.SKU = sku;
+                            string size = Rallato.OBROTIX.BLL.Size.EnSize(n).ToString();
+                            string uPCCode = new Rallato.OBROTIX.BLL.Size().GetUPCCode(sku, size);
                             item.UPC_CODE = uPCCode;
                             item.UNIT = "EACH";
-                            item.WORK_ORDER_ID = int.Parse(workOrderLinesByWorkOrderID.Rows[k]["WORK_ORDER_ID"].ToString().Trim());
-                            line.GetAnOrderLine(wInfo.ORDER_ID, Convert.ToInt32(workOrderLinesByWorkOrderID.Rows[k]["ORDER_LINE_ID"]));
+                            item.WORK_ORDER_ID = int.Parse(workOrderLines.Rows[k]["WORK_ORDER_ID"].ToString().Trim());
+                            line.GetAnOrderLine(wInfo.ORDER_ID, Convert.ToInt32(workOrderLines.Rows[k]["ORDER_LINE_ID"]));
                             item.SOLD_PRICE = line.orderline.SOLD_PRICE;
                             item.DISCOUNT = line.orderline.DISCOUNT;
                             info.Lines.Add(item);
@@ -227,7 +227,7 @@ namespace Rallato.OBROTIX.BLL
                         // Once box j is full, stop scanning sizes for this row. The outer row loop
                         // still runs, but with a target of 0 every later Min is 0, so no more
                         // lines are added to this box.
-                        if (numArray[j] == 0)
+                        if (boxQuantities[j] == 0)
                         {
                             break;
                         }
