@@ -494,94 +494,94 @@ namespace Rallato.OBROTIX.BLL
         /// </summary>
         public double GetBoxWeight(SHIP_BOXInfo box)
         {
-            double num = 0.0;
-            string str = "lb.";
-            int num2 = 0;
+            double weight = 0.0;
+            string weightUnit = "lb.";
+            int quantity = 0;
             WorkTickets tickets = new WorkTickets();
-            WORK_ORDERInfo anWorkOrder = tickets.GetAnWorkOrder(box.WORK_ORDER_ID);
-            string str2 = anWorkOrder.PACKING.Trim();
-            num2 = tickets.CalculateWorkOrderQuantity(anWorkOrder.WORK_ORDER_ID);
-            anWorkOrder = null;
+            WORK_ORDERInfo workOrder = tickets.GetAnWorkOrder(box.WORK_ORDER_ID);
+            string packing = workOrder.PACKING.Trim();
+            quantity = tickets.CalculateWorkOrderQuantity(workOrder.WORK_ORDER_ID);
+            workOrder = null;
             // MASTER ranges do not overlap, so the order of these checks does not matter. For
             // example, 5 items give 10.
-            if (str2 == "MASTER")
+            if (packing == "MASTER")
             {
-                if (num2 == 1)
+                if (quantity == 1)
                 {
-                    num = 3.0;
+                    weight = 3.0;
                 }
-                if ((num2 == 2) || (num2 == 3))
+                if ((quantity == 2) || (quantity == 3))
                 {
-                    num = 4.0;
+                    weight = 4.0;
                 }
-                if ((num2 >= 4) && (num2 <= 6))
+                if ((quantity >= 4) && (quantity <= 6))
                 {
-                    num = 10.0;
+                    weight = 10.0;
                 }
-                if ((num2 >= 7) && (num2 <= 12))
+                if ((quantity >= 7) && (quantity <= 12))
                 {
-                    num = 15.0;
+                    weight = 15.0;
                 }
             }
             else
             {
-                if ((num2 <= 12) && (num2 >= 10))
+                if ((quantity <= 12) && (quantity >= 10))
                 {
-                    num = 15.0;
+                    weight = 15.0;
                 }
                 // With 9 items the split is 4, 4, 1, so boxes A and B get 15 and box C gets 3.
-                if (num2 == 9)
+                if (quantity == 9)
                 {
                     switch (box.BOX_ID)
                     {
                         case "A":
                         case "B":
-                            num = 15.0;
+                            weight = 15.0;
                             break;
 
                         case "C":
-                            num = 3.0;
+                            weight = 3.0;
                             break;
                     }
                 }
-                if ((num2 >= 6) && (num2 <= 8))
+                if ((quantity >= 6) && (quantity <= 8))
                 {
-                    num = 15.0;
+                    weight = 15.0;
                 }
                 // With 5 items the split is 4 and 1, so A gets 15 and B gets 3.
-                if (num2 == 5)
+                if (quantity == 5)
                 {
                     switch (box.BOX_ID)
                     {
                         case "A":
-                            num = 15.0;
+                            weight = 15.0;
                             break;
 
                         case "B":
-                            num = 3.0;
+                            weight = 3.0;
                             break;
                     }
                 }
-                if ((num2 == 3) || (num2 == 4))
+                if ((quantity == 3) || (quantity == 4))
                 {
-                    num = 15.0;
+                    weight = 15.0;
                 }
-                if (num2 == 2)
+                if (quantity == 2)
                 {
-                    num = 3.0;
+                    weight = 3.0;
                 }
-                if (num2 == 1)
+                if (quantity == 1)
                 {
-                    num = 3.0;
+                    weight = 3.0;
                 }
             }
             // The unit is set to "lb." here, replacing the "EACH" put in by SetShipBoxByWorkOrder.
-            box.WEIGHT_UNIT = str;
+            box.WEIGHT_UNIT = weightUnit;
             // This is stored as text. GetBoxDemention matches the exact strings "3", "4", "10" and
             // "15", which double.ToString produces for these whole values.
-            box.WEIGHT = num.ToString();
+            box.WEIGHT = weight.ToString();
             this.UpdateBoxWeight(box);
-            return num;
+            return weight;
         }
 
         /// <summary>
@@ -591,28 +591,28 @@ namespace Rallato.OBROTIX.BLL
         /// </summary>
         public void GetBoxDemention(SHIP_BOXInfo box, ref double L, ref double W, ref double H)
         {
-            string str = "";
-            string str2 = "";
+            string carrier = "";
+            string body = "";
             Customer customer = new Customer();
             WorkTickets tickets = new WorkTickets();
             Product product = new Product();
-            WORK_ORDERInfo anWorkOrder = tickets.GetAnWorkOrder(box.WORK_ORDER_ID);
+            WORK_ORDERInfo workOrder = tickets.GetAnWorkOrder(box.WORK_ORDER_ID);
             Order order = new Order();
-            ORDERSInfo anOrder = order.GetAnOrder(anWorkOrder.ORDER_ID);
-            COMPANYInfo aCompany = customer.GetACompany(anOrder.COMPANY_ID, anOrder.SUB_ID);
-            PREFER_CARRIERInfo prefferedCarrier = new Carrier().GetPrefferedCarrier(aCompany.COMPANY_ID, aCompany.SUB_ID);
+            ORDERSInfo orderInfo = order.GetAnOrder(workOrder.ORDER_ID);
+            COMPANYInfo company = customer.GetACompany(orderInfo.COMPANY_ID, orderInfo.SUB_ID);
+            PREFER_CARRIERInfo preferredCarrier = new Carrier().GetPrefferedCarrier(company.COMPANY_ID, company.SUB_ID);
             string sku = "";
-            IList<WORK_ORDER_LINEInfo> workOrderLineList = tickets.GetWorkOrderLineList(anWorkOrder.WORK_ORDER_ID);
+            IList<WORK_ORDER_LINEInfo> workOrderLines = tickets.GetWorkOrderLineList(workOrder.WORK_ORDER_ID);
             // Only the first work-order line's product body is used. STRAW changes only the FEDEX
             // 15 height.
-            if (workOrderLineList.Count > 0)
+            if (workOrderLines.Count > 0)
             {
-                sku = workOrderLineList[0].SKU;
+                sku = workOrderLines[0].SKU;
                 product.GetAProduct(sku);
-                str2 = product.product.BODY;
+                body = product.product.BODY;
             }
-            str = prefferedCarrier.CARRIER.Trim();
-            if (str == "FEDEX")
+            carrier = preferredCarrier.CARRIER.Trim();
+            if (carrier == "FEDEX")
             {
                 switch (box.WEIGHT.Trim())
                 {
@@ -635,7 +635,7 @@ namespace Rallato.OBROTIX.BLL
                         return;
 
                     case "15":
-                        if (str2 != "STRAW")
+                        if (body != "STRAW")
                         {
                             L = 31.0;
                             W = 18.0;
