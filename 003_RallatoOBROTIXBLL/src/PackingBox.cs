@@ -27,15 +27,15 @@ namespace Rallato.OBROTIX.BLL
                 connection = new SqlConnection(Security.ConnectString);
                 connection.Open();
                 tran = connection.BeginTransaction();
-                SqlParameter[] parameterArray = new SqlParameter[] { new SqlParameter("@WORK_ORDER_ID", inInfo.WORK_ORDER_ID), new SqlParameter("@BOX_ID", inInfo.BOX_ID), new SqlParameter("@FREIGHT", inInfo.FREIGHT), new SqlParameter("@CARRIER", inInfo.CARRIER), new SqlParameter("@REPORTED", inInfo.REPORTED), new SqlParameter("@WEIGHT_UNIT", inInfo.WEIGHT_UNIT), new SqlParameter("@WEIGHT", inInfo.WEIGHT), new SqlParameter("@WAREHOUSE", inInfo.WAREHOUSE), new SqlParameter("@TRACKING_ID", inInfo.TRACKING_ID), new SqlParameter("@UPDATE_DATE", inInfo.UPDATE_DATE) };
-                SqlHelper.ExecuteNonQuery(tran, CommandType.StoredProcedure, "[up_SHIP_BOX_Add]", parameterArray);
+                SqlParameter[] boxParameters = new SqlParameter[] { new SqlParameter("@WORK_ORDER_ID", inInfo.WORK_ORDER_ID), new SqlParameter("@BOX_ID", inInfo.BOX_ID), new SqlParameter("@FREIGHT", inInfo.FREIGHT), new SqlParameter("@CARRIER", inInfo.CARRIER), new SqlParameter("@REPORTED", inInfo.REPORTED), new SqlParameter("@WEIGHT_UNIT", inInfo.WEIGHT_UNIT), new SqlParameter("@WEIGHT", inInfo.WEIGHT), new SqlParameter("@WAREHOUSE", inInfo.WAREHOUSE), new SqlParameter("@TRACKING_ID", inInfo.TRACKING_ID), new SqlParameter("@UPDATE_DATE", inInfo.UPDATE_DATE) };
+                SqlHelper.ExecuteNonQuery(tran, CommandType.StoredProcedure, "[up_SHIP_BOX_Add]", boxParameters);
                 foreach (SHIP_BOX_LINEInfo linfo in inlInfos)
                 {
-                    SqlParameter[] parameterArray2 = new SqlParameter[] { new SqlParameter("@WORK_ORDER_ID", linfo.WORK_ORDER_ID), new SqlParameter("@BOX_ID", linfo.BOX_ID), new SqlParameter("@BOX_LINE_ID", linfo.BOX_LINE_ID), new SqlParameter("@SKU", linfo.SKU), new SqlParameter("@SOLD_PRICE", linfo.SOLD_PRICE), new SqlParameter("@DISCOUNT", linfo.DISCOUNT), new SqlParameter("@QUANTITY", linfo.QUANTITY), new SqlParameter("@UNIT", linfo.UNIT), new SqlParameter("@UPC_CODE", linfo.UPC_CODE) };
-                    SqlHelper.ExecuteNonQuery(tran, CommandType.StoredProcedure, "[up_SHIP_BOX_LINE_Add]", parameterArray2);
+                    SqlParameter[] lineParameters = new SqlParameter[] { new SqlParameter("@WORK_ORDER_ID", linfo.WORK_ORDER_ID), new SqlParameter("@BOX_ID", linfo.BOX_ID), new SqlParameter("@BOX_LINE_ID", linfo.BOX_LINE_ID), new SqlParameter("@SKU", linfo.SKU), new SqlParameter("@SOLD_PRICE", linfo.SOLD_PRICE), new SqlParameter("@DISCOUNT", linfo.DISCOUNT), new SqlParameter("@QUANTITY", linfo.QUANTITY), new SqlParameter("@UNIT", linfo.UNIT), new SqlParameter("@UPC_CODE", linfo.UPC_CODE) };
+                    SqlHelper.ExecuteNonQuery(tran, CommandType.StoredProcedure, "[up_SHIP_BOX_LINE_Add]", lineParameters);
                 }
-                SqlParameter[] parameterArray3 = new SqlParameter[] { new SqlParameter("@INVOICE_ID", invoiceID), new SqlParameter("@BOXES", inlInfos.Count) };
-                SqlHelper.ExecuteNonQuery(tran, CommandType.StoredProcedure, "[up_INVOICE_Update_Box]", parameterArray3);
+                SqlParameter[] invoiceParameters = new SqlParameter[] { new SqlParameter("@INVOICE_ID", invoiceID), new SqlParameter("@BOXES", inlInfos.Count) };
+                SqlHelper.ExecuteNonQuery(tran, CommandType.StoredProcedure, "[up_INVOICE_Update_Box]", invoiceParameters);
                 tran.Commit();
                 return true;
             }
@@ -126,14 +126,14 @@ namespace Rallato.OBROTIX.BLL
 
         public IList<SHIP_BOXInfo> GetShipBoxListByWorkOrderID(int WorkOrderID)
         {
-            DataSet shipBoxByWorkOrderID = this.GetShipBoxByWorkOrderID(WorkOrderID);
+            DataSet shipBoxes = this.GetShipBoxByWorkOrderID(WorkOrderID);
             IList<SHIP_BOXInfo> list = new List<SHIP_BOXInfo>();
             // A missing or empty result gives an empty list, not null.
-            if (((shipBoxByWorkOrderID != null) && (shipBoxByWorkOrderID.Tables.Count > 0)) && (shipBoxByWorkOrderID.Tables[0].Rows.Count > 0))
+            if (((shipBoxes != null) && (shipBoxes.Tables.Count > 0)) && (shipBoxes.Tables[0].Rows.Count > 0))
             {
-                for (int i = 0; i < shipBoxByWorkOrderID.Tables[0].Rows.Count; i++)
+                for (int i = 0; i < shipBoxes.Tables[0].Rows.Count; i++)
                 {
-                    DataRow row = shipBoxByWorkOrderID.Tables[0].Rows[i];
+                    DataRow row = shipBoxes.Tables[0].Rows[i];
                     SHIP_BOXInfo item = new SHIP_BOXInfo();
                     item.BOX_ID = row["BOX_ID"].ToString().Trim();
                     item.CARRIER = row["CARRIER"].ToString().Trim();
@@ -281,12 +281,12 @@ namespace Rallato.OBROTIX.BLL
             {
                 // The error text is written into the current HTTP response after the rollback;
                 // the caller sees false.
-                string str2 = exception.Message;
+                string message = exception.Message;
                 if (tran != null)
                 {
                     tran.Rollback();
                 }
-                HttpContext.Current.Response.Write(HttpUtility.HtmlEncode(str2));
+                HttpContext.Current.Response.Write(HttpUtility.HtmlEncode(message));
                 return false;
             }
             finally
@@ -309,14 +309,14 @@ namespace Rallato.OBROTIX.BLL
         public static bool IsHasOrderID(int orderID)
         {
             WorkTickets tickets = new WorkTickets();
-            DataSet workOrderByOrderID = tickets.GetWorkOrderByOrderID(orderID);
-            if (((workOrderByOrderID != null) && (workOrderByOrderID.Tables.Count > 0)) && (workOrderByOrderID.Tables[0].Rows.Count > 0))
+            DataSet workOrders = tickets.GetWorkOrderByOrderID(orderID);
+            if (((workOrders != null) && (workOrders.Tables.Count > 0)) && (workOrders.Tables[0].Rows.Count > 0))
             {
-                foreach (DataRow row in workOrderByOrderID.Tables[0].Rows)
+                foreach (DataRow row in workOrders.Tables[0].Rows)
                 {
                     SqlParameter[] parameterArray = new SqlParameter[] { new SqlParameter("@WORK_ORDER_ID", Convert.ToInt32(row["WORK_ORDER_ID"].ToString().Trim())) };
-                    object obj2 = SqlHelper.ExecuteScalar(Security.ConnectString, CommandType.StoredProcedure, "[up_SHIP_BOX_GetByWorkOrderID]", parameterArray);
-                    if (obj2 != null)
+                    object obj = SqlHelper.ExecuteScalar(Security.ConnectString, CommandType.StoredProcedure, "[up_SHIP_BOX_GetByWorkOrderID]", parameterArray);
+                    if (obj != null)
                     {
                         return true;
                     }
@@ -341,33 +341,33 @@ namespace Rallato.OBROTIX.BLL
         /// </summary>
         private string GenSql(string BoxID, string TrackIDFrom, string TrackIDTo, string WorkOrderFrom, string WorkOrderTo, List<SqlParameter> parameters)
         {
-            string str = "SELECT * FROM SHIP_BOX WHERE 1=1";
+            string sql = "SELECT * FROM SHIP_BOX WHERE 1=1";
             if (!string.IsNullOrEmpty(BoxID.Trim()))
             {
-                str = str + " AND BOX_ID =@BOX_ID";
+                sql = sql + " AND BOX_ID =@BOX_ID";
                 parameters.Add(new SqlParameter("@BOX_ID", BoxID));
             }
             if (!string.IsNullOrEmpty(TrackIDFrom.Trim()))
             {
-                str = str + " AND TRACKING_ID >=@TRACKING_ID_FROM";
+                sql = sql + " AND TRACKING_ID >=@TRACKING_ID_FROM";
                 parameters.Add(new SqlParameter("@TRACKING_ID_FROM", TrackIDFrom));
             }
             if (!string.IsNullOrEmpty(TrackIDTo.Trim()))
             {
-                str = str + " AND TRACKING_ID <=@TRACKING_ID_TO";
+                sql = sql + " AND TRACKING_ID <=@TRACKING_ID_TO";
                 parameters.Add(new SqlParameter("@TRACKING_ID_TO", TrackIDTo));
             }
             if (!string.IsNullOrEmpty(WorkOrderFrom.Trim()))
             {
-                str = str + " AND WORK_ORDER_ID >=@WORK_ORDER_ID_FROM";
+                sql = sql + " AND WORK_ORDER_ID >=@WORK_ORDER_ID_FROM";
                 parameters.Add(new SqlParameter("@WORK_ORDER_ID_FROM", WorkOrderFrom));
             }
             if (!string.IsNullOrEmpty(WorkOrderTo.Trim()))
             {
-                str = str + " AND WORK_ORDER_ID <=@WORK_ORDER_ID_TO";
+                sql = sql + " AND WORK_ORDER_ID <=@WORK_ORDER_ID_TO";
                 parameters.Add(new SqlParameter("@WORK_ORDER_ID_TO", WorkOrderTo));
             }
-            return str;
+            return sql;
         }
 
         /// <summary>
@@ -424,7 +424,7 @@ namespace Rallato.OBROTIX.BLL
         /// </summary>
         private string GetBoxNameByNo(int BoxNo)
         {
-            string str = "";
+            string boxName = "";
             switch (BoxNo)
             {
                 case 0:
@@ -434,10 +434,10 @@ namespace Rallato.OBROTIX.BLL
                     return "B";
 
                 default:
-                    str = "C";
+                    boxName = "C";
                     break;
             }
-            return str;
+            return boxName;
         }
 
         private SHIP_BOXInfo SetShipBoxByWorkOrder(WORK_ORDERInfo wInfo)
@@ -464,10 +464,10 @@ namespace Rallato.OBROTIX.BLL
         public int SumShipBox(string workOrderID)
         {
             SqlParameter[] parameterArray = new SqlParameter[] { new SqlParameter("@WORK_ORDER_ID", workOrderID) };
-            object obj2 = SqlHelper.ExecuteScalar(Security.ConnectString, CommandType.StoredProcedure, "[up_SHIP_BOX_SumShipBoxByWorkOrderID]", parameterArray);
-            if (obj2 != null)
+            object sum = SqlHelper.ExecuteScalar(Security.ConnectString, CommandType.StoredProcedure, "[up_SHIP_BOX_SumShipBoxByWorkOrderID]", parameterArray);
+            if (sum != null)
             {
-                return Convert.ToInt32(obj2.ToString());
+                return Convert.ToInt32(sum.ToString());
             }
             return 0;
         }
@@ -699,15 +699,15 @@ namespace Rallato.OBROTIX.BLL
 
         private string GenSqlForGetShipBoxContentList(string workOrderID, List<SqlParameter> parameters)
         {
-            string str = "select WORK_ORDER_ID,BOX_ID,FREIGHT,CARRIER,SHIPPED,INVOICED,REPORTED,WEIGHT_UNIT,WEIGHT,WAREHOUSE,TRACKING_ID from SHIP_BOX p ";
-            string str2 = " where 1=1 ";
+            string selectString = "select WORK_ORDER_ID,BOX_ID,FREIGHT,CARRIER,SHIPPED,INVOICED,REPORTED,WEIGHT_UNIT,WEIGHT,WAREHOUSE,TRACKING_ID from SHIP_BOX p ";
+            string conditionString = " where 1=1 ";
             // An empty or null id leaves only "where 1=1", which returns every box.
             if (!string.IsNullOrEmpty(workOrderID))
             {
-                str2 = str2 + " and p.WORK_ORDER_ID=@WORK_ORDER_ID";
+                conditionString = conditionString + " and p.WORK_ORDER_ID=@WORK_ORDER_ID";
                 parameters.Add(new SqlParameter("@WORK_ORDER_ID", workOrderID));
             }
-            return (str + str2);
+            return (selectString + conditionString);
         }
     }
 }
