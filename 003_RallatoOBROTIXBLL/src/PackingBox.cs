@@ -197,7 +197,7 @@ namespace Rallato.OBROTIX.BLL
                     // Each work-order row carries sixteen per-size quantity columns starting at
                     // column index 3; n is the size index passed to Size.EnSize to build the UPC
                     // lookup.
-                    for (int n = 0; n < 0x10; n++)
+                    for (int n = 0; n < 16; n++)
                     {
                         sizeQuantity = int.Parse(workOrderLines.Rows[k][n + 3].ToString().Trim());
                         // Take as much of this size as still fits in box j. With a box target of 4
