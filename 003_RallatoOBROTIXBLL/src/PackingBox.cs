@@ -214,9 +214,8 @@ namespace Rallato.OBROTIX.BLL
                             item.QUANTITY = packed;
                             string sku = workOrderLines.Rows[k]["SKU"].ToString().Trim();
                             item.SKU = sku;
-                            string size = Rallato.OBROTIX.BLL.Size.EnSize(n).ToString();
-                            string uPCCode = new Rallato.OBROTIX.BLL.Size().GetUPCCode(sku, size);
-                            item.UPC_CODE = uPCCode;
+                            string size = Size.EnSize(n);
+                            item.UPC_CODE = new Size().GetUPCCode(sku, size);
                             item.UNIT = "EACH";
                             item.WORK_ORDER_ID = int.Parse(workOrderLines.Rows[k]["WORK_ORDER_ID"].ToString().Trim());
                             line.GetAnOrderLine(wInfo.ORDER_ID, Convert.ToInt32(workOrderLines.Rows[k]["ORDER_LINE_ID"]));
