@@ -635,7 +635,7 @@ namespace Rallato.OBROTIX.BLL
                                          };
                     DBUtility.SqlHelper.ExecuteNonQuery(trans, CommandType.StoredProcedure, "[up_WORK_ORDER_UpdStatusByWorkOrderID]", parameters);
                 }
-                bool flag = true;
+                bool orderComplete = true;
                 SqlParameter[] prms ={                                              
                                          new SqlParameter("@ORDER_ID",orderID),
                                          };
@@ -645,18 +645,18 @@ namespace Rallato.OBROTIX.BLL
                     foreach (DataRow row in ds.Tables[0].Rows)
                     {
 
-                        int num = -1;
+                        int qtyBalance = -1;
                         if (!String.IsNullOrEmpty(row["QTY_BALANCE"].ToString().Trim()))
                         {
-                            num = Convert.ToInt32(row["QTY_BALANCE"].ToString().Trim());
+                            qtyBalance = Convert.ToInt32(row["QTY_BALANCE"].ToString().Trim());
                         }
-                        if (num > 0)
+                        if (qtyBalance > 0)
                         {
-                            flag = false;
+                            orderComplete = false;
                             break;
                         }
                     }
-                    if (flag)
+                    if (orderComplete)
                     {
                         SqlParameter[] parameters ={
                                                        new SqlParameter("@ORDER_ID",orderID), 
@@ -726,7 +726,7 @@ namespace Rallato.OBROTIX.BLL
 								          new SqlParameter("@NOTE1",inv.NOTE1),
 								          new SqlParameter("@NOTE2",inv.NOTE2)
                                           };
-                if (flag)
+                if (orderComplete)
                 {
                     parameters2[25] = new SqlParameter("@COMPLETE", "Y");
                     parameters2[28] = new SqlParameter("@COMPLETE_DATE", DateTime.Now);
