@@ -35,19 +35,19 @@ namespace Rallato.OBROTIX.BLL
 
         public static bool IsOrderCanDel(int orderID)
         {
-            bool flag = true;
+            bool canDelete = true;
             if (PackingBox.IsHasOrderID(orderID))
             {
-                flag = false;
+                canDelete = false;
                 ErrorMessag = "The Order Has Been Generated Ship Box!";
             }
 
             if (Invoice.IsHasOrderID(orderID))
             {
-                flag = false;
+                canDelete = false;
                 ErrorMessag = "The Order Has Been Generate Invoice!";
             }
-            return flag;
+            return canDelete;
         }
         
         public bool Add(ORDERSInfo order, IList<ORDER_LINEInfo> lines,DROP_SHIP_ADDRESSInfo drop)
@@ -267,8 +267,8 @@ namespace Rallato.OBROTIX.BLL
             }
             catch(Exception ex)
             {
-                string ss = ex.Message;
-                System.Web.HttpContext.Current.Response.Write(System.Web.HttpUtility.HtmlEncode(ss));
+                string message = ex.Message;
+                System.Web.HttpContext.Current.Response.Write(System.Web.HttpUtility.HtmlEncode(message));
                 if (trans != null)
                 {
                     trans.Rollback();
