@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Configuration;
 using Rallato.OBROTIX.Model;
-using Rallato.OBROTIX.DBUtility;
 
 
 namespace Rallato.OBROTIX.BLL

@@ -1,12 +1,5 @@
 using System;
 using System.Data;
-using System.Collections;
-using System.Web;
-using System.Web.Security;
-using System.Web.UI;
-using System.Web.UI.WebControls;
-using System.Web.UI.WebControls.WebParts;
-using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using RalroVo.Utility;
 using System.Collections.Generic;

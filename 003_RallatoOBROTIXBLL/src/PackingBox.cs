@@ -5,11 +5,9 @@ namespace Rallato.OBROTIX.BLL
     using System.Collections.Generic;
     using System.Data;
     using System.Data.SqlClient;
-    using System.Linq;
     using System.Web;
     using Rallato.OBROTIX.DBUtility;
     using Rallato.OBROTIX.Model;
-    using Rallato.OBROTIX.Utility;
 
     public class PackingBox
     {

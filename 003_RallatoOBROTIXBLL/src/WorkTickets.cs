@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using System.Collections;
 using RalroVo.Utility;
 using Rallato.OBROTIX.DBUtility;
 using OrderWorkColl = System.Collections.Generic.List<Rallato.OBROTIX.Model.WORK_ORDERInfo>;
