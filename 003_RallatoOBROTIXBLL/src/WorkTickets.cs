@@ -766,12 +766,12 @@ namespace Rallato.OBROTIX.BLL
         #region v4 methods
         private IList<Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo> GetWorkOrderLineByOrderLineV4(Rallato.OBROTIX.Model.ORDER_LINEInfo olInfo, int newWorkOrderID)
         {
-            ORDER_WOLINE owolInfo=new ORDER_WOLINE();
-            Rallato.OBROTIX.Model.ORDER_WOLINEInfo owolInfo2 = owolInfo.GetAnOrder_WOLINE(olInfo.ORDER_ID, olInfo.ORDER_LINE_ID);
+            ORDER_WOLINE owoline=new ORDER_WOLINE();
+            Rallato.OBROTIX.Model.ORDER_WOLINEInfo owolInfo = owoline.GetAnOrder_WOLINE(olInfo.ORDER_ID, olInfo.ORDER_LINE_ID);
             // Replaces the order line's quantity and sizes with the remaining balance from the
             // ORDER_WOLINE record, so only pieces not yet ticketed are split. If that record's
             // order or line IDs differ, the order line stays as it is.
-            CalculateOrderLineByTempTableV4(olInfo, owolInfo2);  
+            CalculateOrderLineByTempTableV4(olInfo, owolInfo);  
           
             IList<Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo> wlInfos = new WorkLinesColl();
             Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo wlInfo;
