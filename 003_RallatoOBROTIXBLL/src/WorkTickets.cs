@@ -1197,10 +1197,7 @@ namespace Rallato.OBROTIX.BLL
                 Product product = new Product();
                 Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo wolInfoTemp = null;
 
-                // The name is swapped: lastMaterialCode holds the candidate's material, and
-                // currentMaterialCode holds that of the ticket's last line. Only their equality is
-                // used.
-                lastMaterialCode = product.GetProductMaterial(wlInfo.SKU);
+                currentMaterialCode = product.GetProductMaterial(wlInfo.SKU);
 
                 if (wkLines.Count > 0)
                 {
@@ -1211,7 +1208,7 @@ namespace Rallato.OBROTIX.BLL
                     wolInfoTemp = wlInfo;
                 }
 
-                currentMaterialCode = product.GetProductMaterial(wolInfoTemp.SKU);
+                lastMaterialCode = product.GetProductMaterial(wolInfoTemp.SKU);
 
 
                 // All three limits must hold to add the line. If any one fails, the ticket closes
