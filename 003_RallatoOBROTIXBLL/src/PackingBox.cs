@@ -5,11 +5,9 @@ namespace Rallato.OBROTIX.BLL
     using System.Collections.Generic;
     using System.Data;
     using System.Data.SqlClient;
-    using System.Linq;
     using System.Web;
     using Rallato.OBROTIX.DBUtility;
     using Rallato.OBROTIX.Model;
-    using Rallato.OBROTIX.Utility;
 
     public class PackingBox
     {
@@ -27,15 +25,15 @@ namespace Rallato.OBROTIX.BLL
                 connection = new SqlConnection(Security.ConnectString);
                 connection.Open();
                 tran = connection.BeginTransaction();
-                SqlParameter[] parameterArray = new SqlParameter[] { new SqlParameter("@WORK_ORDER_ID", inInfo.WORK_ORDER_ID), new SqlParameter("@BOX_ID", inInfo.BOX_ID), new SqlParameter("@FREIGHT", inInfo.FREIGHT), new SqlParameter("@CARRIER", inInfo.CARRIER), new SqlParameter("@REPORTED", inInfo.REPORTED), new SqlParameter("@WEIGHT_UNIT", inInfo.WEIGHT_UNIT), new SqlParameter("@WEIGHT", inInfo.WEIGHT), new SqlParameter("@WAREHOUSE", inInfo.WAREHOUSE), new SqlParameter("@TRACKING_ID", inInfo.TRACKING_ID), new SqlParameter("@UPDATE_DATE", inInfo.UPDATE_DATE) };
-                SqlHelper.ExecuteNonQuery(tran, CommandType.StoredProcedure, "[up_SHIP_BOX_Add]", parameterArray);
+                SqlParameter[] boxParameters = new SqlParameter[] { new SqlParameter("@WORK_ORDER_ID", inInfo.WORK_ORDER_ID), new SqlParameter("@BOX_ID", inInfo.BOX_ID), new SqlParameter("@FREIGHT", inInfo.FREIGHT), new SqlParameter("@CARRIER", inInfo.CARRIER), new SqlParameter("@REPORTED", inInfo.REPORTED), new SqlParameter("@WEIGHT_UNIT", inInfo.WEIGHT_UNIT), new SqlParameter("@WEIGHT", inInfo.WEIGHT), new SqlParameter("@WAREHOUSE", inInfo.WAREHOUSE), new SqlParameter("@TRACKING_ID", inInfo.TRACKING_ID), new SqlParameter("@UPDATE_DATE", inInfo.UPDATE_DATE) };
+                SqlHelper.ExecuteNonQuery(tran, CommandType.StoredProcedure, "[up_SHIP_BOX_Add]", boxParameters);
                 foreach (SHIP_BOX_LINEInfo linfo in inlInfos)
                 {
-                    SqlParameter[] parameterArray2 = new SqlParameter[] { new SqlParameter("@WORK_ORDER_ID", linfo.WORK_ORDER_ID), new SqlParameter("@BOX_ID", linfo.BOX_ID), new SqlParameter("@BOX_LINE_ID", linfo.BOX_LINE_ID), new SqlParameter("@SKU", linfo.SKU), new SqlParameter("@SOLD_PRICE", linfo.SOLD_PRICE), new SqlParameter("@DISCOUNT", linfo.DISCOUNT), new SqlParameter("@QUANTITY", linfo.QUANTITY), new SqlParameter("@UNIT", linfo.UNIT), new SqlParameter("@UPC_CODE", linfo.UPC_CODE) };
-                    SqlHelper.ExecuteNonQuery(tran, CommandType.StoredProcedure, "[up_SHIP_BOX_LINE_Add]", parameterArray2);
+                    SqlParameter[] lineParameters = new SqlParameter[] { new SqlParameter("@WORK_ORDER_ID", linfo.WORK_ORDER_ID), new SqlParameter("@BOX_ID", linfo.BOX_ID), new SqlParameter("@BOX_LINE_ID", linfo.BOX_LINE_ID), new SqlParameter("@SKU", linfo.SKU), new SqlParameter("@SOLD_PRICE", linfo.SOLD_PRICE), new SqlParameter("@DISCOUNT", linfo.DISCOUNT), new SqlParameter("@QUANTITY", linfo.QUANTITY), new SqlParameter("@UNIT", linfo.UNIT), new SqlParameter("@UPC_CODE", linfo.UPC_CODE) };
+                    SqlHelper.ExecuteNonQuery(tran, CommandType.StoredProcedure, "[up_SHIP_BOX_LINE_Add]", lineParameters);
                 }
-                SqlParameter[] parameterArray3 = new SqlParameter[] { new SqlParameter("@INVOICE_ID", invoiceID), new SqlParameter("@BOXES", inlInfos.Count) };
-                SqlHelper.ExecuteNonQuery(tran, CommandType.StoredProcedure, "[up_INVOICE_Update_Box]", parameterArray3);
+                SqlParameter[] invoiceParameters = new SqlParameter[] { new SqlParameter("@INVOICE_ID", invoiceID), new SqlParameter("@BOXES", inlInfos.Count) };
+                SqlHelper.ExecuteNonQuery(tran, CommandType.StoredProcedure, "[up_INVOICE_Update_Box]", invoiceParameters);
                 tran.Commit();
                 return true;
             }
@@ -126,14 +124,14 @@ namespace Rallato.OBROTIX.BLL
 
         public IList<SHIP_BOXInfo> GetShipBoxListByWorkOrderID(int WorkOrderID)
         {
-            DataSet shipBoxByWorkOrderID = this.GetShipBoxByWorkOrderID(WorkOrderID);
+            DataSet shipBoxes = this.GetShipBoxByWorkOrderID(WorkOrderID);
             IList<SHIP_BOXInfo> list = new List<SHIP_BOXInfo>();
             // A missing or empty result gives an empty list, not null.
-            if (((shipBoxByWorkOrderID != null) && (shipBoxByWorkOrderID.Tables.Count > 0)) && (shipBoxByWorkOrderID.Tables[0].Rows.Count > 0))
+            if (((shipBoxes != null) && (shipBoxes.Tables.Count > 0)) && (shipBoxes.Tables[0].Rows.Count > 0))
             {
-                for (int i = 0; i < shipBoxByWorkOrderID.Tables[0].Rows.Count; i++)
+                for (int i = 0; i < shipBoxes.Tables[0].Rows.Count; i++)
                 {
-                    DataRow row = shipBoxByWorkOrderID.Tables[0].Rows[i];
+                    DataRow row = shipBoxes.Tables[0].Rows[i];
                     SHIP_BOXInfo item = new SHIP_BOXInfo();
                     item.BOX_ID = row["BOX_ID"].ToString().Trim();
                     item.CARRIER = row["CARRIER"].ToString().Trim();
@@ -163,63 +161,62 @@ namespace Rallato.OBROTIX.BLL
         {
             OrderLine line = new OrderLine();
             IList<SHIP_BOXInfo> list = new List<SHIP_BOXInfo>();
-            int num = 0;
+            int totalQuantity = 0;
             // The total across all rows decides the box split. The per-size columns are what
             // actually get packed.
-            DataTable workOrderLinesByWorkOrderID = new WorkTickets().GetWorkOrderLinesByWorkOrderID(wInfo.WORK_ORDER_ID).Tables[0];
-            for (int i = 0; i < workOrderLinesByWorkOrderID.Rows.Count; i++)
+            DataTable workOrderLines = new WorkTickets().GetWorkOrderLinesByWorkOrderID(wInfo.WORK_ORDER_ID).Tables[0];
+            for (int i = 0; i < workOrderLines.Rows.Count; i++)
             {
-                num += int.Parse(workOrderLinesByWorkOrderID.Rows[i]["QUANTITY"].ToString());
+                totalQuantity += int.Parse(workOrderLines.Rows[i]["QUANTITY"].ToString());
             }
-            int[] numArray = new int[0];
+            int[] boxQuantities = new int[0];
             // MASTER packing puts the whole quantity in one box. Any other packing value goes
             // through SetItemLeft.
             if (wInfo.PACKING == "MASTER")
             {
-                numArray = new int[] { num };
+                boxQuantities = new int[] { totalQuantity };
             }
-            if (numArray.Length == 0)
+            if (boxQuantities.Length == 0)
             {
                 // SetItemLeft always returns at least one element, so at least one box is
                 // generated even when the total is 0.
-                this.SetItemLeft(num, out numArray);
+                this.SetItemLeft(totalQuantity, out boxQuantities);
             }
-            int num3 = 0;
+            int sizeQuantity = 0;
             // Line ids keep counting across all boxes and are not reset per box, so they stay
             // unique within the work order.
-            int num4 = 0;
-            for (int j = 0; j < numArray.Length; j++)
+            int boxLineID = 0;
+            for (int j = 0; j < boxQuantities.Length; j++)
             {
                 SHIP_BOXInfo info = this.SetShipBoxByWorkOrder(wInfo);
                 info.BOX_ID = this.GetBoxNameByNo(j);
-                for (int k = 0; k < workOrderLinesByWorkOrderID.Rows.Count; k++)
+                for (int k = 0; k < workOrderLines.Rows.Count; k++)
                 {
                     // Each work-order row carries sixteen per-size quantity columns starting at
                     // column index 3; n is the size index passed to Size.EnSize to build the UPC
                     // lookup.
-                    for (int n = 0; n < 0x10; n++)
+                    for (int n = 0; n < 16; n++)
                     {
-                        num3 = int.Parse(workOrderLinesByWorkOrderID.Rows[k][n + 3].ToString().Trim());
+                        sizeQuantity = int.Parse(workOrderLines.Rows[k][n + 3].ToString().Trim());
                         // Take as much of this size as still fits in box j. With a box target of 4
                         // and a size quantity of 6, 4 go in and the target drops to 0.
-                        int num7 = Math.Min(num3, numArray[j]);
-                        numArray[j] -= num7;
-                        workOrderLinesByWorkOrderID.Rows[k][n + 3] = num3 - num7;
-                        if (num7 != 0)
+                        int packed = Math.Min(sizeQuantity, boxQuantities[j]);
+                        boxQuantities[j] -= packed;
+                        workOrderLines.Rows[k][n + 3] = sizeQuantity - packed;
+                        if (packed != 0)
                         {
                             SHIP_BOX_LINEInfo item = new SHIP_BOX_LINEInfo();
                             item.BOX_ID = this.GetBoxNameByNo(j);
-                            num4++;
-                            item.BOX_LINE_ID = num4;
-                            item.QUANTITY = num7;
-                            string str = workOrderLinesByWorkOrderID.Rows[k]["SKU"].ToString().Trim();
-                            item.SKU = str;
-                            string s = Rallato.OBROTIX.BLL.Size.EnSize(n).ToString();
-                            string uPCCode = new Rallato.OBROTIX.BLL.Size().GetUPCCode(str, s);
-                            item.UPC_CODE = uPCCode;
+                            boxLineID++;
+                            item.BOX_LINE_ID = boxLineID;
+                            item.QUANTITY = packed;
+                            string sku = workOrderLines.Rows[k]["SKU"].ToString().Trim();
+                            item.SKU = sku;
+                            string size = Size.EnSize(n);
+                            item.UPC_CODE = new Size().GetUPCCode(sku, size);
                             item.UNIT = "EACH";
-                            item.WORK_ORDER_ID = int.Parse(workOrderLinesByWorkOrderID.Rows[k]["WORK_ORDER_ID"].ToString().Trim());
-                            line.GetAnOrderLine(wInfo.ORDER_ID, Convert.ToInt32(workOrderLinesByWorkOrderID.Rows[k]["ORDER_LINE_ID"]));
+                            item.WORK_ORDER_ID = int.Parse(workOrderLines.Rows[k]["WORK_ORDER_ID"].ToString().Trim());
+                            line.GetAnOrderLine(wInfo.ORDER_ID, Convert.ToInt32(workOrderLines.Rows[k]["ORDER_LINE_ID"]));
                             item.SOLD_PRICE = line.orderline.SOLD_PRICE;
                             item.DISCOUNT = line.orderline.DISCOUNT;
                             info.Lines.Add(item);
@@ -227,7 +224,7 @@ namespace Rallato.OBROTIX.BLL
                         // Once box j is full, stop scanning sizes for this row. The outer row loop
                         // still runs, but with a target of 0 every later Min is 0, so no more
                         // lines are added to this box.
-                        if (numArray[j] == 0)
+                        if (boxQuantities[j] == 0)
                         {
                             break;
                         }
@@ -281,12 +278,12 @@ namespace Rallato.OBROTIX.BLL
             {
                 // The error text is written into the current HTTP response after the rollback;
                 // the caller sees false.
-                string str2 = exception.Message;
+                string message = exception.Message;
                 if (tran != null)
                 {
                     tran.Rollback();
                 }
-                HttpContext.Current.Response.Write(HttpUtility.HtmlEncode(str2));
+                HttpContext.Current.Response.Write(HttpUtility.HtmlEncode(message));
                 return false;
             }
             finally
@@ -309,14 +306,14 @@ namespace Rallato.OBROTIX.BLL
         public static bool IsHasOrderID(int orderID)
         {
             WorkTickets tickets = new WorkTickets();
-            DataSet workOrderByOrderID = tickets.GetWorkOrderByOrderID(orderID);
-            if (((workOrderByOrderID != null) && (workOrderByOrderID.Tables.Count > 0)) && (workOrderByOrderID.Tables[0].Rows.Count > 0))
+            DataSet workOrders = tickets.GetWorkOrderByOrderID(orderID);
+            if (((workOrders != null) && (workOrders.Tables.Count > 0)) && (workOrders.Tables[0].Rows.Count > 0))
             {
-                foreach (DataRow row in workOrderByOrderID.Tables[0].Rows)
+                foreach (DataRow row in workOrders.Tables[0].Rows)
                 {
                     SqlParameter[] parameterArray = new SqlParameter[] { new SqlParameter("@WORK_ORDER_ID", Convert.ToInt32(row["WORK_ORDER_ID"].ToString().Trim())) };
-                    object obj2 = SqlHelper.ExecuteScalar(Security.ConnectString, CommandType.StoredProcedure, "[up_SHIP_BOX_GetByWorkOrderID]", parameterArray);
-                    if (obj2 != null)
+                    object obj = SqlHelper.ExecuteScalar(Security.ConnectString, CommandType.StoredProcedure, "[up_SHIP_BOX_GetByWorkOrderID]", parameterArray);
+                    if (obj != null)
                     {
                         return true;
                     }
@@ -341,33 +338,33 @@ namespace Rallato.OBROTIX.BLL
         /// </summary>
         private string GenSql(string BoxID, string TrackIDFrom, string TrackIDTo, string WorkOrderFrom, string WorkOrderTo, List<SqlParameter> parameters)
         {
-            string str = "SELECT * FROM SHIP_BOX WHERE 1=1";
+            string sql = "SELECT * FROM SHIP_BOX WHERE 1=1";
             if (!string.IsNullOrEmpty(BoxID.Trim()))
             {
-                str = str + " AND BOX_ID =@BOX_ID";
+                sql = sql + " AND BOX_ID =@BOX_ID";
                 parameters.Add(new SqlParameter("@BOX_ID", BoxID));
             }
             if (!string.IsNullOrEmpty(TrackIDFrom.Trim()))
             {
-                str = str + " AND TRACKING_ID >=@TRACKING_ID_FROM";
+                sql = sql + " AND TRACKING_ID >=@TRACKING_ID_FROM";
                 parameters.Add(new SqlParameter("@TRACKING_ID_FROM", TrackIDFrom));
             }
             if (!string.IsNullOrEmpty(TrackIDTo.Trim()))
             {
-                str = str + " AND TRACKING_ID <=@TRACKING_ID_TO";
+                sql = sql + " AND TRACKING_ID <=@TRACKING_ID_TO";
                 parameters.Add(new SqlParameter("@TRACKING_ID_TO", TrackIDTo));
             }
             if (!string.IsNullOrEmpty(WorkOrderFrom.Trim()))
             {
-                str = str + " AND WORK_ORDER_ID >=@WORK_ORDER_ID_FROM";
+                sql = sql + " AND WORK_ORDER_ID >=@WORK_ORDER_ID_FROM";
                 parameters.Add(new SqlParameter("@WORK_ORDER_ID_FROM", WorkOrderFrom));
             }
             if (!string.IsNullOrEmpty(WorkOrderTo.Trim()))
             {
-                str = str + " AND WORK_ORDER_ID <=@WORK_ORDER_ID_TO";
+                sql = sql + " AND WORK_ORDER_ID <=@WORK_ORDER_ID_TO";
                 parameters.Add(new SqlParameter("@WORK_ORDER_ID_TO", WorkOrderTo));
             }
-            return str;
+            return sql;
         }
 
         /// <summary>
@@ -424,7 +421,7 @@ namespace Rallato.OBROTIX.BLL
         /// </summary>
         private string GetBoxNameByNo(int BoxNo)
         {
-            string str = "";
+            string boxName = "";
             switch (BoxNo)
             {
                 case 0:
@@ -434,10 +431,10 @@ namespace Rallato.OBROTIX.BLL
                     return "B";
 
                 default:
-                    str = "C";
+                    boxName = "C";
                     break;
             }
-            return str;
+            return boxName;
         }
 
         private SHIP_BOXInfo SetShipBoxByWorkOrder(WORK_ORDERInfo wInfo)
@@ -464,10 +461,10 @@ namespace Rallato.OBROTIX.BLL
         public int SumShipBox(string workOrderID)
         {
             SqlParameter[] parameterArray = new SqlParameter[] { new SqlParameter("@WORK_ORDER_ID", workOrderID) };
-            object obj2 = SqlHelper.ExecuteScalar(Security.ConnectString, CommandType.StoredProcedure, "[up_SHIP_BOX_SumShipBoxByWorkOrderID]", parameterArray);
-            if (obj2 != null)
+            object sum = SqlHelper.ExecuteScalar(Security.ConnectString, CommandType.StoredProcedure, "[up_SHIP_BOX_SumShipBoxByWorkOrderID]", parameterArray);
+            if (sum != null)
             {
-                return Convert.ToInt32(obj2.ToString());
+                return Convert.ToInt32(sum.ToString());
             }
             return 0;
         }
@@ -494,94 +491,94 @@ namespace Rallato.OBROTIX.BLL
         /// </summary>
         public double GetBoxWeight(SHIP_BOXInfo box)
         {
-            double num = 0.0;
-            string str = "lb.";
-            int num2 = 0;
+            double weight = 0.0;
+            string weightUnit = "lb.";
+            int quantity = 0;
             WorkTickets tickets = new WorkTickets();
-            WORK_ORDERInfo anWorkOrder = tickets.GetAnWorkOrder(box.WORK_ORDER_ID);
-            string str2 = anWorkOrder.PACKING.Trim();
-            num2 = tickets.CalculateWorkOrderQuantity(anWorkOrder.WORK_ORDER_ID);
-            anWorkOrder = null;
+            WORK_ORDERInfo workOrder = tickets.GetAnWorkOrder(box.WORK_ORDER_ID);
+            string packing = workOrder.PACKING.Trim();
+            quantity = tickets.CalculateWorkOrderQuantity(workOrder.WORK_ORDER_ID);
+            workOrder = null;
             // MASTER ranges do not overlap, so the order of these checks does not matter. For
             // example, 5 items give 10.
-            if (str2 == "MASTER")
+            if (packing == "MASTER")
             {
-                if (num2 == 1)
+                if (quantity == 1)
                 {
-                    num = 3.0;
+                    weight = 3.0;
                 }
-                if ((num2 == 2) || (num2 == 3))
+                if ((quantity == 2) || (quantity == 3))
                 {
-                    num = 4.0;
+                    weight = 4.0;
                 }
-                if ((num2 >= 4) && (num2 <= 6))
+                if ((quantity >= 4) && (quantity <= 6))
                 {
-                    num = 10.0;
+                    weight = 10.0;
                 }
-                if ((num2 >= 7) && (num2 <= 12))
+                if ((quantity >= 7) && (quantity <= 12))
                 {
-                    num = 15.0;
+                    weight = 15.0;
                 }
             }
             else
             {
-                if ((num2 <= 12) && (num2 >= 10))
+                if ((quantity <= 12) && (quantity >= 10))
                 {
-                    num = 15.0;
+                    weight = 15.0;
                 }
                 // With 9 items the split is 4, 4, 1, so boxes A and B get 15 and box C gets 3.
-                if (num2 == 9)
+                if (quantity == 9)
                 {
                     switch (box.BOX_ID)
                     {
                         case "A":
                         case "B":
-                            num = 15.0;
+                            weight = 15.0;
                             break;
 
                         case "C":
-                            num = 3.0;
+                            weight = 3.0;
                             break;
                     }
                 }
-                if ((num2 >= 6) && (num2 <= 8))
+                if ((quantity >= 6) && (quantity <= 8))
                 {
-                    num = 15.0;
+                    weight = 15.0;
                 }
                 // With 5 items the split is 4 and 1, so A gets 15 and B gets 3.
-                if (num2 == 5)
+                if (quantity == 5)
                 {
                     switch (box.BOX_ID)
                     {
                         case "A":
-                            num = 15.0;
+                            weight = 15.0;
                             break;
 
                         case "B":
-                            num = 3.0;
+                            weight = 3.0;
                             break;
                     }
                 }
-                if ((num2 == 3) || (num2 == 4))
+                if ((quantity == 3) || (quantity == 4))
                 {
-                    num = 15.0;
+                    weight = 15.0;
                 }
-                if (num2 == 2)
+                if (quantity == 2)
                 {
-                    num = 3.0;
+                    weight = 3.0;
                 }
-                if (num2 == 1)
+                if (quantity == 1)
                 {
-                    num = 3.0;
+                    weight = 3.0;
                 }
             }
             // The unit is set to "lb." here, replacing the "EACH" put in by SetShipBoxByWorkOrder.
-            box.WEIGHT_UNIT = str;
+            box.WEIGHT_UNIT = weightUnit;
             // This is stored as text. GetBoxDemention matches the exact strings "3", "4", "10" and
             // "15", which double.ToString produces for these whole values.
-            box.WEIGHT = num.ToString();
+            box.WEIGHT = weight.ToString();
             this.UpdateBoxWeight(box);
-            return num;
+            return weight;
         }
 
         /// <summary>
@@ -591,28 +588,28 @@ namespace Rallato.OBROTIX.BLL
         /// </summary>
         public void GetBoxDemention(SHIP_BOXInfo box, ref double L, ref double W, ref double H)
         {
-            string str = "";
-            string str2 = "";
+            string carrier = "";
+            string body = "";
             Customer customer = new Customer();
             WorkTickets tickets = new WorkTickets();
             Product product = new Product();
-            WORK_ORDERInfo anWorkOrder = tickets.GetAnWorkOrder(box.WORK_ORDER_ID);
+            WORK_ORDERInfo workOrder = tickets.GetAnWorkOrder(box.WORK_ORDER_ID);
             Order order = new Order();
-            ORDERSInfo anOrder = order.GetAnOrder(anWorkOrder.ORDER_ID);
-            COMPANYInfo aCompany = customer.GetACompany(anOrder.COMPANY_ID, anOrder.SUB_ID);
-            PREFER_CARRIERInfo prefferedCarrier = new Carrier().GetPrefferedCarrier(aCompany.COMPANY_ID, aCompany.SUB_ID);
+            ORDERSInfo orderInfo = order.GetAnOrder(workOrder.ORDER_ID);
+            COMPANYInfo company = customer.GetACompany(orderInfo.COMPANY_ID, orderInfo.SUB_ID);
+            PREFER_CARRIERInfo preferredCarrier = new Carrier().GetPrefferedCarrier(company.COMPANY_ID, company.SUB_ID);
             string sku = "";
-            IList<WORK_ORDER_LINEInfo> workOrderLineList = tickets.GetWorkOrderLineList(anWorkOrder.WORK_ORDER_ID);
+            IList<WORK_ORDER_LINEInfo> workOrderLines = tickets.GetWorkOrderLineList(workOrder.WORK_ORDER_ID);
             // Only the first work-order line's product body is used. STRAW changes only the FEDEX
             // 15 height.
-            if (workOrderLineList.Count > 0)
+            if (workOrderLines.Count > 0)
             {
-                sku = workOrderLineList[0].SKU;
+                sku = workOrderLines[0].SKU;
                 product.GetAProduct(sku);
-                str2 = product.product.BODY;
+                body = product.product.BODY;
             }
-            str = prefferedCarrier.CARRIER.Trim();
-            if (str == "FEDEX")
+            carrier = preferredCarrier.CARRIER.Trim();
+            if (carrier == "FEDEX")
             {
                 switch (box.WEIGHT.Trim())
                 {
@@ -635,7 +632,7 @@ namespace Rallato.OBROTIX.BLL
                         return;
 
                     case "15":
-                        if (str2 != "STRAW")
+                        if (body != "STRAW")
                         {
                             L = 31.0;
                             W = 18.0;
@@ -699,15 +696,15 @@ namespace Rallato.OBROTIX.BLL
 
         private string GenSqlForGetShipBoxContentList(string workOrderID, List<SqlParameter> parameters)
         {
-            string str = "select WORK_ORDER_ID,BOX_ID,FREIGHT,CARRIER,SHIPPED,INVOICED,REPORTED,WEIGHT_UNIT,WEIGHT,WAREHOUSE,TRACKING_ID from SHIP_BOX p ";
-            string str2 = " where 1=1 ";
+            string selectString = "select WORK_ORDER_ID,BOX_ID,FREIGHT,CARRIER,SHIPPED,INVOICED,REPORTED,WEIGHT_UNIT,WEIGHT,WAREHOUSE,TRACKING_ID from SHIP_BOX p ";
+            string conditionString = " where 1=1 ";
             // An empty or null id leaves only "where 1=1", which returns every box.
             if (!string.IsNullOrEmpty(workOrderID))
             {
-                str2 = str2 + " and p.WORK_ORDER_ID=@WORK_ORDER_ID";
+                conditionString = conditionString + " and p.WORK_ORDER_ID=@WORK_ORDER_ID";
                 parameters.Add(new SqlParameter("@WORK_ORDER_ID", workOrderID));
             }
-            return (str + str2);
+            return (selectString + conditionString);
         }
     }
 }

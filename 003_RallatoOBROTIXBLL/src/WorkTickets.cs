@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using System.Collections;
 using RalroVo.Utility;
 using Rallato.OBROTIX.DBUtility;
 using OrderWorkColl = System.Collections.Generic.List<Rallato.OBROTIX.Model.WORK_ORDERInfo>;
@@ -767,12 +766,12 @@ namespace Rallato.OBROTIX.BLL
         #region v4 methods
         private IList<Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo> GetWorkOrderLineByOrderLineV4(Rallato.OBROTIX.Model.ORDER_LINEInfo olInfo, int newWorkOrderID)
         {
-            ORDER_WOLINE owolInfo=new ORDER_WOLINE();
-            Rallato.OBROTIX.Model.ORDER_WOLINEInfo owolInfo2 = owolInfo.GetAnOrder_WOLINE(olInfo.ORDER_ID, olInfo.ORDER_LINE_ID);
+            ORDER_WOLINE owoline=new ORDER_WOLINE();
+            Rallato.OBROTIX.Model.ORDER_WOLINEInfo owolInfo = owoline.GetAnOrder_WOLINE(olInfo.ORDER_ID, olInfo.ORDER_LINE_ID);
             // Replaces the order line's quantity and sizes with the remaining balance from the
             // ORDER_WOLINE record, so only pieces not yet ticketed are split. If that record's
             // order or line IDs differ, the order line stays as it is.
-            CalculateOrderLineByTempTableV4(olInfo, owolInfo2);  
+            CalculateOrderLineByTempTableV4(olInfo, owolInfo);  
           
             IList<Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo> wlInfos = new WorkLinesColl();
             Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo wlInfo;
@@ -1198,10 +1197,7 @@ namespace Rallato.OBROTIX.BLL
                 Product product = new Product();
                 Rallato.OBROTIX.Model.WORK_ORDER_LINEInfo wolInfoTemp = null;
 
-                // The name is swapped: lastMaterialCode holds the candidate's material, and
-                // currentMaterialCode holds that of the ticket's last line. Only their equality is
-                // used.
-                lastMaterialCode = product.GetProductMaterial(wlInfo.SKU);
+                currentMaterialCode = product.GetProductMaterial(wlInfo.SKU);
 
                 if (wkLines.Count > 0)
                 {
@@ -1212,7 +1208,7 @@ namespace Rallato.OBROTIX.BLL
                     wolInfoTemp = wlInfo;
                 }
 
-                currentMaterialCode = product.GetProductMaterial(wolInfoTemp.SKU);
+                lastMaterialCode = product.GetProductMaterial(wolInfoTemp.SKU);
 
 
                 // All three limits must hold to add the line. If any one fails, the ticket closes
