@@ -47,7 +47,7 @@ namespace Rallato.OBROTIX.BLL
                 // The reader is disposed even when SetPara throws, so the connection it holds is
                 // released.
                 if (dr != null)
-                ((IDisposable)dr).Dispose();
+                dr.Dispose();
             }
             return result;
         }
@@ -100,7 +100,7 @@ namespace Rallato.OBROTIX.BLL
             finally
             {
                 if (dr != null)
-                ((IDisposable)dr).Dispose();
+                dr.Dispose();
             }
             return result;
         }
