@@ -125,8 +125,7 @@ namespace Rallato.OBROTIX.BLL
 
             // The return value is whatever ExecuteNonQuery reports for the stored procedure; when
             // the procedure sets NOCOUNT it is -1 even on success.
-            int retval = DB.SqlHelper.ExecuteNonQuery(Security.ConnectString, CommandType.StoredProcedure, "[up_PREFER_CARRIER_Add]", parameters);
-            return retval;
+            return DB.SqlHelper.ExecuteNonQuery(Security.ConnectString, CommandType.StoredProcedure, "[up_PREFER_CARRIER_Add]", parameters);
         }
         #endregion
         #endregion
@@ -151,8 +150,7 @@ namespace Rallato.OBROTIX.BLL
                 new SqlParameter("@EMAIL",carrier.EMAIL)  //通知方式为邮件时，保存邮件地址
              }; 
 
-            int retval = DB.SqlHelper.ExecuteNonQuery(Security.ConnectString, CommandType.StoredProcedure, "[up_PREFER_CARRIER_Update]", parameters);
-            return retval;
+            return DB.SqlHelper.ExecuteNonQuery(Security.ConnectString, CommandType.StoredProcedure, "[up_PREFER_CARRIER_Update]", parameters);
         }
         #endregion
     }

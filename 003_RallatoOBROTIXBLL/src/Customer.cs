@@ -72,8 +72,7 @@ namespace Rallato.OBROTIX.BLL
                                         new SqlParameter("@SUB_ID", subID.Trim()),
                                         new SqlParameter("@NAME", customerName.Trim())};
 
-            DataSet set = SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_COMPANY_Select_By_ID_NAME]", parameters);
-            return set;
+            return SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_COMPANY_Select_By_ID_NAME]", parameters);
         }
 
         public bool AddCompany(COMPANYInfo company, IList<ADDRESSInfo> addresses, IList<PHONEInfo> phones)
@@ -253,8 +252,7 @@ namespace Rallato.OBROTIX.BLL
 
         public DataSet GetAllGroup()
         {
-            DataSet set = SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_BUSINESS_GROUP_Select]");
-            return set;
+            return SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_BUSINESS_GROUP_Select]");
         }
 
         public int AddGroup(BUSINESS_GROUPInfo groupInfo)
@@ -299,8 +297,7 @@ namespace Rallato.OBROTIX.BLL
             SqlParameter[] parameters ={new SqlParameter("@OWNER_ID", companyID.Trim()),
                                         new SqlParameter("@SUB_ID", subID.Trim())};
 
-            DataSet set = SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_ADDRESS_Select_By_COMPANY_SUB]", parameters);
-            return set;
+            return SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_ADDRESS_Select_By_COMPANY_SUB]", parameters);
         }
         /// <summary>
         /// </summary>
@@ -314,8 +311,7 @@ namespace Rallato.OBROTIX.BLL
                                         new SqlParameter("@SUB_ID", subID.Trim()),
                                         new SqlParameter("@TYPE", Type.Trim())};
 
-            DataSet set = SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_ADDRESS_Select_By_COMPANY_SUB_Type]", parameters);
-            return set;
+            return SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_ADDRESS_Select_By_COMPANY_SUB_Type]", parameters);
         }
         /// <summary>
         /// </summary>
@@ -432,8 +428,7 @@ namespace Rallato.OBROTIX.BLL
                                         new SqlParameter("@SUB_ID", subID.Trim()),
                                         new SqlParameter("@TYPE", Type.Trim())};
 
-            DataSet set = SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_PHONE_Select_By_CID_SID_TYPE]", parameters);
-            return set;
+            return SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_PHONE_Select_By_CID_SID_TYPE]", parameters);
         }
 
         /// <summary>
@@ -446,8 +441,7 @@ namespace Rallato.OBROTIX.BLL
             SqlParameter[] parameters ={new SqlParameter("@OWNER_ID", companyID.Trim()),
                                         new SqlParameter("@SUB_ID", subID.Trim())};
 
-            DataSet set = SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_PHONE_Select_By_CID_SID]", parameters);
-            return set;
+            return SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_PHONE_Select_By_CID_SID]", parameters);
         }
 
         public PHONEInfo GetPhone(string companyID, string subID, string Type)
@@ -543,8 +537,7 @@ namespace Rallato.OBROTIX.BLL
                                         new SqlParameter("@SUB_ID", subID.Trim()),
                                         new SqlParameter("@TYPE", Type.Trim())};
 
-            DataSet set = SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_EMAIL_Select_BY_CID_SID_TYPE]", parameters);
-            return set;
+            return SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_EMAIL_Select_BY_CID_SID_TYPE]", parameters);
         }
 
         public EMAILInfo GetEmail(string companyID, string subID, string Type)
@@ -568,8 +561,7 @@ namespace Rallato.OBROTIX.BLL
             SqlParameter[] parameters ={new SqlParameter("@OWNER_ID", companyID.Trim()),
                                         new SqlParameter("@SUB_ID", subID.Trim())};
 
-            DataSet set = SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_EMAIL_Select_BY_CID_SID]", parameters);
-            return set;
+            return SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_EMAIL_Select_BY_CID_SID]", parameters);
         }
 
         /// <summary>
@@ -628,8 +620,7 @@ namespace Rallato.OBROTIX.BLL
                                         new SqlParameter("@SUB_ID", subID.Trim()),
                                         new SqlParameter("@TYPE", Type.Trim())};
 
-            DataSet set = SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_CREDIT_CARD_Select_BY_CID_SID_TYPE]", parameters);
-            return set;
+            return SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_CREDIT_CARD_Select_BY_CID_SID_TYPE]", parameters);
         }
 
         public DataSet GetCreditCardByCust(string companyID, string subID)
@@ -637,8 +628,7 @@ namespace Rallato.OBROTIX.BLL
             SqlParameter[] parameters ={new SqlParameter("@OWNER_ID", companyID.Trim()),
                                         new SqlParameter("@SUB_ID", subID.Trim())};
 
-            DataSet set = SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_CREDIT_CARD_Select_BY_CID_SID]", parameters);
-            return set;
+            return SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_CREDIT_CARD_Select_BY_CID_SID]", parameters);
         }
 
         public DataSet GetCreditCardByCardNum(string CARD_NUMBER)
@@ -646,8 +636,7 @@ namespace Rallato.OBROTIX.BLL
             SqlParameter[] parameters ={
                                         new SqlParameter("@CARD_NUMBER", CARD_NUMBER.Trim())
                                     };
-            DataSet set = SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_CREDIT_CARD_Select_BY_CARDNUM]", parameters);
-            return set;
+            return SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.StoredProcedure, "[up_CREDIT_CARD_Select_BY_CARDNUM]", parameters);
         }
 
         public int DelCreditCardByCardNum(string CARD_NUMBER)
@@ -848,8 +837,7 @@ namespace Rallato.OBROTIX.BLL
             SqlParameter[] parameters ={
                                         new SqlParameter("@CITY", City.Trim())
                                     };
-            DataSet set = SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.Text, sqlString, parameters);
-            return set;       
+            return SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.Text, sqlString, parameters);
         }
         /// <summary>
         /// 根据公司来获取地址
@@ -860,9 +848,7 @@ namespace Rallato.OBROTIX.BLL
         public DataSet GetAddressByCustomer(string companyID, string subID)
         {
             string sqlString = GenSqlForGetAddressByCustomer(companyID, subID);
-            DataSet set = SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.Text, sqlString);
-
-            return set;     
+            return SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.Text, sqlString);
         }
         /// <summary>
         /// 生成查询Address而用的sql语句
@@ -893,9 +879,7 @@ namespace Rallato.OBROTIX.BLL
         public DataSet GetCustomerCreditReport()
         {
             string sqlString = GenSqlForGetCustomerCreditReport();
-            DataSet set = SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.Text, sqlString);
-
-            return set;
+            return SqlHelper.ExecuteDataset(Security.ConnectString, CommandType.Text, sqlString);
         }
         /// <summary>
         /// 生成查询Customer Credit而用的sql语句

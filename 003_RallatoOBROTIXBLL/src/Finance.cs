@@ -170,9 +170,7 @@ namespace Rallato.OBROTIX.BLL
             param[11] = new SqlParameter("AR_TYPE", arInfo.AR_TYPE);
             param[12] = new SqlParameter("UPDATE_DATE", arInfo.UPDATE_DATE);
             param[13] = new SqlParameter("COMMENT", arInfo.COMMENT);
-            int result = SqlHelper.ExecuteNonQuery(Security.ConnectString, CommandType.StoredProcedure, "[up_AR_MASTER_Update]", param);
-           
-            return result;
+            return SqlHelper.ExecuteNonQuery(Security.ConnectString, CommandType.StoredProcedure, "[up_AR_MASTER_Update]", param);
         }
 		public int DeleteAR(int AR_ID)
 		{
