@@ -228,8 +228,7 @@ namespace Rallato.OBROTIX.BLL
 			{
 				where += (" and p.SUB_ID='" + EscapeSql(subID) + symbol);
 			}
-			string sqlStr = sql + where;
-			return sqlStr;
+			return sql + where;
 		}
 
 		/// <summary>
@@ -265,8 +264,7 @@ namespace Rallato.OBROTIX.BLL
 			{
 				where += (" and g.NAME like'%" + EscapeSql(groupName) + "%'");
 			}
-			string sqlStr = sql + where;
-			return sqlStr;
+			return sql + where;
 		}
 
 		private static string EscapeSql(string value)

@@ -303,9 +303,7 @@ namespace Rallato.OBROTIX.BLL
 
 
             strWhere += " AND p.INVOICE_ID not in (select INVOICE_ID from AR_MASTER )";
-			string strSql=strSel+strWhere;
-
-			return strSql;
+			return strSel+strWhere;
 		}
 
         private string GenSql2(string invSart, string invEnd,  string DateStart,  string DateEnd, string CompanyID, string subID	)
@@ -343,9 +341,7 @@ namespace Rallato.OBROTIX.BLL
             }
 
 
-            string strSql = strSel + strWhere;
-           
-            return strSql;
+            return strSel + strWhere;
         }
 
         private string GenSql3(string AcctPeriod, string StartDueDate, string EndDueDate)
@@ -369,9 +365,7 @@ namespace Rallato.OBROTIX.BLL
                 strWhere = strWhere + " and p.DUE_DATE <='" + SqlText(EndDueDate) + s;
             }
 
-            string strSql = strSel + strWhere;
-           
-            return strSql;
+            return strSel + strWhere;
         }
 
 		
@@ -393,8 +387,7 @@ namespace Rallato.OBROTIX.BLL
 				strWhere=strWhere+" and p.ACCOUNTING_PERIOD='"+SqlText(period)+s;
 			}
 
-			string strSql=strSel+strWhere;
-			return strSql;
+			return strSel+strWhere;
 		}
 
 
@@ -429,9 +422,7 @@ namespace Rallato.OBROTIX.BLL
 			{
 				strWhere=strWhere+" and p.SUB_ID='"+SqlText(subID)+s;
 			}
-			string strSql=strSel+strWhere;
-
-			return strSql;
+			return strSel+strWhere;
 		}
 
 
@@ -460,9 +451,7 @@ namespace Rallato.OBROTIX.BLL
             }
             
             
-            string strSql = strSel + strWhere;
-
-            return strSql;
+            return strSel + strWhere;
         }
 
 

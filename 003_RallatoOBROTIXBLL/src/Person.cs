@@ -310,8 +310,7 @@ namespace Rallato.OBROTIX.BLL
 				sql += " left join ADDRESS adr on p.PERSON_ID = adr.OWNER_ID ";
 				where += (" and adr.ADDRESS_1" + symbol + EscapeSql(address) + symbolEnd);
 			}
-			string sqlStr = sql + where;
-			return sqlStr;
+			return sql + where;
 		}
 
 		private static string EscapeSql(string value)

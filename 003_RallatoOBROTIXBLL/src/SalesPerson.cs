@@ -159,8 +159,7 @@ namespace Rallato.OBROTIX.BLL
                 pars.Add(new SqlParameter("@PERSON_ID", salesID));
             }
 
-            string sql = sqlMain + sqlCondition;
-            return sql;
+            return sqlMain + sqlCondition;
         }
     }
 }

@@ -102,8 +102,7 @@ namespace Rallato.OBROTIX.BLL
             }
 
 
-            string sql = sqlMain + sqlCondition;
-            return sql;
+            return sqlMain + sqlCondition;
         }
     }
 }
