@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Data;
 using DB = Rallato.OBROTIX.DBUtility;
-using Security = Rallato.OBROTIX.BLL.Security;
 using Rallato.OBROTIX.Model;
 
 namespace Rallato.OBROTIX.BLL
