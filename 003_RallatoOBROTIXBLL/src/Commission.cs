@@ -1,4 +1,3 @@
-using System;
 using Rallato.OBROTIX.Model;
 using System.Data.SqlClient;
 using System.Data;

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Rallato.OBROTIX.Model;
 using Rallato.OBROTIX.DBUtility;
 using System.Data.SqlClient;
 using System.Data;
 using RalroVo.Utility;
-using Rallato.OBROTIX.Utility;
 
 namespace Rallato.OBROTIX.BLL
 {

@@ -1,4 +1,3 @@
-using System;
 using System.Data.SqlClient;
 using Rallato.OBROTIX.Model;
 using Rallato.OBROTIX.DBUtility;

@@ -1,8 +1,6 @@
-using System.Web;
 using System.Data;
 using System.Data.SqlClient;
 using Rallato.OBROTIX.Model;
-using Rallato.OBROTIX.Utility;
 using Rallato.OBROTIX.DBUtility;
 using System.Collections.Generic;
 

@@ -3,7 +3,6 @@ using System.Web;
 using System.Data;
 using System.Data.SqlClient;
 using Rallato.OBROTIX.Model;
-using Rallato.OBROTIX.Utility;
 using Rallato.OBROTIX.DBUtility;
 
 namespace Rallato.OBROTIX.BLL

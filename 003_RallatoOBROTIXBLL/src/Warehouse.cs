@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using Rallato.OBROTIX.Model;
-using Rallato.OBROTIX.Utility;
 using Rallato.OBROTIX.DBUtility;
 
 namespace Rallato.OBROTIX.BLL

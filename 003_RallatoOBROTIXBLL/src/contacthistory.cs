@@ -1,9 +1,7 @@
 using System.Data;
-using System.Data.Sql;
 using System.Data.SqlClient;
 using Rallato.OBROTIX.Model;
 using Rallato.OBROTIX.DBUtility;
-using Rallato.OBROTIX.Utility;
 namespace Rallato.OBROTIX.BLL
 {
 	/// <summary>
