@@ -149,7 +149,7 @@ namespace Rallato.OBROTIX.BLL
         public CONTACTInfo GetAContactPerson(string CompanyID, int subID, string Type)
         {
 
-            CONTACTInfo User = null;
+            CONTACTInfo contact = null;
             // Only the first matching row is read; further rows for the same company, sub ID and
             // type are ignored.
             string sql = "select * from CONTACT Where COMPANY_ID =@COMPANY_ID and SUB_ID=@SUB_ID and CONTACT_TYPE=@CONTACT_TYPE";
@@ -162,27 +162,27 @@ namespace Rallato.OBROTIX.BLL
             {
                 if (r.Read())
                 {
-                    User = new CONTACTInfo();
-                    User.COMMENT = r["COMMENT"].ToString();
-                    User.COMPANY_ID = r["COMPANY_ID"].ToString();
-                    User.CONTACT_TYPE = r["CONTACT_TYPE"].ToString();
+                    contact = new CONTACTInfo();
+                    contact.COMMENT = r["COMMENT"].ToString();
+                    contact.COMPANY_ID = r["COMPANY_ID"].ToString();
+                    contact.CONTACT_TYPE = r["CONTACT_TYPE"].ToString();
                     // A NULL END_DATE reads as an empty string, so the property keeps its default
                     // instead of failing in Convert.
                     if (!string.IsNullOrEmpty(r["END_DATE"].ToString().Trim()))
-                        User.END_DATE = Convert.ToDateTime(r["END_DATE"]);
-                    User.PERSON_ID = r["PERSON_ID"].ToString();
+                        contact.END_DATE = Convert.ToDateTime(r["END_DATE"]);
+                    contact.PERSON_ID = r["PERSON_ID"].ToString();
                     // START_DATE and SUB_ID are read without a null check, so matching rows must
                     // carry both.
-                    User.START_DATE = Convert.ToDateTime(r["START_DATE"]);
-                    User.SUB_ID = Convert.ToInt32(r["SUB_ID"]);
+                    contact.START_DATE = Convert.ToDateTime(r["START_DATE"]);
+                    contact.SUB_ID = Convert.ToInt32(r["SUB_ID"]);
                     if (!string.IsNullOrEmpty(r["UPDATE_DATE"].ToString().Trim()))
-                        User.UPDATE_DATE = Convert.ToDateTime(r["UPDATE_DATE"]);
-                    User.USER_ID = r["USER_ID"].ToString();
+                        contact.UPDATE_DATE = Convert.ToDateTime(r["UPDATE_DATE"]);
+                    contact.USER_ID = r["USER_ID"].ToString();
                 }
             }
 
             // Null when no row matched.
-            return User;
+            return contact;
         }
 
     }
