@@ -46,10 +46,10 @@ namespace Rallato.OBROTIX.BLL
                 param[11] = new SqlParameter("AR_TYPE", arInfo.AR_TYPE);
                 param[12] = new SqlParameter("UPDATE_DATE", arInfo.UPDATE_DATE);
                 param[13] = new SqlParameter("COMMENT", arInfo.COMMENT);
-                int result = SqlHelper.ExecuteNonQuery(sqltran, CommandType.StoredProcedure, "[up_AR_MASTER_Add]", param);
+                SqlHelper.ExecuteNonQuery(sqltran, CommandType.StoredProcedure, "[up_AR_MASTER_Add]", param);
 
                 string updateInvoice = "UPDATE INVOICE 	SET  AR='Y'		WHERE INVOICE_ID=" + arInfo.INVOICE_ID;
-                int result2 = SqlHelper.ExecuteNonQuery(sqltran, CommandType.Text, updateInvoice);
+                SqlHelper.ExecuteNonQuery(sqltran, CommandType.Text, updateInvoice);
                 sqltran.Commit();
                 return true;
             }
