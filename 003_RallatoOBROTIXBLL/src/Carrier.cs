@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Data;
 using DB = Rallato.OBROTIX.DBUtility;
-using Security = Rallato.OBROTIX.BLL.Security;
 using Rallato.OBROTIX.Model;
 
 namespace Rallato.OBROTIX.BLL
@@ -47,7 +46,7 @@ namespace Rallato.OBROTIX.BLL
                 // The reader is disposed even when SetPara throws, so the connection it holds is
                 // released.
                 if (dr != null)
-                ((IDisposable)dr).Dispose();
+                dr.Dispose();
             }
             return result;
         }
@@ -100,7 +99,7 @@ namespace Rallato.OBROTIX.BLL
             finally
             {
                 if (dr != null)
-                ((IDisposable)dr).Dispose();
+                dr.Dispose();
             }
             return result;
         }
@@ -125,8 +124,7 @@ namespace Rallato.OBROTIX.BLL
 
             // The return value is whatever ExecuteNonQuery reports for the stored procedure; when
             // the procedure sets NOCOUNT it is -1 even on success.
-            int retval = DB.SqlHelper.ExecuteNonQuery(Security.ConnectString, CommandType.StoredProcedure, "[up_PREFER_CARRIER_Add]", parameters);
-            return retval;
+            return DB.SqlHelper.ExecuteNonQuery(Security.ConnectString, CommandType.StoredProcedure, "[up_PREFER_CARRIER_Add]", parameters);
         }
         #endregion
         #endregion
@@ -151,8 +149,7 @@ namespace Rallato.OBROTIX.BLL
                 new SqlParameter("@EMAIL",carrier.EMAIL)  //通知方式为邮件时，保存邮件地址
              }; 
 
-            int retval = DB.SqlHelper.ExecuteNonQuery(Security.ConnectString, CommandType.StoredProcedure, "[up_PREFER_CARRIER_Update]", parameters);
-            return retval;
+            return DB.SqlHelper.ExecuteNonQuery(Security.ConnectString, CommandType.StoredProcedure, "[up_PREFER_CARRIER_Update]", parameters);
         }
         #endregion
     }

@@ -1,4 +1,3 @@
-using System;
 using Rallato.OBROTIX.Model;
 using System.Data.SqlClient;
 using System.Data;
@@ -228,8 +227,7 @@ namespace Rallato.OBROTIX.BLL
 			{
 				where += (" and p.SUB_ID='" + EscapeSql(subID) + symbol);
 			}
-			string sqlStr = sql + where;
-			return sqlStr;
+			return sql + where;
 		}
 
 		/// <summary>
@@ -265,8 +263,7 @@ namespace Rallato.OBROTIX.BLL
 			{
 				where += (" and g.NAME like'%" + EscapeSql(groupName) + "%'");
 			}
-			string sqlStr = sql + where;
-			return sqlStr;
+			return sql + where;
 		}
 
 		private static string EscapeSql(string value)

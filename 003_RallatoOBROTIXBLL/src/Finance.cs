@@ -46,10 +46,10 @@ namespace Rallato.OBROTIX.BLL
                 param[11] = new SqlParameter("AR_TYPE", arInfo.AR_TYPE);
                 param[12] = new SqlParameter("UPDATE_DATE", arInfo.UPDATE_DATE);
                 param[13] = new SqlParameter("COMMENT", arInfo.COMMENT);
-                int result = SqlHelper.ExecuteNonQuery(sqltran, CommandType.StoredProcedure, "[up_AR_MASTER_Add]", param);
+                SqlHelper.ExecuteNonQuery(sqltran, CommandType.StoredProcedure, "[up_AR_MASTER_Add]", param);
 
                 string updateInvoice = "UPDATE INVOICE 	SET  AR='Y'		WHERE INVOICE_ID=" + arInfo.INVOICE_ID;
-                int result2 = SqlHelper.ExecuteNonQuery(sqltran, CommandType.Text, updateInvoice);
+                SqlHelper.ExecuteNonQuery(sqltran, CommandType.Text, updateInvoice);
                 sqltran.Commit();
                 return true;
             }
@@ -170,9 +170,7 @@ namespace Rallato.OBROTIX.BLL
             param[11] = new SqlParameter("AR_TYPE", arInfo.AR_TYPE);
             param[12] = new SqlParameter("UPDATE_DATE", arInfo.UPDATE_DATE);
             param[13] = new SqlParameter("COMMENT", arInfo.COMMENT);
-            int result = SqlHelper.ExecuteNonQuery(Security.ConnectString, CommandType.StoredProcedure, "[up_AR_MASTER_Update]", param);
-           
-            return result;
+            return SqlHelper.ExecuteNonQuery(Security.ConnectString, CommandType.StoredProcedure, "[up_AR_MASTER_Update]", param);
         }
 		public int DeleteAR(int AR_ID)
 		{
@@ -305,9 +303,7 @@ namespace Rallato.OBROTIX.BLL
 
 
             strWhere += " AND p.INVOICE_ID not in (select INVOICE_ID from AR_MASTER )";
-			string strSql=strSel+strWhere;
-
-			return strSql;
+			return strSel+strWhere;
 		}
 
         private string GenSql2(string invSart, string invEnd,  string DateStart,  string DateEnd, string CompanyID, string subID	)
@@ -345,9 +341,7 @@ namespace Rallato.OBROTIX.BLL
             }
 
 
-            string strSql = strSel + strWhere;
-           
-            return strSql;
+            return strSel + strWhere;
         }
 
         private string GenSql3(string AcctPeriod, string StartDueDate, string EndDueDate)
@@ -371,9 +365,7 @@ namespace Rallato.OBROTIX.BLL
                 strWhere = strWhere + " and p.DUE_DATE <='" + SqlText(EndDueDate) + s;
             }
 
-            string strSql = strSel + strWhere;
-           
-            return strSql;
+            return strSel + strWhere;
         }
 
 		
@@ -395,8 +387,7 @@ namespace Rallato.OBROTIX.BLL
 				strWhere=strWhere+" and p.ACCOUNTING_PERIOD='"+SqlText(period)+s;
 			}
 
-			string strSql=strSel+strWhere;
-			return strSql;
+			return strSel+strWhere;
 		}
 
 
@@ -431,9 +422,7 @@ namespace Rallato.OBROTIX.BLL
 			{
 				strWhere=strWhere+" and p.SUB_ID='"+SqlText(subID)+s;
 			}
-			string strSql=strSel+strWhere;
-
-			return strSql;
+			return strSel+strWhere;
 		}
 
 
@@ -462,9 +451,7 @@ namespace Rallato.OBROTIX.BLL
             }
             
             
-            string strSql = strSel + strWhere;
-
-            return strSql;
+            return strSel + strWhere;
         }
 
 

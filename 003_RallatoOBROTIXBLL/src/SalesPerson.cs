@@ -1,8 +1,6 @@
-using System.Web;
 using System.Data;
 using System.Data.SqlClient;
 using Rallato.OBROTIX.Model;
-using Rallato.OBROTIX.Utility;
 using Rallato.OBROTIX.DBUtility;
 using System.Collections.Generic;
 
@@ -159,8 +157,7 @@ namespace Rallato.OBROTIX.BLL
                 pars.Add(new SqlParameter("@PERSON_ID", salesID));
             }
 
-            string sql = sqlMain + sqlCondition;
-            return sql;
+            return sqlMain + sqlCondition;
         }
     }
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using Rallato.OBROTIX.Model;
-using Rallato.OBROTIX.Utility;
 using Rallato.OBROTIX.DBUtility;
 
 namespace Rallato.OBROTIX.BLL
@@ -102,8 +101,7 @@ namespace Rallato.OBROTIX.BLL
             }
 
 
-            string sql = sqlMain + sqlCondition;
-            return sql;
+            return sqlMain + sqlCondition;
         }
     }
 }
