@@ -20,7 +20,6 @@ namespace Rallato.OBROTIX.BLL
         private string custID=string.Empty;
         private int subID = 0;
         private int invoiceID = 0;
-        private int orderID = 0;
         private int hlCounter=0;
         private int hlLevelCounter=0;
         private int hlPack = 0;
