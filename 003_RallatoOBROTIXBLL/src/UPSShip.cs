@@ -17,7 +17,7 @@ namespace Rallato.OBROTIX.BLL
         /// URL, and PrintLable switches to the accept URL.
         /// </summary>
         private readonly string CONFIRMURL = System.Configuration.ConfigurationManager.AppSettings["UPSShipConfirmUrl"] ?? "https://wwwcie.ups.com:443/ups.app/xml/ShipConfirm";
-        private readonly string ACCESSURL = System.Configuration.ConfigurationManager.AppSettings["UPSShipAcceptUrl"] ?? "https://wwwcie.ups.com/ups.app/xml/ShipAccept";
+        private readonly string ACCEPTURL = System.Configuration.ConfigurationManager.AppSettings["UPSShipAcceptUrl"] ?? "https://wwwcie.ups.com/ups.app/xml/ShipAccept";
         
         public UPSShip()
             : base()
@@ -626,7 +626,7 @@ namespace Rallato.OBROTIX.BLL
         /// <returns></returns>
         public override string SendShipping(byte[] requestData) 
         {
-            // Always the confirm URL. The accept call sets ACCESSURL itself and then calls the
+            // Always the confirm URL. The accept call sets ACCEPTURL itself and then calls the
             // base method directly.
             this.url = CONFIRMURL;
 
@@ -704,11 +704,11 @@ namespace Rallato.OBROTIX.BLL
         }
 
         /// <summary>
-        /// generate desiest access request xml doc
+        /// generate desiest accept request xml doc
         /// </summary>
         /// <param name="digest"></param>
         /// <returns></returns>
-        XmlDocument GenerateShipmentAccessRequest(string digest)
+        XmlDocument GenerateShipmentAcceptRequest(string digest)
         {
             XmlDocument requestDoc = new XmlDocument();
             XmlDeclaration xmldecl = requestDoc.CreateXmlDeclaration("1.0", "UTF-8", "yes");
@@ -771,13 +771,13 @@ namespace Rallato.OBROTIX.BLL
 
                 
                 StringBuilder postData = new StringBuilder();
-                string sData = this.GenerateShipmentAccessRequest(digest).OuterXml;
+                string sData = this.GenerateShipmentAcceptRequest(digest).OuterXml;
                 string aData = this.GenerateAccessXML().OuterXml;
 
                 postData.Append(aData);
                 postData.Append(sData);
 
-                this.url = ACCESSURL;
+                this.url = ACCEPTURL;
                 // The base methods are called directly so that the url set just above is not
                 // overwritten by this class's SendShipping.
                 byte[] acceptData = base.SetShipping(postData.ToString());
