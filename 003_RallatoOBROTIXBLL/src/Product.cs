@@ -520,17 +520,17 @@ namespace Rallato.OBROTIX.BLL
             bool isStraw = true;
             if (sku.Trim().Length < 3)
                 isStraw = false;
-            string strLen = "";
+            string strCode = "";
             if (isStraw)
             {
-                strLen = sku.Trim().Substring(1, 2);
-                if (!SecurityHelper.IsInt(strLen))
+                strCode = sku.Trim().Substring(1, 2);
+                if (!SecurityHelper.IsInt(strCode))
                     isStraw = false;
             }
             if (isStraw)
             {
-                int len = int.Parse(strLen);
-                if (len == 29)
+                int code = int.Parse(strCode);
+                if (code == 29)
                     isStraw = true;
                 else
                     isStraw = false;
