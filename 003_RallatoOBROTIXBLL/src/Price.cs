@@ -349,8 +349,7 @@ namespace Rallato.OBROTIX.BLL
         {
             Product pl = new Product();
             pl.GetAProduct(sku);
-            PRODUCTInfo pInfo = pl.product;
-            return pInfo.PRICE;
+            return pl.product.PRICE;
         }
 
         /// <summary>
@@ -375,10 +374,9 @@ namespace Rallato.OBROTIX.BLL
             // Fills this.custPrice as a side effect, or sets it to null when no row exists. The
             // null check below depends on that reset.
             GetACustomerPrice(comID, subID.ToString(), sku);
-            CUSTOMER_PRICEInfo custInfo = custPrice;
-            if (custInfo != null)
+            if (custPrice != null)
             {
-                cusPrice = custInfo.SPECIAL_PRICE;
+                cusPrice = custPrice.SPECIAL_PRICE;
             }
 
             return GetMin(oriPrice, proPrice, cusPrice);
@@ -523,7 +521,6 @@ namespace Rallato.OBROTIX.BLL
         {
             double dropshipCost = GetExtraPriceForInvoice(i);
 
-            WorkTickets wk = new WorkTickets();
             double price = 0;
             double invoiceAmount = 0;
 
@@ -597,9 +594,7 @@ namespace Rallato.OBROTIX.BLL
         /// </summary>
         public double CalculateTotalAmountForInvoice(double itemAmount, double freight, double handingFee, double discount, double tax, double paidAmount)
         {
-            double totalAmount = 0;
-            totalAmount = itemAmount * (1 - discount / 100) + freight + handingFee + tax - paidAmount;
-            return totalAmount;
+            return itemAmount * (1 - discount / 100) + freight + handingFee + tax - paidAmount;
         }
 
         /// <summary>

@@ -467,7 +467,6 @@ namespace Rallato.OBROTIX.BLL
         public string GenCheckSum(Int64 iBarcode)
         {
             string sRootNbr = "755236";
-            string checksum;
             // The barcode digits are appended after the fixed root digits before the digit sums
             // are taken.
             string sTempA = sRootNbr + string.Format("{0:0000#}", iBarcode);
@@ -490,9 +489,8 @@ namespace Rallato.OBROTIX.BLL
             sumB = 10 - sumB;
             if (sumB == 10)
                 sumB = 0;
-            checksum = sumB.ToString();
 
-            return checksum;
+            return sumB.ToString();
         }
         #endregion
 
@@ -504,8 +502,7 @@ namespace Rallato.OBROTIX.BLL
         public string GetProductMaterial(string sku)
         {
             GetAProduct(sku);
-            PRODUCTInfo model = product;
-            return model.BODY.Trim();
+            return product.BODY.Trim();
         }
         #endregion
 
@@ -614,14 +611,12 @@ namespace Rallato.OBROTIX.BLL
             string strSql = "select SKU,UPC_CODE,CHECKSUM,SUPPLIER,SUPPLIER_SKU,PRODUCT_LINE,BRAND,BODY,BLOCK,FLANGE,BRIM,BAND,EDGE_TRIM,NAME,SELLABLE,SIZEABLE,COLORED,A_SET,PIECES,PACKAGING,MEASUREMENT,UNIT,PRICE,COST,AVERAGE_COST,SELL_UNIT,CONVERT(VARCHAR(30),START_DATE,101) AS START_DATE,CONVERT(VARCHAR(30),END_DATE,101) AS END_DATE,TAG_LINE_1,TAG_LINE_2 from PRODUCT p ";
             // "1=1" lets each optional filter be appended uniformly with " and ".
             string strWhere = " where 1=1 ";
-            string c = "'";
             if (!string.IsNullOrEmpty(block))
             {
                 // Single quotes are doubled so that the value stays inside the SQL string literal.
-                strWhere += " and BLOCK='" + block.Replace("'", "''") + c;
+                strWhere += " and BLOCK='" + block.Replace("'", "''") + "'";
             }
-            string strFinally = strSql + strWhere;
-            return strFinally;
+            return strSql + strWhere;
         }
         #endregion
 
@@ -646,13 +641,11 @@ namespace Rallato.OBROTIX.BLL
         {
             string strSql = "select SKU,UPC_CODE,CHECKSUM,SUPPLIER,SUPPLIER_SKU,PRODUCT_LINE,BRAND,BODY,BLOCK,FLANGE,BRIM,BAND,EDGE_TRIM,NAME,SELLABLE,SIZEABLE,COLORED,A_SET,PIECES,PACKAGING,MEASUREMENT,UNIT,PRICE,COST,AVERAGE_COST,SELL_UNIT,CONVERT(VARCHAR(30),START_DATE,101) AS START_DATE,CONVERT(VARCHAR(30),END_DATE,101) AS END_DATE,TAG_LINE_1,TAG_LINE_2 from PRODUCT p ";
             string strWhere = " where 1=1 ";
-            string c = "'";
             if (!string.IsNullOrEmpty(brand))
             {
-                strWhere += " and BRAND='" + brand.Replace("'", "''") + c;
+                strWhere += " and BRAND='" + brand.Replace("'", "''") + "'";
             }
-            string strFinally = strSql + strWhere;
-            return strFinally;
+            return strSql + strWhere;
         }
         #endregion
 
@@ -680,13 +673,11 @@ namespace Rallato.OBROTIX.BLL
         {
             string strSql = "select SKU,UPC_CODE,CHECKSUM,SUPPLIER,SUPPLIER_SKU,PRODUCT_LINE,BRAND,BODY,BLOCK,FLANGE,BRIM,BAND,EDGE_TRIM,NAME,SELLABLE,SIZEABLE,COLORED,A_SET,PIECES,PACKAGING,MEASUREMENT,UNIT,PRICE,COST,AVERAGE_COST,SELL_UNIT,CONVERT(VARCHAR(30),START_DATE,101) AS START_DATE,CONVERT(VARCHAR(30),END_DATE,101) AS END_DATE,TAG_LINE_1,TAG_LINE_2 from PRODUCT p ";
             string strWhere = " where 1=1 ";
-            string c = "'";
             if (!string.IsNullOrEmpty(brand))
             {
-                strWhere += " and BAND='" + brand.Replace("'", "''") + c;
+                strWhere += " and BAND='" + brand.Replace("'", "''") + "'";
             }
-            string strFinally = strSql + strWhere;
-            return strFinally;
+            return strSql + strWhere;
         }
         #endregion
 

@@ -43,8 +43,7 @@ namespace Rallato.OBROTIX.BLL
                 WORK_ORDERInfo workOrderInfo = ticket.GetAnWorkOrder(box.WORK_ORDER_ID);
                 Order order = new Order();
                 ORDERSInfo orderInfo = order.GetAnOrder(workOrderInfo.ORDER_ID);
-                COMPANYInfo company = custOnly.GetACompany(orderInfo.COMPANY_ID,orderInfo.SUB_ID);
-                return company;
+                return custOnly.GetACompany(orderInfo.COMPANY_ID,orderInfo.SUB_ID);
             }
         }
         protected PREFER_CARRIERInfo preCarrier
@@ -55,8 +54,7 @@ namespace Rallato.OBROTIX.BLL
                 // Reading preCarrier runs the whole company lookup chain again before the carrier
                 // lookup.
                 COMPANYInfo c = this.company;
-                PREFER_CARRIERInfo pc = carrier.GetPrefferedCarrier(c.COMPANY_ID, c.SUB_ID);
-                return pc;
+                return carrier.GetPrefferedCarrier(c.COMPANY_ID, c.SUB_ID);
             }
         }
         /// <summary>
@@ -102,8 +100,7 @@ namespace Rallato.OBROTIX.BLL
             {
                 // The reply is decoded with the machine's default code page, so non-ASCII text in the
                 // reply depends on the server's settings.
-                string responseDoc = responseStreamReader.ReadToEnd();
-                return responseDoc;
+                return responseStreamReader.ReadToEnd();
             }
         }
 

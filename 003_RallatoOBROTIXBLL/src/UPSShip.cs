@@ -672,9 +672,7 @@ namespace Rallato.OBROTIX.BLL
         /// <returns></returns>
         protected override bool IsSendSucessfully(XmlDocument replyDoc) 
         {
-            bool isConfirm = IsConfirmSuccussfull(replyDoc);
-
-            return isConfirm;
+            return IsConfirmSuccussfull(replyDoc);
         }
 
         /// <summary>
@@ -788,9 +786,7 @@ namespace Rallato.OBROTIX.BLL
             }
             else
             {
-                string errorMessage = replyDoc.OuterXml;
-                
-                throw new Exception(errorMessage);
+                throw new Exception(replyDoc.OuterXml);
             }
 
             return result;
@@ -821,8 +817,7 @@ namespace Rallato.OBROTIX.BLL
             }
             else
             {
-                string message = confirmReDoc.OuterXml;
-                throw new Exception(message);
+                throw new Exception(confirmReDoc.OuterXml);
             }
         }
 
@@ -851,8 +846,7 @@ namespace Rallato.OBROTIX.BLL
             }
             else
             {
-                string message = confirmReDoc.OuterXml;
-                throw new Exception(message);
+                throw new Exception(confirmReDoc.OuterXml);
             }
         }
         #endregion
