@@ -330,7 +330,7 @@ namespace Rallato.OBROTIX.BLL
                 for (int j = 0; j < item.LineList.Count; j++)
                 {
                     string str = item.LineList[j].Line.FieldList[0].Trim();
-                    if (str == TransationalSetItemType.PO1.ToString())
+                    if (str == TransationalSetItemType.PO1)
                     {
                         upc = item.LineList[j].Line.FieldList[Convert.ToInt32(PO1.PO1UPCCODE.ToString("d"))].Trim();
                         // The first 6 UPC digits are matched to the vendor code, so a UPC shorter
@@ -370,7 +370,7 @@ namespace Rallato.OBROTIX.BLL
                             size = GetSize(string.Empty);
                         }
                     }
-                    if (str == TransationalSetItemType.SDQ.ToString())
+                    if (str == TransationalSetItemType.SDQ)
                     {
                         // SDQ data comes in (store, quantity) pairs from SDQ03/SDQ04 onward. For
                         // example, fields 3,4 and 5,6 give two stores, and the loop stops once the

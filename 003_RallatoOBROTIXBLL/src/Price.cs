@@ -500,7 +500,7 @@ namespace Rallato.OBROTIX.BLL
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
                         int workOrderID = Convert.ToInt32(dr["WORK_ORDER_ID"].ToString().Trim());
-                        SqlParameter[] para = { new SqlParameter("@WORK_ORDER_ID", Convert.ToInt32(workOrderID)) };
+                        SqlParameter[] para = { new SqlParameter("@WORK_ORDER_ID", workOrderID) };
                         double boxFreight = Convert.ToDouble(SqlHelper.ExecuteScalar(Security.ConnectString, CommandType.StoredProcedure, "[up_SHIP_BOX_GetSumByWorkOrderID]", para));
                         ShipBoxFreight += boxFreight;
                     }
@@ -603,7 +603,7 @@ namespace Rallato.OBROTIX.BLL
         /// </summary>
         public double CalculateSubTotal(double soldPrice, double extraPrice, int quantity, double discount)
         {
-            return ((soldPrice + extraPrice) * Convert.ToDouble(quantity) * (1 - discount / 100));
+            return ((soldPrice + extraPrice) * quantity * (1 - discount / 100));
         }
 
         /// <summary>
