@@ -183,8 +183,8 @@ namespace Rallato.OBROTIX.BLL
                 if (docPara.InterchangeEnvelop.LineList[i].Line.FieldList[0].Trim()
                     == InterchangeEnvelopType.ISA)
                 {
-                    ediID = docPara.InterchangeEnvelop.LineList[i].Line.FieldList[Convert.ToInt32(ISA.SENDER.ToString("d"))].Trim();
-                    shipDate = docPara.InterchangeEnvelop.LineList[i].Line.FieldList[Convert.ToInt32(ISA.ORDERDATE.ToString("d"))].Trim();
+                    ediID = docPara.InterchangeEnvelop.LineList[i].Line.FieldList[(int)ISA.SENDER].Trim();
+                    shipDate = docPara.InterchangeEnvelop.LineList[i].Line.FieldList[(int)ISA.ORDERDATE].Trim();
                     break;
                 }
             }
@@ -212,7 +212,7 @@ namespace Rallato.OBROTIX.BLL
                 if (docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[0].Trim()
                     == TransationalSetHeaderType.BEG)
                 {
-                    custPO = docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[Convert.ToInt32(BEG.BEGPO.ToString("d"))].Trim();
+                    custPO = docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[(int)BEG.BEGPO].Trim();
 
                     break;
                 }
@@ -232,16 +232,16 @@ namespace Rallato.OBROTIX.BLL
                 if (docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[0].Trim()
                     == TransationalSetHeaderType.DTM)
                 {
-                    string dateQul = docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[Convert.ToInt32(DTM.DTMCODE.ToString("d"))].Trim();
+                    string dateQul = docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[(int)DTM.DTMCODE].Trim();
                     switch (dateQul)
                     {
                         // DTM01 qualifier "001" carries the cancel date and "037" the ship date;
                         // any other qualifier leaves both dates at the default.
                         case "001":
-                            cancelDate = docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[Convert.ToInt32(DTM.DTMDATE.ToString("d"))].Trim();
+                            cancelDate = docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[(int)DTM.DTMDATE].Trim();
                             break;
                         case "037":
-                            shipDate = docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[Convert.ToInt32(DTM.DTMDATE.ToString("d"))].Trim();
+                            shipDate = docPara.TransationalSets[0].Header.LineList[i].Line.FieldList[(int)DTM.DTMDATE].Trim();
                             break;
                     }
                 }
@@ -332,13 +332,13 @@ namespace Rallato.OBROTIX.BLL
                     string str = item.LineList[j].Line.FieldList[0].Trim();
                     if (str == TransationalSetItemType.PO1)
                     {
-                        upc = item.LineList[j].Line.FieldList[Convert.ToInt32(PO1.PO1UPCCODE.ToString("d"))].Trim();
+                        upc = item.LineList[j].Line.FieldList[(int)PO1.PO1UPCCODE].Trim();
                         // The first 6 UPC digits are matched to the vendor code, so a UPC shorter
                         // than 6 characters throws here.
                         string ven = upc.Substring(0, 6);
                         if (ven == EDIUtility.OBROTIXVendorCode)
                         {
-                            sku = item.LineList[j].Line.FieldList[Convert.ToInt32(PO1.PO1SKU.ToString("d"))].Trim();
+                            sku = item.LineList[j].Line.FieldList[(int)PO1.PO1SKU].Trim();
                             if (checkSKU(sku))
                             {
                                 EDIUtility eu = new EDIUtility();
@@ -375,8 +375,8 @@ namespace Rallato.OBROTIX.BLL
                         // SDQ data comes in (store, quantity) pairs from SDQ03/SDQ04 onward. For
                         // example, fields 3,4 and 5,6 give two stores, and the loop stops once the
                         // quantity index reaches the field count.
-                        int i0 = Convert.ToInt32(SDQ.SDQSUBID.ToString("d"));
-                        int i1 = Convert.ToInt32(SDQ.SDQQTY.ToString("d"));
+                        int i0 = (int)SDQ.SDQSUBID;
+                        int i1 = (int)SDQ.SDQQTY;
                         int max = item.LineList[j].Line.FieldList.Count;
                         while (i1 < max)
                         {
