@@ -466,7 +466,7 @@ namespace Rallato.OBROTIX.BLL
         /// </summary>
         public string GenCheckSum(Int64 iBarcode)
         {
-            string sRootNbr = "755236";
+            string sRootNbr = EDIUtility.OBROTIXVendorCode;
             // The barcode digits are appended after the fixed root digits before the digit sums
             // are taken.
             string sTempA = sRootNbr + string.Format("{0:0000#}", iBarcode);
