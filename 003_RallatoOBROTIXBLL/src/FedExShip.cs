@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
 using System.Data.SqlClient;
-using System.Resources;
 using System.Xml;
 using System.IO;
-using System.Xml.XPath;
-using System.Security.Cryptography;
 
 namespace Rallato.OBROTIX.BLL
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Data;
-using System.Text;
-using Rallato.OBROTIX.Utility;
 using Rallato.OBROTIX.DBUtility;
-using System.Collections;
 using System.Collections.Generic;
 namespace Rallato.OBROTIX.BLL
 {

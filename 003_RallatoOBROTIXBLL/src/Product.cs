@@ -3,8 +3,6 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using System.Web;
-using System.Web.UI;
 
 using Rallato.OBROTIX.Model;
 using Rallato.OBROTIX.DBUtility;

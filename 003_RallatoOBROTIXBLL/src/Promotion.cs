@@ -1,10 +1,8 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using System.Web;
 using Rallato.OBROTIX.DBUtility;
 using Rallato.OBROTIX.Model;
-using Rallato.OBROTIX.Utility;
 
 namespace Rallato.OBROTIX.BLL
 {

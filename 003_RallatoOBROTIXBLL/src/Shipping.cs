@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Web;
 using System.Net;
 using System.IO;
 using System.Xml;

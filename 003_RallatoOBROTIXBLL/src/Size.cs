@@ -1,7 +1,5 @@
 using System.Data;
 using System.Data.SqlClient;
-using Rallato.OBROTIX.Model;
-using Rallato.OBROTIX.Utility;
 using Rallato.OBROTIX.DBUtility;
 
 namespace Rallato.OBROTIX.BLL
