@@ -1,9 +1,6 @@
 using System;
 using System.Data;
-using System.Text;
-using Rallato.OBROTIX.Utility;
 using Rallato.OBROTIX.DBUtility;
-using System.Collections;
 using System.Collections.Generic;
 namespace Rallato.OBROTIX.BLL
 {
@@ -20,7 +17,6 @@ namespace Rallato.OBROTIX.BLL
         private string custID=string.Empty;
         private int subID = 0;
         private int invoiceID = 0;
-        private int orderID = 0;
         private int hlCounter=0;
         private int hlLevelCounter=0;
         private int hlPack = 0;
