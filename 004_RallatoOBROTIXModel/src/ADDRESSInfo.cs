@@ -160,11 +160,9 @@ namespace Rallato.OBROTIX.Model
         /// </summary>
         public override string ToString()
         {
-            string obj;
             // The output is for display, not for parsing back into fields, since the separators
             // are plain spaces that can also occur inside values.
-            obj = cOUNTRY + " " + sTATE + " " + pROVINCE + "  " + cITY + " " + aDDRESS_1 + " " + nAME ;
-            return obj;
+            return cOUNTRY + " " + sTATE + " " + pROVINCE + "  " + cITY + " " + aDDRESS_1 + " " + nAME;
         }
         #endregion ToString
     }

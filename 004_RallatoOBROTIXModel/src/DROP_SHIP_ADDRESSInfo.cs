@@ -104,11 +104,9 @@ namespace Rallato.OBROTIX.Model
         /// </summary>
         public override string ToString()
         {
-            string obj;
             // Two spaces sit before the city; e.g. country "US", state "CA", no province, city "X"
             // gives "US CA   X ...".
-            obj = cOUNTRY + " " + sTATE + " " + pROVINCE + "  " + cITY + " " + aDDRESS_1 + " " + nAME;
-            return obj;
+            return cOUNTRY + " " + sTATE + " " + pROVINCE + "  " + cITY + " " + aDDRESS_1 + " " + nAME;
         }
         #endregion ToString
     }
