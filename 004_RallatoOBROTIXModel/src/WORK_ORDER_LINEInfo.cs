@@ -1,5 +1,3 @@
-using System;
-
 namespace Rallato.OBROTIX.Model
 {
     /// <summary>
