@@ -120,40 +120,40 @@ namespace Rallato.OBROTIX.Test
 
             olIList.Add(ol632);
             olIList.Add(ol63);
-            IList<WORK_ORDERInfo> w632List = new List<WORK_ORDERInfo>();
+            IList<WORK_ORDERInfo> workOrders = new List<WORK_ORDERInfo>();
             // A new WORK_ORDERInfo is passed on each call so no case reuses another's template.
-            w632List = w.GenerateWorkOrder2(olIList, oInfo, new WORK_ORDERInfo());
-            Assert.AreEqual(9, w632List.Count);
+            workOrders = w.GenerateWorkOrder2(olIList, oInfo, new WORK_ORDERInfo());
+            Assert.AreEqual(9, workOrders.Count);
 
             olIList.Clear();
             olIList.Add(ol631);
             olIList.Add(ol63);
-            w632List.Clear();
-            w632List = w.GenerateWorkOrder2(olIList, oInfo, new WORK_ORDERInfo());
-            Assert.AreEqual(8, w632List.Count);
+            workOrders.Clear();
+            workOrders = w.GenerateWorkOrder2(olIList, oInfo, new WORK_ORDERInfo());
+            Assert.AreEqual(8, workOrders.Count);
 
 
             olIList.Clear();
             olIList.Add(ol64);
             olIList.Add(ol65);
-            w632List.Clear();
-            w632List = w.GenerateWorkOrder2(olIList, oInfo, new WORK_ORDERInfo());
-            Assert.AreEqual(1, w632List.Count);
+            workOrders.Clear();
+            workOrders = w.GenerateWorkOrder2(olIList, oInfo, new WORK_ORDERInfo());
+            Assert.AreEqual(1, workOrders.Count);
 
             // Two lines with identical sizes (1 + 1 = 2) are expected to give one work order.
             olIList.Clear();
             olIList.Add(ol66);
             olIList.Add(ol661);
-            w632List.Clear();
-            w632List = w.GenerateWorkOrder2(olIList, oInfo, new WORK_ORDERInfo());
-            Assert.AreEqual(1, w632List.Count);
+            workOrders.Clear();
+            workOrders = w.GenerateWorkOrder2(olIList, oInfo, new WORK_ORDERInfo());
+            Assert.AreEqual(1, workOrders.Count);
 
             olIList.Clear();
             olIList.Add(ol67);
             olIList.Add(ol671);
-            w632List.Clear();
-            w632List = w.GenerateWorkOrder2(olIList, oInfo, new WORK_ORDERInfo());
-            Assert.AreEqual(1, w632List.Count);
+            workOrders.Clear();
+            workOrders = w.GenerateWorkOrder2(olIList, oInfo, new WORK_ORDERInfo());
+            Assert.AreEqual(1, workOrders.Count);
 
             // Six single-piece lines are expected to give one work order.
             olIList.Clear();
@@ -163,9 +163,9 @@ namespace Rallato.OBROTIX.Test
             olIList.Add(ol73);
             olIList.Add(ol74);
             olIList.Add(ol75);
-            w632List.Clear();
-            w632List = w.GenerateWorkOrder2(olIList, oInfo, new WORK_ORDERInfo());
-            Assert.AreEqual(1, w632List.Count);
+            workOrders.Clear();
+            workOrders = w.GenerateWorkOrder2(olIList, oInfo, new WORK_ORDERInfo());
+            Assert.AreEqual(1, workOrders.Count);
 
             // Adding a seventh single-piece line (ol76) raises the expected count from 1 to 2.
             olIList.Clear();
@@ -176,9 +176,9 @@ namespace Rallato.OBROTIX.Test
             olIList.Add(ol74);
             olIList.Add(ol75);
             olIList.Add(ol76);
-            w632List.Clear();
-            w632List = w.GenerateWorkOrder2(olIList, oInfo, new WORK_ORDERInfo());
-            Assert.AreEqual(2, w632List.Count);
+            workOrders.Clear();
+            workOrders = w.GenerateWorkOrder2(olIList, oInfo, new WORK_ORDERInfo());
+            Assert.AreEqual(2, workOrders.Count);
         }
     }
 }
