@@ -274,9 +274,7 @@ namespace Rallato.OBROTIX.BLL
                 conditionString = conditionString + " and p.INVOICE_ID<='" + invoiceEnd.Replace("'", "''") + quoteString;
             }
 
-            string sql = selectString + conditionString;
-
-            return sql;
+            return selectString + conditionString;
         }
 
         private bool IsInInvoice(int orderID, int orderLineID)
@@ -312,9 +310,7 @@ namespace Rallato.OBROTIX.BLL
 
             string conditionString = " where 1=1 ";
 
-            string sql = selectString + conditionString;
-
-            return sql;
+            return selectString + conditionString;
         }
 
         public DataSet GetInvoiceByAccounting(string period)
@@ -332,9 +328,7 @@ namespace Rallato.OBROTIX.BLL
             {
                 conditionString = conditionString + " and p.ACCOUNTING_PERIOD='" + period.Replace("'", "''") + quoteString;
             }
-            string sql = selectString + conditionString;
-
-            return sql;
+            return selectString + conditionString;
         }
 
         public DataSet GetInvoiceByBody(string primary, string second)
@@ -356,9 +350,7 @@ namespace Rallato.OBROTIX.BLL
             {
                 conditionString = conditionString + " and p.SECOND_SALES='" + second.Replace("'", "''") + quoteString;
             }
-            string sql = selectString + conditionString;
-
-            return sql;
+            return selectString + conditionString;
         }
 
         public DataSet GetInvoiceByCustomer(string company, string subID)
@@ -380,9 +372,7 @@ namespace Rallato.OBROTIX.BLL
             {
                 conditionString = conditionString + " and p.SUB_ID='" + subID.Replace("'", "''") + quoteString;
             }
-            string sql = selectString + conditionString;
-
-            return sql;
+            return selectString + conditionString;
         }
 
         public bool EditInvoice(INVOICEInfo inInfo, int InvoiceID, IList<INVOICE_LINEInfo> line)

@@ -1138,8 +1138,7 @@ namespace Rallato.OBROTIX.BLL
                 partWhere += " and p.SECOND_SALES=" + quote + second.Replace("'", "''") + quote;
             }
 
-            string sqlStr = sql + partWhere;
-            return sqlStr;
+            return sql + partWhere;
         }
         #endregion
 
@@ -1156,8 +1155,7 @@ namespace Rallato.OBROTIX.BLL
             string partWhere = " where 1=1 ";
             string quote = "'";
             partWhere += " and p.STATUS='COMPLETE" + quote;
-            string sqlStr = sql + partWhere;
-            return sqlStr;
+            return sql + partWhere;
         }
         #endregion
 
@@ -1181,8 +1179,7 @@ namespace Rallato.OBROTIX.BLL
             {
                 partWhere += " and a.STATE='" + state.Replace("'", "''") + quote;
             }
-            string sqlStr = sql + partWhere;
-            return sqlStr;
+            return sql + partWhere;
         }
 
 

@@ -716,8 +716,7 @@ namespace Rallato.OBROTIX.BLL
                 subSql = subSql + " and p.CREATE_DATE<=@dateEnd";
                 parms.Add(new SqlParameter("@dateEnd", dateEnd));
             }
-            string sql = strSql + subSql;
-            return sql;
+            return strSql + subSql;
         }
         #endregion   
      
@@ -758,8 +757,7 @@ namespace Rallato.OBROTIX.BLL
                 parms.Add(new SqlParameter("@dateEnd", dateEnd));
             }
 
-            string sql = strSql + subSql;
-            return sql;
+            return strSql + subSql;
         }
         #endregion   
 
@@ -1548,8 +1546,7 @@ namespace Rallato.OBROTIX.BLL
         {
             string strSql = "select WORK_ORDER_ID,ORDER_ID,COMPANY_NAME,CUSTOMER_PO,CONVERT(VARCHAR(30),SHIP_DATE,101) AS SHIP_DATE, CONVERT(VARCHAR(30),CANCEL_DATE,101) AS CANCEL_DATE,CONVERT(VARCHAR(30),CREATE_DATE,101) AS CREATE_DATE,PRINTED,DROPSHIP,INVOICE_ID,CARRIER,STATUS,STATE,PROVINCE,CITY,COUNTRY,ZIP_CODE,ADDRESS_1,ADDRESS_2,INSTRUCTION from WORK_ORDER p ";
             string subSql = " where 1=1 ";
-            string sql = strSql + subSql;
-            return sql;
+            return strSql + subSql;
         }
         private string GenSqlForGetStockWorkOrder()
         {
@@ -1559,8 +1556,7 @@ namespace Rallato.OBROTIX.BLL
             strSql += " inner join ORDERS o on w.ORDER_ID = o.ORDER_ID";
             string subSql = " where 1=1 ";
             subSql += " and o.STOCK='QUICK'";
-            string sql = strSql + subSql;
-            return sql;
+            return strSql + subSql;
         }
         #endregion   
 
